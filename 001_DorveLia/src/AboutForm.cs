@@ -135,7 +135,7 @@ vNumPanel.TabIndex = 2;
 // 
 pictureBox.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
 pictureBox.Cursor = System.Windows.Forms.Cursors.Hand;
-pictureBox.Image = (Image)ImageBank.NewVersion();
+pictureBox.Image = (Image)Properties.Resources.NewVersion;
 pictureBox.Location = new System.Drawing.Point(174, 20);
 pictureBox.Name = "pictureBox";
 pictureBox.Size = new System.Drawing.Size(25, 25);
@@ -213,7 +213,7 @@ cancelButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
 cancelButton.Cursor = System.Windows.Forms.Cursors.Default;
 cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-cancelButton.Image = (Image)ImageBank.Ok();
+cancelButton.Image = (Image)Properties.Resources.Ok;
 cancelButton.Location = new System.Drawing.Point(365, 144);
 cancelButton.Name = "cancelButton";
 cancelButton.Size = new System.Drawing.Size(25, 23);
@@ -227,7 +227,7 @@ cancelButton.UseVisualStyleBackColor = false;
 //
 logoPictureBox.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
 logoPictureBox.ErrorImage = (Image)null;
-logoPictureBox.Image = (Image)ImageBank.Logo();
+logoPictureBox.Image = (Image)Properties.Resources.Logo;
 logoPictureBox.InitialImage = (Image)null;
 logoPictureBox.Location = new System.Drawing.Point(12, 12);
 logoPictureBox.Name = "logoPictureBox";

@@ -20,6 +20,13 @@ namespace DorveLia
 {
     public class Utls
     {
+        // 桩号与高程属性的数字格式
+        public static string DblFmt = "0.00";
+        // 文字样式名及其字体(字体不存在时用后备字体)
+        public static string tsName = "通用";
+        public static string fontName = "宋体";
+        public static string fontNameMS = "SimSun";
+
         #region 函数库
         /// <summary>
         /// 添加一个自定义块的引用
@@ -97,7 +104,7 @@ namespace DorveLia
                     TextStyleTable tst = trans.GetObject(db.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
 
                     // 块名宏
-                    string BlkName = "MxdDorveLiaPipeInfo";
+                    string BlkName = "配管情報";
                     if (bt.Has(BlkName))
                     {
                         ed.WriteMessage("管线信息块已存在！");
@@ -1678,7 +1685,7 @@ namespace DorveLia
         }
 
         // 获取图档视图，并缩放
-        public static void Zoom(Point3d pMin, Point3d pMax, Point3d pCenter, double dFactor)
+        public static void Zoom(Point3d pMin, Point3d pMax, Point3d pCenter = new Point3d(), double dFactor = 1)
         {
             // 获得当前文档和数据库
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -1985,7 +1992,7 @@ namespace DorveLia
         /// </summary>
         /// <param name="args">它由名称后面跟下标运算符组成，它们使用父数据结构中名称允许的Lisp 符号规则</param>
         /// <returns></returns>
-        internal static ResultBuffer Symbol_get(string args)
+        internal static ResultBuffer GetLispSym(string args)
         {
             IntPtr result = IntPtr.Zero;
             if (acedGetSym(args, out result) == (int)PromptStatus.OK)

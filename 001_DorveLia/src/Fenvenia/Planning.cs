@@ -82,7 +82,7 @@ namespace DorveLia
             Point3d maxPt = new Point3d(view.Width / 2 + view.CenterPoint.X,
                                         view.Height / 2 + view.CenterPoint.Y, 0);
             // Check ElevDif Value
-            TypedValue[] tmpVal = Utls.abw($"RAIHOGADataElevDif").AsArray();
+            TypedValue[] tmpVal = Utls.GetLispSym($"RAIHOGADataElevDif").AsArray();
             if (tmpVal[0].TypeCode == (int)LispDataType.Double)
             {
                 GlobalVar.ElevDif = (double)tmpVal[0].Value;
@@ -481,7 +481,7 @@ namespace DorveLia
                                         view.Height / 2 + view.CenterPoint.Y, 0);
 
             // Check ElevDif value
-            ResultBuffer rb = Utls.abw($"RAIHOGADataElevDif");
+            ResultBuffer rb = Utls.GetLispSym($"RAIHOGADataElevDif");
             if (rb != null)
             {
                 TypedValue[] tmpVal = rb.AsArray();

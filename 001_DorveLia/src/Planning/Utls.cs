@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Reflection;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -128,7 +129,7 @@ namespace DorveLia
                     TextStyleTable txtST = ts.GetObject(db.TextStyleTableId, OpenMode.ForRead) as TextStyleTable; //文字样式表
                     BlockTableRecord model = ts.GetObject(db.CurrentSpaceId, OpenMode.ForWrite) as BlockTableRecord; //模型空间
 
-                    string blockName = "PipeValData";
+                    string blockName = "TDPIPEINFO";
                     if (bt.Has(blockName))
                     {
                         ed.WriteMessage("块已经存在\n");
@@ -154,7 +155,7 @@ namespace DorveLia
                         ad1.Prompt = "DK2+500,左侧"; //提示
                         ad1.TextString = "DK2+500,左侧"; //内容默认值
                         ad1.LockPositionInBlock = true; //禁止在块编辑器对定义点位置进行调整
-                        ad1.TextStyleId = txtST["通用"]; //文字样式
+                        ad1.TextStyleId = txtST["SJFonts"]; //文字样式
                         ad1.Height = 2; //文字高度
                         ad1.Position = pntTop; //定义文本的起点，即下一步所调用Add函数的第一个参数point。
                         ad1.HorizontalMode = TextHorizontalMode.TextCenter; //文本的水平方向取值，.Center，左对齐，居中也设置定义点和对齐点
@@ -173,7 +174,7 @@ namespace DorveLia
                         ad2.Prompt = "30,1:50,0.005";
                         ad2.TextString = "30,1:50,0.005";
                         ad2.LockPositionInBlock = true;
-                        ad2.TextStyleId = txtST["通用"];
+                        ad2.TextStyleId = txtST["SJFonts"];
                         ad2.Height = 2;
                         ad2.Position = pntBottom;
                         ad2.HorizontalMode = TextHorizontalMode.TextCenter;
@@ -376,7 +377,7 @@ namespace DorveLia
                     txt.Layer = layer;
                     txt.ColorIndex = colorId;
                     txt.Rotation = agl;
-                    txt.TextStyleId = txtST["通用"];
+                    txt.TextStyleId = txtST["SJFonts"];
                     txt.HorizontalMode = (TextHorizontalMode)GlobalVar.TxtHrzAlign[Hmode];
                     txt.VerticalMode = (TextVerticalMode)GlobalVar.TxtVtcAlign[Vmode];
                     //非左对齐时需设置对齐点
@@ -1813,7 +1814,7 @@ namespace DorveLia
         /// <param name="pMax"></param>
         /// <param name="pCenter"></param>
         /// <param name="dFactor"></param>
-        public static void Zoom(Point3d pMin, Point3d pMax, Point3d pCenter, double dFactor)
+        public static void Zoom(Point3d pMin, Point3d pMax, Point3d pCenter = new Point3d(), double dFactor = 1)
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             Database db = doc.Database;

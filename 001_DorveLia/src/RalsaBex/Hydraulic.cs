@@ -200,7 +200,7 @@ namespace DorveLia
                         return;
                     }
                     //获取高程差
-                    ResultBuffer rb = Utls.GetDynPro("高程差");
+                    ResultBuffer rb = Utls.GetLispSym("高程差");
                     TypedValue TV = rb.AsArray()[0];
                     if (TV.TypeCode == (int)LispDataType.Double)
                     {
@@ -581,10 +581,19 @@ namespace DorveLia
         [LispFunction("InitPara4StormAnl")]
         public static void InitPara4StormAnl(ResultBuffer rbArgs)
         {
-            fSetupForm f = new fSetupForm();
+            fSetupFm f = new fSetupFm();
             AcadApp.ShowModalDialog(f);
         }
 
+        // 关键字"Setup": 打开污水参数设置对话框
+        private static void OnSelectionKeywordInput(object sender, SelectionTextInputEventArgs e)
+        {
+            if (e.Input == "Setup")
+            {
+                fSetupSForm f = new fSetupSForm();
+                AcadApp.ShowModalDialog(f);
+            }
+        }
     }
 
 }

@@ -276,7 +276,7 @@ namespace DorveLia
             this.OK_button.BackColor = System.Drawing.Color.Azure;
             this.OK_button.Cursor = System.Windows.Forms.Cursors.Default;
             this.OK_button.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.OK_button.Image = AlraLia.Properties.Resources.ok;
+            this.OK_button.Image = DorveLia.Properties.Resources.ok;
             this.OK_button.Location = new System.Drawing.Point(387, 465);
             this.OK_button.Name = "OK_button";
             this.OK_button.Size = new System.Drawing.Size(75, 23);
@@ -293,7 +293,7 @@ namespace DorveLia
             this.Cancel_button.Cursor = System.Windows.Forms.Cursors.Default;
             this.Cancel_button.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.Cancel_button.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.Cancel_button.Image = AlraLia.Properties.Resources.cancel;
+            this.Cancel_button.Image = DorveLia.Properties.Resources.cancel;
             this.Cancel_button.Location = new System.Drawing.Point(468, 465);
             this.Cancel_button.Name = "Cancel_button";
             this.Cancel_button.Size = new System.Drawing.Size(75, 23);
@@ -308,7 +308,7 @@ namespace DorveLia
             // 
             this.buttonDefault.BackColor = System.Drawing.Color.LightYellow;
             this.buttonDefault.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.buttonDefault.Image = AlraLia.Properties.Resources.restore;
+            this.buttonDefault.Image = DorveLia.Properties.Resources.restore;
             this.buttonDefault.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.buttonDefault.Location = new System.Drawing.Point(280, 465);
             this.buttonDefault.Name = "buttonDefault";
@@ -322,7 +322,7 @@ namespace DorveLia
             // pictureBox1
             // 
             this.pictureBox1.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox1.Image = AlraLia.Properties.Resources.help1;
+            this.pictureBox1.Image = DorveLia.Properties.Resources.help1;
             this.pictureBox1.Location = new System.Drawing.Point(13, 465);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(50, 25);

@@ -391,13 +391,13 @@ namespace DorveLia
 
         private void pictureBox1_MouseHover(object sender, EventArgs e)
         {
-            pictureBox1.Image = AlraLia.Properties.Resources.help;
+            pictureBox1.Image = DorveLia.Properties.Resources.help;
             toolTip1.SetToolTip(pictureBox1, Initializing.Announcement);
         }
 
         private void pictureBox1_MouseLeave(object sender, EventArgs e)
         {
-            pictureBox1.Image = AlraLia.Properties.Resources.help1;
+            pictureBox1.Image = DorveLia.Properties.Resources.help1;
         }
 
         private void pictureBox1_MouseClick(object sender, MouseEventArgs e)

@@ -291,7 +291,7 @@ namespace DorveLia
             this.btn_OK.BackColor = System.Drawing.Color.Azure;
             this.btn_OK.Cursor = System.Windows.Forms.Cursors.Default;
             this.btn_OK.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btn_OK.Image = global::Resources.Apply;
+            this.btn_OK.Image = global::DorveLia.Properties.Resources.Apply;
             this.btn_OK.Location = new System.Drawing.Point(387, 471);
             this.btn_OK.Name = "btn_OK";
             this.btn_OK.Size = new System.Drawing.Size(75, 23);
@@ -308,7 +308,7 @@ namespace DorveLia
             this.btn_Cancel.Cursor = System.Windows.Forms.Cursors.Default;
             this.btn_Cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btn_Cancel.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btn_Cancel.Image = global::Resources.Cancel;
+            this.btn_Cancel.Image = global::DorveLia.Properties.Resources.Cancel;
             this.btn_Cancel.Location = new System.Drawing.Point(468, 471);
             this.btn_Cancel.Name = "btn_Cancel";
             this.btn_Cancel.Size = new System.Drawing.Size(75, 23);
@@ -323,7 +323,7 @@ namespace DorveLia
             // 
             this.bt_Reset.BackColor = System.Drawing.Color.LightYellow;
             this.bt_Reset.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.bt_Reset.Image = global::Resources.Reset;
+            this.bt_Reset.Image = global::DorveLia.Properties.Resources.Reset;
             this.bt_Reset.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.bt_Reset.Location = new System.Drawing.Point(280, 471);
             this.bt_Reset.Name = "bt_Reset";
@@ -337,7 +337,7 @@ namespace DorveLia
             // pb_Announ
             // 
             this.pb_Announ.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pb_Announ.Image = global::Resources.AnnounceG;
+            this.pb_Announ.Image = global::DorveLia.Properties.Resources.AnnounceG;
             this.pb_Announ.Location = new System.Drawing.Point(13, 471);
             this.pb_Announ.Name = "pb_Announ";
             this.pb_Announ.Size = new System.Drawing.Size(50, 25);

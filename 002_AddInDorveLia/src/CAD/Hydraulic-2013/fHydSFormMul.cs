@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DorveLia.Properties;
 using Size = System.Drawing.Size;
 
 
@@ -470,13 +471,13 @@ namespace DorveLia
         {
             if (!int.TryParse(cbSize.Text, out IntType))
             {
-                mdHydSform.SetError(cbSize, Strings.mdErrNumText);
+                mdHydSform.SetError(cbSize, Resources.mdErrNumText);
                 return;
             }
 
             if (int.Parse(cbSize.Text) < 200 || int.Parse(cbSize.Text) > 2000)
             {
-                mdHydSform.SetError(cbSize, Strings.mdErrNumText);
+                mdHydSform.SetError(cbSize, Resources.mdErrNumText);
                 return;
             }
 
@@ -492,7 +493,7 @@ namespace DorveLia
             //Check for user input errors.
             if (mdHydSform.GetError(cbSize) != string.Empty || mdHydSform.GetError(tbDiff) != string.Empty)
             {
-                MessageBox.Show(Strings.mdErrInvalidInput, Strings.mdInvalidInputTitle, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                MessageBox.Show(Resources.mdErrInvalidInput, Resources.mdInvalidInputTitle, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return;
             }
 
@@ -532,13 +533,13 @@ namespace DorveLia
 
             if (!double.TryParse(tbDiff.Text, out DblType))
             {
-                mdHydSform.SetError(tbDiff, Strings.mdDiffErrNumText);
+                mdHydSform.SetError(tbDiff, Resources.mdDiffErrNumText);
                 return;
             }
 
             if (double.Parse(tbDiff.Text) < 1)
             {
-                mdHydSform.SetError(tbDiff, Strings.mdDiffErrNumText);
+                mdHydSform.SetError(tbDiff, Resources.mdDiffErrNumText);
                 return;
             }
 

@@ -66,7 +66,7 @@ namespace DorveLia
             Point3d MaxPt = new Point3d(curView.Width / 2 + curView.CenterPoint.X,
                                         curView.Height / 2 + curView.CenterPoint.Y, 0);
 
-            TypedValue val = Utls.vn("5G").AsArray()[0];
+            TypedValue val = Utls.GetLispSym("5G").AsArray()[0];
             if (val.TypeCode == (Int16)LispDataType.Double)
                 { GlobalVar.ElevDif = (double)val.Value; }
 
@@ -482,7 +482,7 @@ namespace DorveLia
             Point3d MaxPt = new Point3d(curView.Width / 2 + curView.CenterPoint.X,
                                         curView.Height / 2 + curView.CenterPoint.Y, 0);
 
-            ResultBuffer val = Utls.vn("5G");
+            ResultBuffer val = Utls.GetLispSym("5G");
             if (val != null)
             {
                 TypedValue tv = val.AsArray()[0];
@@ -1333,5 +1333,36 @@ namespace DorveLia
             }
         }
 
+        // "Select": 再次显示 nUPD 的当前设置
+        private void SelectSprayMH_KeywordInput(object sender, SelectionTextInputEventArgs e)
+        {
+            if (e.Input == "Select")
+            {
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(
+                    "\n鱇笹社艀 膈綿：" + (UpdGrdCote ? "淕" : "筍") + ", 弱銀膈綿：" + (UpdDsgCote ? "淕" : "筍"));
+            }
+        }
+
+        // "Select": 再次显示 nCP 的当前设置
+        private void SelectSprayMH_KeywordInput1(object sender, SelectionTextInputEventArgs e)
+        {
+            if (e.Input == "Select")
+            {
+                string[] HcpTxt = { "蛍銀箝継酔", "ワ綺絳", "緕ワ緕絳" };
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(
+                    "\n鱇緕ホ緕猪換素繭=緕Hc" + HcpTxt[Planning.HcpCase]);
+            }
+        }
+
+        // "Select": 再次显示 nDMB 的当前设置
+        private void SelectSprayMH_KeywordInput2(object sender, SelectionTextInputEventArgs e)
+        {
+            if (e.Input == "Select")
+            {
+                Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(
+                    "\n" + "鱇笹箝継酔" + (AddInfo ? "淕" : "筍") + "、鱇笹箝継酔" + (AddNameBlk ? "淕" : "筍") +
+                    "、鱇笹箝継酔" + (AddCoteBlk ? "淕" : "筍"));
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DorveLia.Properties;
 using System.Drawing;
 
 namespace DorveLia
@@ -459,7 +460,7 @@ namespace DorveLia
             // pbVideoTutorial
             // 
             this.pbVideoTutorial.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pbVideoTutorial.Image = global::DorveLia.Resources.vidTut;
+            this.pbVideoTutorial.Image = global::DorveLia.Properties.Resources.vidTut;
             this.pbVideoTutorial.Location = new System.Drawing.Point(69, 329);
             this.pbVideoTutorial.Name = "pbVideoTutorial";
             this.pbVideoTutorial.Size = new System.Drawing.Size(25, 25);
@@ -471,7 +472,7 @@ namespace DorveLia
             // pbMetric
             // 
             this.pbMetric.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pbMetric.Image = global::DorveLia.Resources.metric;
+            this.pbMetric.Image = global::DorveLia.Properties.Resources.metric;
             this.pbMetric.Location = new System.Drawing.Point(12, 329);
             this.pbMetric.Name = "pbMetric";
             this.pbMetric.Size = new System.Drawing.Size(50, 25);
@@ -488,7 +489,7 @@ namespace DorveLia
             this.btnOk.BackColor = System.Drawing.Color.Azure;
             this.btnOk.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnOk.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnOk.Image = global::DorveLia.Resources.ok;
+            this.btnOk.Image = global::DorveLia.Properties.Resources.ok;
             this.btnOk.Location = new System.Drawing.Point(171, 329);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(75, 25);
@@ -505,7 +506,7 @@ namespace DorveLia
             this.btnCancel.Cursor = System.Windows.Forms.Cursors.Default;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnCancel.Image = global::DorveLia.Resources.remove;
+            this.btnCancel.Image = global::DorveLia.Properties.Resources.remove;
             this.btnCancel.Location = new System.Drawing.Point(252, 329);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
