@@ -18,8 +18,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Editor Editor { get; }
         public string Name { get; internal set; }
         public TransactionManager TransactionManager { get; }
-        public bool IsActive => Application.DocumentManager.MdiActiveDocument == this;
-        public Hashtable UserData { get; } = new Hashtable();
         // AutoCAD runs the string once the current command is done: the host queues its lines (\n or ; end a line).
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) => Host.Queue(command);
         public override string ToString() => "Document " + Name;
@@ -42,26 +40,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
         internal readonly List<Document> Docs = new List<Document>();
         public Document MdiActiveDocument { get; set; }
         public int Count => Docs.Count;
-        public bool IsApplicationContext => false;
         public event DocumentCollectionEventHandler DocumentCreated;
-        public event DocumentCollectionEventHandler DocumentActivated;
-        public event DocumentCollectionEventHandler DocumentToBeDestroyed;
         public IEnumerator GetEnumerator() => Docs.ToList().GetEnumerator();
-        public Document GetDocument(Database db) => Docs.FirstOrDefault(d => d.Database == db);
         // Opens a document on the database (a new empty one if null), makes it active and raises DocumentCreated.
         internal Document Open(Database db, string name, bool raise)
         {
             var d = new Document(db ?? new Database(), name ?? "Drawing" + (Docs.Count + 1) + ".dwg");
             Docs.Add(d); MdiActiveDocument = d;
-            if (raise) { DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(d)); DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(d)); }
+            if (raise) DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(d));
             return d;
         }
         public Document Add(string templateFileName) => Open(null, null, true);
-        internal void Close(Document d)
-        {
-            DocumentToBeDestroyed?.Invoke(this, new DocumentCollectionEventArgs(d));
-            Docs.Remove(d); if (MdiActiveDocument == d) MdiActiveDocument = Docs.LastOrDefault();
-        }
     }
 
     public sealed class Application
@@ -69,17 +58,12 @@ namespace Autodesk.AutoCAD.ApplicationServices
         Application() { }
         public static DocumentCollection DocumentManager => Host.Documents;
         public static Windows.Window MainWindow => Host.MainWindow;
-        public static string Version => "19.0";
         public static DialogResult ShowModalDialog(Form formToShow) => formToShow.ShowDialog();
-        public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow) => formToShow.ShowDialog();
         public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow, bool persist) => formToShow.ShowDialog();
         public static void ShowModelessDialog(Form formToShow) => formToShow.Show();
-        public static void ShowModelessDialog(IWin32Window owner, Form formToShow) => formToShow.Show();
         public static void ShowModelessDialog(IntPtr owner, Form formToShow, bool persist) => formToShow.Show();
-        public static void ShowAlertDialog(string message) { Host.Out.WriteLine(message); }
         public static object GetSystemVariable(string name) => Host.GetVar(name);
         public static void SetSystemVariable(string name, object value) => Host.SetVar(name, value);
-        public static event EventHandler Idle { add { } remove { } }
     }
 }
 
@@ -90,7 +74,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         public static DocumentCollection DocumentManager => Host.Documents;
         public static object GetSystemVariable(string name) => Host.GetVar(name);
         public static void SetSystemVariable(string name, object value) => Host.SetVar(name, value);
-        public static void ShowAlertDialog(string message) => Host.Out.WriteLine(message);
     }
 }
 
@@ -101,7 +84,5 @@ namespace Autodesk.AutoCAD.Windows
         readonly Form form;
         internal Window(Form f) { form = f; }
         public IntPtr Handle => form.Handle;
-        public bool Visible { get => form.Visible; set { } }
-        public string Text { get => form.Text; set => form.Text = value; }
     }
 }

@@ -2,10 +2,11 @@
    A table of LISP symbol name -> value pointer (the pointer is what ResultBuffer.UnmanagedObject handed out).
    Names are UTF-16 (CharSet.Unicode) and compared without regard to ASCII case, as LISP symbols are.
    Several copies of this library may be loaded in one process (the host's and one beside each plug-in); they share
-   one table, whose address the first copy leaves in the environment variable ACEDSYM_TABLE. */
+   one table, whose address the first copy leaves in the environment variable ACEDSYM_TABLE ("pid:address"). */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
+#include <unistd.h>
 
 #define RTNORM 5100
 #define RTERROR (-5001)
@@ -18,11 +19,12 @@ static table* tbl(void)
     static table* t;
     if (!t) {
         const char* e = getenv("ACEDSYM_TABLE");
-        if (e && *e) t = (table*)(uintptr_t)strtoull(e, NULL, 16);
+        char* rest = NULL;
+        if (e && strtol(e, &rest, 10) == (long)getpid() && *rest == ':') t = (table*)(uintptr_t)strtoull(rest + 1, NULL, 16);
         else {
-            char buf[32];
+            char buf[64];
             t = (table*)calloc(1, sizeof(table));
-            snprintf(buf, sizeof buf, "%llx", (unsigned long long)(uintptr_t)t);
+            snprintf(buf, sizeof buf, "%ld:%llx", (long)getpid(), (unsigned long long)(uintptr_t)t);
             setenv("ACEDSYM_TABLE", buf, 1);
         }
     }
