@@ -10,6 +10,7 @@
 //   LAYER  name color                       layer with its ACI colour
 //   STYLE  name font                        text style
 //   VIEW   cx,cy width height               the current view
+//   SETQ   name "lisp value"                a LISP symbol of the session (the value as LISP prints it)
 //   BLOCK  name [x,y,z]                     a block definition (base point); the lines up to ENDBLOCK belong to it:
 //     ATTDEF tag default [prompt [x,y,z [height]]]   attribute definitions, in order
 //     PROP   name type default              dynamic property (type double|short|int|string): a dynamic block
@@ -130,6 +131,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                         var sr = db.TextStyleTable.Has(t[1]) ? (TextStyleTableRecord)db.TextStyleTable[t[1]].Obj : null;
                         if (sr == null) db.TextStyleTable.Add(sr = new TextStyleTableRecord { Name = t[1] });
                         sr.Font = new FontDescriptor(t[2], false, false, 0, 0); sr.FileName = t[2]; break;
+                    case "SETQ":
+                        Need(3); AcadStandIn.Host.Lisp("(setq " + t[1] + " " + t[2] + ")"); break;
                     case "VIEW":
                         Need(4); var c = Pt(t[1], no);
                         db.View = new ViewTableRecord { CenterPoint = new Point2d(c.X, c.Y), Width = Num(t[2], no), Height = Num(t[3], no) }; view = true; break;
@@ -279,6 +282,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 w.Append("ENDBLOCK\n");
             }
             foreach (var e in db.ModelSpaceRecord.LiveEntities) WriteEntity(w, e, "", true);
+            foreach (var kv in AcadStandIn.Host.LispSymbols())
+                w.Append("SETQ ").Append(Q(kv.Key)).Append(' ').Append(Q(AcadStandIn.Host.Format(kv.Value))).Append('\n');
             return w.ToString();
         }
         static void WriteEntity(StringBuilder w, Entity e, string ind, bool handles)

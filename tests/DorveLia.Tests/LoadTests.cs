@@ -1,19 +1,60 @@
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using AcadStandIn;
 using Autodesk.AutoCAD.DatabaseServices;
 using DorveLia;
 using Xunit;
 
+// The load job (NETLOAD calls Initializing.Initialize), NEW (DocumentCreated) and hShowInfo of DorveLia (001).
 public class LoadTests
 {
+    static string Load()
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "STYLE Standard txt\n");
+        Host.Reset(path);
+        Host.NetLoad(typeof(Initializing).Assembly);
+        Host.Save();
+        return File.ReadAllText(path);
+    }
+
+    [Fact]
+    public void LoadCreatesLayersStyleBlockAndLispSymbol()
+    {
+        string saved = Load();
+        Assert.Contains("LAYER d排管 7\n", saved);
+        Assert.Contains("LAYER 绿化-line 41\n", saved);
+        Assert.Equal(17, saved.Split('\n').Count(l => l.StartsWith("LAYER ")));
+        Assert.Contains("STYLE SJFonts @宋体\n", saved);
+        Assert.Contains("BLOCK TDPIPEINFO", saved);
+        string dir = Path.GetDirectoryName(typeof(Initializing).Assembly.Location);
+        Assert.Equal("\"" + dir + "\\\\shx\"", Host.Format(Host.GetLispSymbol("FontPath")));
+        Assert.Contains("SETQ FontPath", saved);
+        Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is SplashScreen);
+    }
+
+    [Fact]
+    public void NewDrawingGetsTextStyleAndPipeInfoBlock()
+    {
+        Load();
+        Database db = Host.NewDocument().Database;
+        Assert.NotSame(Host.Drawing.Database, db);
+        using (Transaction tr = db.TransactionManager.StartTransaction())
+        {
+            Assert.True(((TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead)).Has("SJFonts"));
+            Assert.True(((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead)).Has("TDPIPEINFO"));
+        }
+    }
+
     [Fact]
     public void HShowInfoOpensTheAboutBox()
     {
-        Host.Reset();
+        Load();
         Ui.Reset(); Ui.Start();
-        Ui.On<AboutForm>(f => f.Close());
-        Host.NetLoad(typeof(Initializing).Assembly);
+        Ui.On<AboutForm>(f => Ui.Click(f, "cancelButton"));
         Host.Run("hShowInfo");
         Assert.Equal(0, Ui.Pending);
+        Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is AboutForm);
     }
 }

@@ -76,3 +76,12 @@ int acedGetSym(const uint16_t* name, void** value)
 
 /* Not AutoCAD's: empties the table (the host's Reset, for tests). */
 void acedSymClear(void) { tbl()->count = 0; }
+
+/* Not AutoCAD's: the i-th symbol of the table (the stand-in saves the session's symbols with the drawing). */
+int acedSymAt(int i, const uint16_t** name, void** value)
+{
+    table* t = tbl();
+    if (i < 0 || i >= t->count) return RTERROR;
+    *name = t->items[i].name; *value = t->items[i].value;
+    return RTNORM;
+}
