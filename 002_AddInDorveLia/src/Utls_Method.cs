@@ -1095,10 +1095,10 @@ namespace DorveLia
                     }
                     // 2.构建用于SelectFence过滤条件的TypedValue数组
                     TypedValue[] acTypValAr = new TypedValue[4];
-                    acTypValAr.SetValue(new TypedValue((int)DxfCode.Operator, "<OR"), 0);
+                    acTypValAr.SetValue(new TypedValue((int)DxfCode.Operator, "<AND"), 0);
                     acTypValAr.SetValue(new TypedValue((int)DxfCode.Start, "INSERT"), 1);
                     acTypValAr.SetValue(new TypedValue((int)DxfCode.BlockName, BlkName), 2);
-                    acTypValAr.SetValue(new TypedValue((int)DxfCode.Operator, "OR>"), 3);
+                    acTypValAr.SetValue(new TypedValue((int)DxfCode.Operator, "AND>"), 3);
                     SelectionFilter selFilter = new SelectionFilter(acTypValAr);
 
                     PromptSelectionResult psr = ed.SelectFence(pnt3dCol, selFilter);
@@ -1372,10 +1372,10 @@ namespace DorveLia
                 {
                     // 以块名定义选择集
                     TypedValue[] acTypVal = new TypedValue[4];
-                    acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "<OR"), 0);
+                    acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "<AND"), 0);
                     acTypVal.SetValue(new TypedValue((int)DxfCode.Start, "INSERT"), 1);
                     acTypVal.SetValue(new TypedValue((int)DxfCode.BlockName, "DorveLia_Warning"), 2);
-                    acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "OR>"), 3);
+                    acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "AND>"), 3);
                     SelectionFilter selFilter = new SelectionFilter(acTypVal);
                     PromptSelectionResult psr = doc.Editor.SelectAll(selFilter);
                     if (psr.Status != PromptStatus.OK)

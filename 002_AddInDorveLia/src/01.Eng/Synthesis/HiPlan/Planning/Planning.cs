@@ -152,7 +152,7 @@ namespace DorveLia
 
                         Polyline pLine = tr.GetObject(pID, OpenMode.ForWrite) as Polyline;
 
-                        SelectionSet ssM = Utls.GetInputData(pLine, "AcDbBlockReference");
+                        SelectionSet ssM = Utls.GetInputData(pLine, "*");
                         Point3dCollection pPtColChk = new Point3dCollection();
 
                         if (ssM != null)
@@ -239,7 +239,7 @@ namespace DorveLia
                     {
                         Polyline pLn = tr2.GetObject(id.ObjectId, OpenMode.ForRead) as Polyline;
 
-                        SelectionSet ssM = Utls.GetInputData(pLn, "AcDbBlockReference");
+                        SelectionSet ssM = Utls.GetInputData(pLn, "*");
 
                         if (ssM != null && ssM.Count > 1)
                         {
@@ -1060,7 +1060,7 @@ namespace DorveLia
                     foreach (SelectedObject id in ss)
                     {
                         Polyline pLn = tr.GetObject(id.ObjectId, OpenMode.ForRead) as Polyline;
-                        SelectionSet ssD = Utls.GetInputData(pLn, "AcDbBlockReference");
+                        SelectionSet ssD = Utls.GetInputData(pLn, "*");
 
                         if (ssD != null && !Utls.ChkBlkData(ssD))
                         {
