@@ -12,10 +12,10 @@ namespace DorveLia
         public static int[] TxtHrzAlign = { 0, 1, 2, 3, 4, 5 };     // Left, Center, Right, Aligned, Mid, Fit
         public static int[] TxtVtcAlign = { 0, 1, 2, 3 };           // Base, Bottom, Middle, Top
 
-        // pipe types: round "D300", rectangular "B600xH600"
+        // pipe types: round "D300", rectangular "B600xH600"; 002's own Utls (CalcHyd, SpecPtypeColorId) names round pipes "②300"
         public const string RePatt_Round = @"^D\d+$";
         public const string RePatt_Rectangle = @"^B\d+xH\d+$";
-        public static string[] PipeTypePattern = { RePatt_Round, RePatt_Rectangle };
+        public static string[] PipeTypePattern = { RePatt_Round, RePatt_Rectangle, @"^②\d+$" };
 
         // manhole attributes:
         // 0 number, 1 chainage, 2 grade, 3 invert level, 4-5 pipe type sides 1 and 2, 6-7 pipe level sides 1 and 2,
@@ -31,12 +31,14 @@ namespace DorveLia
         public static string[] BbHgTags = { "SUPPLY_PIPE_IDENTIFIER" };
         public static string[] BbHgTagLst = { "SUPPLY_INVERTED_LEVEL_", "SUPPLY_POINT_" };
 
-        // sewer pipe block attributes
+        // sewer pipe block attributes, in the order fHydSFormSgl reads them (its OK writes 1-3, 6-11, 13-16 by these names):
+        // 0 number, 1 type, 2 length, 3 slope, 4-5 upstream XBH and flow, 6 XBH, 7 XBHL, 8 GLMJ (average flow),
+        // 9 YXP (peak factor), 10 YXJ, 11 CDPDT, 12 upstream CDPD, 13 design flow, 14 capacity, 15 velocity, 16 max fill
         public static string[] SewerTagLst =
         {
-            "SEWERNO", "SEWERTYPE", "SEWERLENGTH", "SEWERSLOPE", "SEWERXBH", "TBXXBHL", "SEWERGLMJ", "SEWERYXP",
-            "SEWERYXJ", "SEWERCDPDT", "SEWERDESIGNFLOW", "SEWERCAPACITY", "SEWERVELOCITY", "SEWERMAXFILL",
-            "SEWERUPCOUNT", "SEWERDOWNCOUNT", "SEWERREMARK"
+            "SEWERNO", "SEWERTYPE", "SEWERLENGTH", "SEWERSLOPE", "SEWERXBH0", "SEWERXBH0L", "SEWERXBH", "TBXXBHL",
+            "SEWERGLMJ", "SEWERYXP", "SEWERYXJ", "SEWERCDPDT", "SEWERCDPD0", "SEWERDESIGNFLOW", "SEWERCAPACITY",
+            "SEWERVELOCITY", "SEWERMAXFILL"
         };
         public static string SewerLayerLst = "*排管*";
 

@@ -394,8 +394,8 @@ namespace DorveLia
                         {
                             int UMhBlk = Utls.ChkBlkCase(MhBlkRef0_0, MhBlkRef0_1.Position);
                             int LMhBlk = Utls.ChkBlkCase(MhBlkRef0_1, MhBlkRef0_0.Position);
-                            List<string> U0 = Utls.GetAtt(MhBlkRef0_0, new string[] { "道路横坡", "上下游参考高程差Ui=" + UMhBlk });
-                            List<string> U1 = Utls.GetAtt(MhBlkRef0_1, new string[] { "道路横坡", "上下游参考高程差Ui=" + LMhBlk });
+                            List<string> U0 = Utls.GetAtt(MhBlkRef0_0, new string[] { "道路横坡", "上下游参考高程差UI=" + UMhBlk });
+                            List<string> U1 = Utls.GetAtt(MhBlkRef0_1, new string[] { "道路横坡", "上下游参考高程差UI=" + LMhBlk });
                             SC0 = U0[0];
                             DM0 = U0[1];
                             SC1 = U1[0];

@@ -296,8 +296,8 @@ namespace DorveLia
                 Utls.UpdAtt(endMhBref, endTags, endVals);
                 string[] pipeTags = new string[]
                 {
-                    "SewerType", "SewerLength", "SewerSlope", "SewerXBH", "tbxXBHL", "SewerGLMJ", "SewerYXP",
-                    "SewerYXJ", "SewerCDPDT", "SewerDesignFlow", "SewerCapacity", "SewerVelocity", "SewerMaxFill"
+                    "SEWERTYPE", "SEWERLENGTH", "SEWERSLOPE", "SEWERXBH", "TBXXBHL", "SEWERGLMJ", "SEWERYXP",
+                    "SEWERYXJ", "SEWERCDPDT", "SEWERDESIGNFLOW", "SEWERCAPACITY", "SEWERVELOCITY", "SEWERMAXFILL"
                 };
                 string[] pipeVals = new string[]
                 {
