@@ -19,7 +19,6 @@ public class HydraulicTests
         Host.Reset(path);
         Ui.Reset(); Ui.Start();
         Host.NetLoad(typeof(Initializing).Assembly);
-        Host.Run("(setq 高程差 0.3)");
         return path;
     }
     internal static string Att(Database db, string handle, string tag) =>
