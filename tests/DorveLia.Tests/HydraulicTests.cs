@@ -94,7 +94,7 @@ public class HydraulicTests
     public void MistakesGetTheirMessages(string call, params string[] messages)
     {
         var path = Open("001_DorveLia/example/DorveLia-example.txt",
-            "INSERT 6C1 CrtE p排管 200,0\nINSERT 6C2 Rain-Head p排管 300,0\nINSERT 6C3 Rain-Head 检查井 90.005,0\n");
+            "INSERT 6C1 CrtE p排管 200,0\nINSERT 6C2 Rain-Head p排管 300,0\nINSERT 6C3 Rain-Head 检查井 90.005,500\n");
         if (call.Contains("Stats"))
         {
             File.WriteAllText(path, File.ReadAllText(path).Replace("BLOCK 管道圈管点 0,0\nENDBLOCK\n", ""));
@@ -114,7 +114,7 @@ public class HydraulicTests
         Host.Run("(AnlSglPipe \"lspstr\" \"6A3\")");
         var ms = (BlockTableRecord)Host.Database.CurrentSpaceId.GetObject(OpenMode.ForRead);
         var mh = ms.Cast<ObjectId>().Select(id => id.GetObject(OpenMode.ForRead)).OfType<BlockReference>().Single(b => b.Name == "窨井");
-        Assert.Equal((90, -30, "悬浮平面"), (Math.Round(mh.Position.X, 6), Math.Round(mh.Position.Y, 6), mh.Layer));
+        Assert.Equal((90, 470, "悬浮平面"), (Math.Round(mh.Position.X, 6), Math.Round(mh.Position.Y, 6), mh.Layer));
         Assert.Equal("道路横坡|0", Att(Host.Database, mh.Handle.ToString(), "SUPPLY_FACILITY_IDENTIFIER") + "|" + Att(Host.Database, mh.Handle.ToString(), "SUPPLY_INVERTED_LEVEL"));
         Assert.Equal(0, Ui.Pending);
     }
