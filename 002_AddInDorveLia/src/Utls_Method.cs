@@ -690,7 +690,7 @@ namespace DorveLia
         public static List<double> CalcHyd(string PipeType, double i, double ratio, double cofM)
         {
             // 圆管计算(PipeType以IDxxx命名)
-            if (ChkPattern(PipeType, new string[] { "②" }))
+            if (ChkPattern(PipeType, new string[] { GlobalVar.RePatt_Round }))
             {
                 int D = int.Parse(PipeType.Substring(1));
                 double h = D * ratio;// 充满度(单位mm)
@@ -718,7 +718,7 @@ namespace DorveLia
             }
 
             // 矩形计算(PipeType以Box命名)
-            else if (ChkPattern(PipeType, new string[] { "Box" }))
+            else if (ChkPattern(PipeType, new string[] { GlobalVar.RePatt_Rectangle }))
             {
                 // 截取"BoxH1200xB1200"中的数值
                 int index = PipeType.ToUpper().IndexOf('X');
@@ -757,7 +757,7 @@ namespace DorveLia
         public static List<double> CalcHyd(string PipeType,double ratio, double cofM)
         {
             // 圆管计算(PipeType以IDxxx命名)
-            if (ChkPattern(PipeType, new string[] { "②" }))
+            if (ChkPattern(PipeType, new string[] { GlobalVar.RePatt_Round }))
             {
                 int D = int.Parse(PipeType.Substring(1));
                 // 按管径取设计流速(单位m/s)
@@ -816,7 +816,7 @@ namespace DorveLia
             }
 
             // 矩形计算(PipeType以Box命名)
-            else if (ChkPattern(PipeType, new string[] { "Box" }))
+            else if (ChkPattern(PipeType, new string[] { GlobalVar.RePatt_Rectangle }))
             {
                 return null;
             }

@@ -17,7 +17,8 @@ public static class Ui
     public static readonly List<string> Seen = new List<string>();   // caption | text of every form acted on
 
     // Queues an action for the next shown form of type T (in order); returns at once.
-    public static void On<T>(Action<T> act) where T : Form => steps.Add(f => { if (!(f is T t)) return false; act(t); return true; });
+    // The action runs just after the timer's tick (Mono's timer does not tick during its own handler), so that a box it opens meets the next step.
+    public static void On<T>(Action<T> act) where T : Form => steps.Add(f => { if (!(f is T t)) return false; f.BeginInvoke(act, t); return true; });
     // Queues closing the next message box with the button of that text (OK, Yes, ...).
     public static void OnMessageBox(string button = "OK") => steps.Add(f =>
     {

@@ -135,7 +135,21 @@ namespace DorveLia
                     bApp = true;
                 }
             }
-            if (!bApp) this.Close();
+            if (bApp) return;
+            //  存回窗体载入时读取的参数
+            Hydraulic.WeatherPara.A = (int)double.Parse(this.txtA.Text);
+            Hydraulic.WeatherPara.C = double.Parse(this.txtC.Text);
+            Hydraulic.WeatherPara.b = (int)double.Parse(this.txtB.Text);
+            Hydraulic.WeatherPara.n = double.Parse(this.txtN.Text);
+            Hydraulic.WeatherPara.P = (int)double.Parse(this.txtP.Text);
+            Hydraulic.MinH = double.Parse(this.txtMaxDepth.Text);
+            Hydraulic.MaxH = double.Parse(this.txtBaseDepth.Text);
+            Hydraulic.MaxVstorm = double.Parse(this.txtMaxDepthVol.Text);
+            Hydraulic.paraC = double.Parse(this.txtC2.Text);
+            Hydraulic.ManningCoef = double.Parse(this.txtN2.Text);
+            Hydraulic.StormT1 = double.Parse(this.txtT1.Text);
+            Hydraulic.StormT2 = double.Parse(this.txtT2.Text);
+            this.Close();
         }
         
         //  取消

@@ -581,7 +581,7 @@ namespace DorveLia
         {
             // Get the hydraulic data setting
             ResultBuffer rbTyp = new ResultBuffer();
-            rbTyp.Add(new TypedValue((int)LispDataType.Text, "Hyd_DataType"));
+            rbTyp.Add(new TypedValue((int)LispDataType.Text, "lspstr"));
             ResultBuffer rbPipe = Hydraulic.InitPara4SewerAnl(rbTyp);
 
             //Save parameters in memory.

@@ -152,8 +152,8 @@ namespace DorveLia
                 Hydraulic.DifProp = double.Parse(tbSortByPercent.Text);
                 Hydraulic.UpdDsgCote = chDsgCote.Checked;
                 Hydraulic.ColorPipes = chColorPipes.Checked;
-                Hydraulic.isCanceled = false;
                 Close();
+                Hydraulic.isCanceled = false;   // after Close(): FormClosing marks every closing as cancelled
             }
         }
 
