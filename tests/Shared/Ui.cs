@@ -18,7 +18,9 @@ public static class Ui
 
     // Queues an action for the next shown form of type T (in order); returns at once.
     // The action runs just after the timer's tick (Mono's timer does not tick during its own handler), so that a box it opens meets the next step.
-    public static void On<T>(Action<T> act) where T : Form => steps.Add(f => { if (!(f is T t)) return false; f.BeginInvoke(act, t); return true; });
+    public static void On<T>(Action<T> act) where T : Form => steps.Add(f => { if (!(f is T t)) return false; f.BeginInvoke(new Action(() =>
+        { try { act(t); } catch (Exception e) { Seen.Add("! " + e.Message); f.Close(); } }));   // a failing action closes its form: the test fails, not hangs
+        return true; });
     // Queues closing the next message box with the button of that text (OK, Yes, ...).
     public static void OnMessageBox(string button = "OK") => steps.Add(f =>
     {

@@ -1,0 +1,83 @@
+// Issue #5: the sewer parameter dialog (002's own fSetupSForm) typed as a LISP function in the host, and 002's own Utls rules.
+using System.Windows.Forms;
+using AcadStandIn;
+using DorveLia;
+using Xunit;
+
+public class DialogTests
+{
+    // What a person does in a table cell: type the text, then leave the cell (the grid validates it).
+    static void Type(DataGridView g, int col, int row, string text)
+    {
+        g.CurrentCell = g[col, row]; g.BeginEdit(true); g.EditingControl.Text = text; g.EndEdit();
+    }
+
+    [Fact]
+    public void InitPara4SewerAnlReturnsWhatTheDialogSet()
+    {
+        Host.Reset(); Ui.Reset(); Ui.Start(); Host.NetLoad(typeof(Initializing).Assembly);
+        string v = null, q = null, marked = null, reset = null;
+        Ui.On<fSetupSForm>(f =>
+        {
+            var g = Ui.Find<DataGridView>(f, "DGV");
+            Ui.Click(f, "buttonDefault");                        // Default, confirmed
+            reset = Ui.Find<TextBox>(f, "txbMaxH").Text + " " + g[2, 1].Value;
+            Ui.Find<TextBox>(f, "txbMinH").Text = "0.7";
+            Ui.Find<TextBox>(f, "txbMaxH").Text = "5";
+            Ui.Find<TextBox>(f, "txbMaxV").Text = "1.2";          // the faster rows are marked
+            marked = g.Rows[11].ErrorText;
+            Ui.Find<TextBox>(f, "txbMaxV").Text = "3";
+            Ui.Find<TextBox>(f, "txbManningCoef").Text = "0.013";
+            Type(g, 3, 1, "0");                                    // refused with the form's message
+            Type(g, 3, 1, "0.6");
+            Type(g, 2, 1, "0.004");
+            v = (string)g[4, 1].Value; q = (string)g[5, 1].Value;
+            g[0, 0].Value = false;
+            Ui.Click(f, "OK_button");
+        });
+        Ui.OnMessageBox("OK"); Ui.OnMessageBox();
+        string r = Host.Run("(InitPara4SewerAnl \"lspstr\")");
+        Assert.Equal("0.80 0.0033", reset);
+        Assert.Equal("Exceed the max velocity!", marked);
+        Assert.Equal("Data Error | Value 0.00 inappropriate!", Ui.Seen[2]);
+        Assert.Equal(("0.93", "41.09"), (v, q));
+        Assert.StartsWith("((0.7 5.0 3.0 0.013) (\"D300\" 0.004 0.6) (\"D400\" 0.0025 0.7)", r);
+        Assert.Equal(12, fSetupSForm.SizeLst.Count);
+        Assert.Equal(3.0, Hydraulic.MaxV);
+    }
+
+    [Theory]
+    [InlineData("D300", 0.004, 0.6, 0.92788, 41.0890)]      // round: partial circle
+    [InlineData("D300", -0.004, 0.6, 0.92788, 41.0890)]     // the slope's sign does not matter
+    [InlineData("B600xH800", 0.002, 0.5, 1.06160, 254.7837)] // rectangle: width x height times the fill
+    [InlineData("X300", 0.004, 0.6, double.NaN, 0)]          // neither: no result
+    public void CalcHydGivesVelocityAndFlow(string pipe, double slope, double fill, double v, double q)
+    {
+        var r = Utls.CalcHyd(pipe, slope, fill, 0.013);
+        if (double.IsNaN(v)) { Assert.Null(r); return; }
+        Assert.Equal(v, r[0], 4); Assert.Equal(q, r[1], 3);
+    }
+
+    [Theory]   // the velocity that sets the slope goes by the size: 0.7 ... 1.3 m/s
+    [InlineData("D200", 0.00349919, 17.6919)]
+    [InlineData("D400", 0.00181375, 80.8770)]
+    [InlineData("D500", 0.00170478, 142.1667)]
+    [InlineData("D800", 0.00112467, 404.3852)]
+    [InlineData("D1000", 0.00110460, 726.6297)]
+    [InlineData("D1500", 0.00070046, 1706.0003)]
+    [InlineData("D1800", 0.00064467, 2661.3604)]
+    [InlineData("B600xH800", double.NaN, 0)]
+    public void CalcHydGivesTheSlopeForTheSizesVelocity(string pipe, double slope, double q)
+    {
+        var r = Utls.CalcHyd(pipe, 0.75, 0.013);
+        if (double.IsNaN(slope)) { Assert.Null(r); return; }
+        Assert.Equal(slope, r[0], 7); Assert.Equal(q, r[1], 3);
+    }
+
+    [Theory]
+    [InlineData("12m", "12")]       // not a digit or point: dropped
+    [InlineData(".5.5", ".55")]     // a leading point stays, the others go
+    [InlineData(".", ".0")]
+    [InlineData("abc", "0")]
+    public void Str2NumKeepsTheNumber(string input, string expected) => Assert.Equal(expected, Utls.Str2Num(input));
+}
