@@ -690,7 +690,7 @@ namespace DorveLia
         public static List<double> CalcHyd(string PipeType, double i, double ratio, double cofM)
         {
             // 圆管计算(PipeType以IDxxx命名)
-            if (ChkPattern(PipeType, new string[] { GlobalVar.RePatt_Round }))
+            if (ChkPattern(PipeType, new string[] { "②", GlobalVar.RePatt_Round }))
             {
                 int D = int.Parse(PipeType.Substring(1));
                 double h = D * ratio;// 充满度(单位mm)
@@ -757,7 +757,7 @@ namespace DorveLia
         public static List<double> CalcHyd(string PipeType,double ratio, double cofM)
         {
             // 圆管计算(PipeType以IDxxx命名)
-            if (ChkPattern(PipeType, new string[] { GlobalVar.RePatt_Round }))
+            if (ChkPattern(PipeType, new string[] { "②", GlobalVar.RePatt_Round }))
             {
                 int D = int.Parse(PipeType.Substring(1));
                 // 按管径取设计流速(单位m/s)

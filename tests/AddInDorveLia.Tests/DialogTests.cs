@@ -4,7 +4,7 @@ using AcadStandIn;
 using DorveLia;
 using Xunit;
 
-public class DialogTests
+public class DialogTests : SavedParameters
 {
     // What a person does in a table cell: type the text, then leave the cell (the grid validates it).
     static void Type(DataGridView g, int col, int row, string text)

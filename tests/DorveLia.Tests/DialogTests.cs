@@ -6,7 +6,7 @@ using AcadStandIn;
 using DorveLia;
 using Xunit;
 
-public class DialogTests
+public class DialogTests : SavedParameters
 {
     static void Load() { Host.Reset(); Ui.Reset(); Ui.Start(); Host.NetLoad(typeof(Initializing).Assembly); }
     // What a person does in a table cell: type the text, then leave the cell (the grid validates it).
