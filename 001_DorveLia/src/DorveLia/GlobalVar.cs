@@ -48,7 +48,7 @@ namespace DorveLia
         // blocks
         public const string MhBlkName = "HC_A";
         public const string CoteName = "HC_B";
-        public static string HcBlkName = "BANG_HOGA";
+        public static string HcBlkName = "HC_B";
         public static string DimCoteBlk = "TEN_HOGA_B";
         public static string NameBlk = "TEN_HOGA";
         public static string InfoBlk = "TT_ONG";
