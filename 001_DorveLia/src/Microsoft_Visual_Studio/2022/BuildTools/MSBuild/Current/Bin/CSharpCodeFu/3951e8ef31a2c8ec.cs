@@ -290,7 +290,7 @@ namespace DorveLia
             // 
             this.lblSortIntoFi.AutoSize = true;
             this.lblSortIntoFi.ForeColor = System.Drawing.Color.White;
-            this.lblSortIntoFi.Location = new System.Drawing.Point(8, 35);
+            this.lblSortIntoFi.Location = new System.Drawing.Point(8, 65);
             this.lblSortIntoFi.Name = "lblSortIntoFi";
             this.lblSortIntoFi.Size = new System.Drawing.Size(204, 15);
             this.lblSortIntoFi.TabIndex = 7;
@@ -346,7 +346,7 @@ namespace DorveLia
             // 
             this.lblSortIntoDn.AutoSize = true;
             this.lblSortIntoDn.ForeColor = System.Drawing.Color.White;
-            this.lblSortIntoDn.Location = new System.Drawing.Point(8, 65);
+            this.lblSortIntoDn.Location = new System.Drawing.Point(8, 35);
             this.lblSortIntoDn.Name = "lblSortIntoDn";
             this.lblSortIntoDn.Size = new System.Drawing.Size(183, 15);
             this.lblSortIntoDn.TabIndex = 1;
