@@ -6,7 +6,8 @@ using Autodesk.AutoCAD.DatabaseServices;
 using DorveLia;
 using Xunit;
 
-// The load job (NETLOAD calls Initializing.Initialize), NEW (DocumentCreated) and hShowInfo of AddInDorveLia (002).
+// The load job (NETLOAD calls Initializing.Initialize), NEW (DocumentCreated) and hShowInfo of each part, over the
+// part's own names (class Part in each test project).
 public class LoadTests
 {
     static string Load()
@@ -23,14 +24,14 @@ public class LoadTests
     public void LoadCreatesLayersStyleBlockAndLispSymbol()
     {
         string saved = Load();
-        Assert.Contains("LAYER HT-PIPEINFO 7\n", saved);
-        Assert.Contains("LAYER HT-EXCAVATION 41\n", saved);
+        Assert.Contains(Part.FirstLayer, saved);
+        Assert.Contains(Part.LastLayer, saved);
         Assert.Equal(17, saved.Split('\n').Count(l => l.StartsWith("LAYER ")));
-        Assert.Matches("STYLE 通用 (宋体|SimSun)\n", saved);
-        Assert.Contains("BLOCK 配管情報", saved);
+        Assert.Matches(Part.Style, saved);
+        Assert.Contains("BLOCK " + Part.InfoBlock, saved);
         string dir = Path.GetDirectoryName(typeof(Initializing).Assembly.Location);
-        Assert.Equal("\"" + dir + "\\\\\"", Host.Format(Host.GetLispSymbol("HIPF_PATH")));
-        Assert.Contains("SETQ HIPF_PATH", saved);
+        Assert.Equal("\"" + dir + Part.PathTail + "\"", Host.Format(Host.GetLispSymbol(Part.PathSymbol)));
+        Assert.Contains("SETQ " + Part.PathSymbol, saved);
         Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is SplashScreen);
     }
 
@@ -42,8 +43,8 @@ public class LoadTests
         Assert.NotSame(Host.Drawing.Database, db);
         using (Transaction tr = db.TransactionManager.StartTransaction())
         {
-            Assert.True(((TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead)).Has(Utls.tsName));
-            Assert.True(((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead)).Has("配管情報"));
+            Assert.True(((TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead)).Has(Part.StyleName));
+            Assert.True(((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead)).Has(Part.InfoBlock));
         }
     }
 
@@ -52,7 +53,7 @@ public class LoadTests
     {
         Load();
         Ui.Reset(); Ui.Start();
-        Ui.On<AboutForm>(f => Ui.Click(f, "ButtonClose"));
+        Ui.On<AboutForm>(f => Ui.Click(f, Part.AboutClose));
         Host.Run("hShowInfo");
         Assert.Equal(0, Ui.Pending);
         Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is AboutForm);
