@@ -11,11 +11,7 @@ public class HydraulicTests
 {
     static string Open()
     {
-        var dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "DorveLia.sln"))) dir = Path.GetDirectoryName(dir);
-        var path = Path.Combine(Path.GetTempPath(), "i6-" + Guid.NewGuid().ToString("N") + ".txt");
-        File.Copy(Path.Combine(dir, "002_AddInDorveLia/example/AddInDorveLia-example.txt"), path);
-        Host.Reset(path);
+        var path = ExampleDrawing.Load("002_AddInDorveLia/example/AddInDorveLia-example.txt");
         Ui.Reset(); Ui.Start();
         Host.NetLoad(typeof(Initializing).Assembly);
         return path;

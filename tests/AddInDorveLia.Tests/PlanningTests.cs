@@ -16,15 +16,7 @@ public class PlanningTests
     // The example drawing (a copy), the plug-in loaded, 5G set as the user does.
     static void Start(bool example = true)
     {
-        string p = null;
-        if (example)
-        {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "002_AddInDorveLia/example/AddInDorveLia-example.txt"))) dir = dir.Parent;
-            p = Path.GetTempFileName();
-            File.Copy(Path.Combine(dir.FullName, "002_AddInDorveLia/example/AddInDorveLia-example.txt"), p, true);
-        }
-        Host.Reset(p);
+        if (example) ExampleDrawing.Load("002_AddInDorveLia/example/AddInDorveLia-example.txt"); else Host.Reset();
         Host.Out = output = new StringWriter();
         Ui.Reset(); Ui.Start();
         Host.NetLoad(typeof(Planning).Assembly);

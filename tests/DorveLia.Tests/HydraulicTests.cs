@@ -12,11 +12,7 @@ public class HydraulicTests
 {
     internal static string Open(string example, string extra = "")
     {
-        var dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "DorveLia.sln"))) dir = Path.GetDirectoryName(dir);
-        var path = Path.Combine(Path.GetTempPath(), "i6-" + Guid.NewGuid().ToString("N") + ".txt");
-        File.WriteAllText(path, File.ReadAllText(Path.Combine(dir, example)) + extra);
-        Host.Reset(path);
+        var path = ExampleDrawing.Load(example, extra);
         Ui.Reset(); Ui.Start();
         Host.NetLoad(typeof(Initializing).Assembly);
         return path;

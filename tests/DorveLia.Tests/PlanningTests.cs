@@ -13,17 +13,10 @@ using Xunit;
 // (pipes 301 = (0,0)-(70,0)-(110,30), 302 = (30,-30)-(30,50), 303 = (110,30)-(150,30); band blocks HC_B 311-315 at the ends).
 public class PlanningTests
 {
-    static string Example()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!Directory.Exists(Path.Combine(dir.FullName, "001_DorveLia"))) dir = dir.Parent;
-        return File.ReadAllText(Path.Combine(dir.FullName, "001_DorveLia/example/DorveLia-example.txt"));
-    }
+    static string Example() => ExampleDrawing.Text("001_DorveLia/example/DorveLia-example.txt");
     static void Open(string drawing, bool netload = true)
     {
-        string path = Path.GetTempFileName();
-        File.WriteAllText(path, drawing);
-        Host.Reset(path);
+        ExampleDrawing.Open(drawing);
         if (!netload) return;
         Host.NetLoad(typeof(Planning).Assembly);
         Host.Run("(setq RAIHOGADataElevDif 0.3)");

@@ -12,9 +12,7 @@ public class LoadTests
 {
     static string Load()
     {
-        string path = Path.GetTempFileName();
-        File.WriteAllText(path, "STYLE Standard txt\n");
-        Host.Reset(path);
+        string path = ExampleDrawing.Open("STYLE Standard txt\n");
         Host.NetLoad(typeof(Initializing).Assembly);
         Host.Save();
         return File.ReadAllText(path);
