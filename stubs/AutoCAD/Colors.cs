@@ -16,8 +16,6 @@ namespace Autodesk.AutoCAD.Colors
         public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex) => new Color(colorMethod, colorIndex);
         public ColorMethod ColorMethod { get; }
         public short ColorIndex { get; }
-        public bool IsByLayer => ColorMethod == ColorMethod.ByLayer;
-        public bool IsByBlock => ColorMethod == ColorMethod.ByBlock;
         public override bool Equals(object obj) => obj is Color c && c.ColorMethod == ColorMethod && c.ColorIndex == ColorIndex;
         public override int GetHashCode() => ((int)ColorMethod << 16) ^ ColorIndex;
         public override string ToString() => ColorIndex.ToString();

@@ -178,7 +178,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal ObjectId ExtDict;
         public Database Database { get; internal set; }
         public ObjectId ObjectId => Database == null ? ObjectId.Null : new ObjectId(this);
-        public ObjectId Id => ObjectId;
         public Handle Handle => new Handle(HandleValue);
         public ObjectId OwnerId { get; internal set; }
         public bool IsErased { get; internal set; }
@@ -279,7 +278,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public const string ModelSpaceName = "*Model_Space", PaperSpaceName = "*Paper_Space";
         public static string ModelSpace => ModelSpaceName;
-        public static string PaperSpace => PaperSpaceName;
         internal readonly List<Entity> Entities = new List<Entity>();
         // The stand-in's dynamic block: its properties with their defaults (the value's type is the property's type).
         public readonly List<KeyValuePair<string, object>> DynamicPropertyDefaults = new List<KeyValuePair<string, object>>();
@@ -322,7 +320,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal readonly Database Db;
         internal TransactionManager(Database db) { Db = db; }
         public Transaction StartTransaction() { var t = new Transaction(Db); Db.Open.Add(t); return t; }
-        public Transaction TopTransaction => Db.Open.LastOrDefault();
     }
 
     // Commit keeps what was done. A transaction disposed without Commit removes the objects that were added to the

@@ -81,7 +81,6 @@ namespace Autodesk.AutoCAD.EditorInput
         protected PromptCornerOptions(string message) : base(message) { }
         public bool AllowNone { get; set; }
         public Point3d BasePoint { get; set; }
-        public bool UseBasePoint { get; set; }
     }
     public class PromptPointOptions : PromptCornerOptions
     {
@@ -99,7 +98,6 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public PromptDistanceOptions(string message) : base(message) { }
         public double DefaultValue { get; set; }
-        public bool Only2d { get; set; }
     }
     public sealed class PromptEntityOptions : PromptEditorOptions
     {
@@ -124,8 +122,6 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public KeywordCollection Keywords { get; } = new KeywordCollection();
         public string MessageForAdding { get; set; }
-        public string MessageForRemoval { get; set; }
-        public bool SingleOnly { get; set; }
         public event SelectionTextInputEventHandler KeywordInput;
         internal void RaiseKeyword(SelectionTextInputEventArgs e) => KeywordInput?.Invoke(this, e);
     }
@@ -161,7 +157,6 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         readonly TypedValue[] v;
         public SelectionFilter(TypedValue[] value) { v = value ?? new TypedValue[0]; }
-        public TypedValue[] GetFilter() => v;
         // DXF codes 0 (type), 2 (block name), 8 (layer), 5 (handle), 62 (colour), 1 (text) with AutoCAD wildcards;
         // -4 groups <and and>, <or or>, <not not>, <xor xor>. Other codes are not checked.
         internal bool Matches(Entity e) { int i = 0; return Group(e, ref i, "AND", null); }

@@ -59,7 +59,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         readonly Entity e;
         internal AcadEntity(Entity e) { this.e = e; }
         public string Handle => e.Handle.ToString();
-        public string ObjectName => "AcDb" + e.GetType().Name;
         public void GetBoundingBox(ref object MinPoint, ref object MaxPoint)
         {
             var b = e.GeometricExtents;
@@ -130,13 +129,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (index < 0 || index > V.Count) throw new AcEx(ErrorStatus.eInvalidIndex);
             V.Insert(index, new Vtx { P = pt, Bulge = bulge, SW = startWidth, EW = endWidth });
         }
-        public void RemoveVertexAt(int index) { Check(index); V.RemoveAt(index); }
-        public Point2d GetPoint2dAt(int index) { Check(index); return V[index].P; }
         public Point3d GetPoint3dAt(int index) { Check(index); return new Point3d(V[index].P.X, V[index].P.Y, Elevation); }
         public void SetPointAt(int index, Point2d pt) { Check(index); var v = V[index]; v.P = pt; V[index] = v; }
-        public double GetBulgeAt(int index) { Check(index); return V[index].Bulge; }
-        public double GetStartWidthAt(int index) { Check(index); return V[index].SW; }
-        public double GetEndWidthAt(int index) { Check(index); return V[index].EW; }
         void Check(int i) { if (i < 0 || i >= V.Count) throw new AcEx(ErrorStatus.eInvalidIndex); }
         internal override List<Point3d> Path
         {

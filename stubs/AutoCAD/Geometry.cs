@@ -80,11 +80,9 @@ namespace Autodesk.AutoCAD.Geometry
         public static Vector3d YAxis => new Vector3d(0, 1, 0);
         public static Vector3d ZAxis => new Vector3d(0, 0, 1);
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
-        public bool IsZeroLength() => Length <= Tolerance.Global.EqualVector;
         public Vector3d GetNormal() { double l = Length; return l == 0 ? this : this / l; }
         public double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
         public Vector3d CrossProduct(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
-        public Vector3d Negate() => -this;
         public Vector3d TransformBy(Matrix3d m) => new Vector3d(
             m[0, 0] * X + m[0, 1] * Y + m[0, 2] * Z,
             m[1, 0] * X + m[1, 1] * Y + m[1, 2] * Z,
@@ -115,10 +113,8 @@ namespace Autodesk.AutoCAD.Geometry
         public double Z { get; }
         public static Point3d Origin => new Point3d();
         public Vector3d GetVectorTo(Point3d p) => new Vector3d(p.X - X, p.Y - Y, p.Z - Z);
-        public Vector3d GetAsVector() => new Vector3d(X, Y, Z);
         public double DistanceTo(Point3d p) => GetVectorTo(p).Length;
         public Point3d Add(Vector3d v) => this + v;
-        public Point3d Subtract(Vector3d v) => this - v;
         public Point3d TransformBy(Matrix3d m)
         {
             double x = m[0, 0] * X + m[0, 1] * Y + m[0, 2] * Z + m[0, 3];
@@ -180,14 +176,10 @@ namespace Autodesk.AutoCAD.Geometry
         public double this[int row, int column] => m == null ? (row == column ? 1 : 0) : m[row * 4 + column];
         public double ElementAt(int row, int column) => this[row, column];
         public double[] ToArray() { var a = new double[16]; for (int i = 0; i < 16; i++) a[i] = this[i / 4, i % 4]; return a; }
-        public Vector3d Translation => new Vector3d(this[0, 3], this[1, 3], this[2, 3]);
         public static Matrix3d Identity => new Matrix3d();
 
         public static Matrix3d Displacement(Vector3d v) =>
             new Matrix3d(new double[] { 1, 0, 0, v.X, 0, 1, 0, v.Y, 0, 0, 1, v.Z, 0, 0, 0, 1 });
-
-        public static Matrix3d Scaling(double s, Point3d center) =>
-            new Matrix3d(new double[] { s, 0, 0, center.X * (1 - s), 0, s, 0, center.Y * (1 - s), 0, 0, s, center.Z * (1 - s), 0, 0, 0, 1 });
 
         // Rotation by angle (right hand) about the axis through center.
         public static Matrix3d Rotation(double angle, Vector3d axis, Point3d center)
@@ -234,7 +226,6 @@ namespace Autodesk.AutoCAD.Geometry
             return new Matrix3d(new double[] { ax.X, ay.X, n.X, 0, ax.Y, ay.Y, n.Y, 0, ax.Z, ay.Z, n.Z, 0, 0, 0, 0, 1 });
         }
 
-        public static Matrix3d WorldToPlane(Vector3d normal) => PlaneToWorld(normal).Inverse();
 
         private static Matrix3d WithFixedPoint(double[] r, Point3d c)
         {
@@ -272,8 +263,6 @@ namespace Autodesk.AutoCAD.Geometry
 
         private static void Swap(double[] a, int i, int j) { double t = a[i]; a[i] = a[j]; a[j] = t; }
 
-        public Matrix3d PreMultiplyBy(Matrix3d left) => left * this;
-        public Matrix3d PostMultiplyBy(Matrix3d right) => this * right;
 
         public static Matrix3d operator *(Matrix3d a, Matrix3d b)
         {
