@@ -816,7 +816,7 @@ namespace DorveLia
             }
 
             // 矩形计算(PipeType以Box命名)
-            else if (ChkPattern(PipeType, new string[] { GlobalVar.RePatt_Rectangle }))
+            else if (ChkPattern(PipeType, new string[] { "Box" }))
             {
                 return null;
             }

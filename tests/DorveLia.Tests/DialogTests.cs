@@ -72,7 +72,7 @@ public class DialogTests : SavedParameters
         Assert.Matches(@"^\(\d+ \d+ \d+ [01] [01] 1 [\d.]+\)$", cancelled);
         Assert.Equal($"(2 500 {Hydraulic.SwitchSize} 0 1 0 1.2)", r);
         Assert.StartsWith("((", Host.Format(Host.GetLispSymbol("HYDA_ALGR")));
-        Assert.Equal("输入错误 | " + DorveLia.Properties.Resources.mdErrInvalidInput, Ui.Seen[3]);
+        Assert.Equal(DorveLia.Properties.Resources.mdInvalidInputTitle + " | " + DorveLia.Properties.Resources.mdErrInvalidInput, Ui.Seen[3]);
     }
 
     [Fact]

@@ -13,12 +13,12 @@ namespace DorveLia.Properties
         }
 
         // strings
-        public static string ErrorMsg => "输入的数据有误，请检查。";
-        public static string ErrorWithSortByPercent => "差值比例必须为不小于1的数字。";
-        public static string mdErrNumText => "管径必须为200至2000之间的整数。";
-        public static string mdDiffErrNumText => "差值比例必须为不小于1的数字。";
-        public static string mdErrInvalidInput => "输入的数据有误，请检查标记的项目。";
-        public static string mdInvalidInputTitle => "输入错误";
+        public static string ErrorMsg => "Неверные данные: проверьте отмеченное поле.";
+        public static string ErrorWithSortByPercent => "Разница уклонов должна быть числом не меньше 1.";
+        public static string mdErrNumText => "Pipe size must be a whole number from 200 to 2000.";
+        public static string mdDiffErrNumText => "Difference proportion must be a number not less than 1.";
+        public static string mdErrInvalidInput => "Invalid input: check the marked fields.";
+        public static string mdInvalidInputTitle => "Invalid input";
 
         // images
         public static Bitmap Apply => Blank(24, 24);

@@ -153,7 +153,7 @@ namespace DorveLia
                 Hydraulic.UpdDsgCote = chDsgCote.Checked;
                 Hydraulic.ColorPipes = chColorPipes.Checked;
                 Close();
-                Hydraulic.isCanceled = false;   // after Close(): FormClosing marks every closing as cancelled
+                Hydraulic.isCanceled = false;
             }
         }
 
