@@ -61,7 +61,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static DialogResult ShowModalDialog(Form formToShow) => formToShow.ShowDialog();
         public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow, bool persist) => formToShow.ShowDialog();
         public static void ShowModelessDialog(Form formToShow) => formToShow.Show();
-        public static void ShowModelessDialog(IntPtr owner, Form formToShow, bool persist) => formToShow.Show();
+        // AutoCAD's message loop paints the form: the stand-in pumps the pending messages once it is shown.
+        public static void ShowModelessDialog(IntPtr owner, Form formToShow, bool persist) { formToShow.Show(); System.Windows.Forms.Application.DoEvents(); }
         public static object GetSystemVariable(string name) => Host.GetVar(name);
         public static void SetSystemVariable(string name, object value) => Host.SetVar(name, value);
     }
