@@ -6,12 +6,6 @@ using Xunit;
 
 public class DialogTests : SavedParameters
 {
-    // What a person does in a table cell: type the text, then leave the cell (the grid validates it).
-    static void Type(DataGridView g, int col, int row, string text)
-    {
-        g.CurrentCell = g[col, row]; g.BeginEdit(true); g.EditingControl.Text = text; g.EndEdit();
-    }
-
     [Fact]
     public void InitPara4SewerAnlReturnsWhatTheDialogSet()
     {
@@ -28,9 +22,9 @@ public class DialogTests : SavedParameters
             marked = g.Rows[11].ErrorText;
             Ui.Find<TextBox>(f, "txbMaxV").Text = "3";
             Ui.Find<TextBox>(f, "txbManningCoef").Text = "0.013";
-            Type(g, 3, 1, "0");                                    // refused with the form's message
-            Type(g, 3, 1, "0.6");
-            Type(g, 2, 1, "0.004");
+            Ui.Type(g, 3, 1, "0");                                 // refused with the form's message
+            Ui.Type(g, 3, 1, "0.6");
+            Ui.Type(g, 2, 1, "0.004");
             v = (string)g[4, 1].Value; q = (string)g[5, 1].Value;
             g[0, 0].Value = false;
             Ui.Click(f, "OK_button");

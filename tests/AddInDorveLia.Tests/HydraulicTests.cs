@@ -6,6 +6,7 @@ using AcadStandIn;
 using Autodesk.AutoCAD.DatabaseServices;
 using DorveLia;
 using Xunit;
+using static BlockRefs;
 
 public class HydraulicTests
 {
@@ -16,9 +17,6 @@ public class HydraulicTests
         Host.NetLoad(typeof(Initializing).Assembly);
         return path;
     }
-    static string Att(Database db, string handle, string tag) =>
-        ((BlockReference)db.GetObjectIdByHandle(handle).GetObject(OpenMode.ForRead)).AttributeCollection.Cast<ObjectId>()
-            .Select(id => (AttributeReference)id.GetObject(OpenMode.ForRead)).First(a => a.Tag == tag).TextString;
 
     [Fact]
     public void AnlSglPipeWritesTheDialogsFiguresToTheManholesAndThePipe()

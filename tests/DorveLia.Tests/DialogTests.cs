@@ -9,11 +9,6 @@ using Xunit;
 public class DialogTests : SavedParameters
 {
     static void Load() { Host.Reset(); Ui.Reset(); Ui.Start(); Host.NetLoad(typeof(Initializing).Assembly); }
-    // What a person does in a table cell: type the text, then leave the cell (the grid validates it).
-    internal static void Type(DataGridView g, int col, int row, string text)
-    {
-        g.CurrentCell = g[col, row]; g.BeginEdit(true); g.EditingControl.Text = text; g.EndEdit();
-    }
     internal static void Raise(Control c, string handler, EventArgs e) => c.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
 
     [Fact]
@@ -31,8 +26,8 @@ public class DialogTests : SavedParameters
             Ui.Find<TextBox>(f, "txt_maxH").Text = "1.2";       // MaxV: the faster rows are marked
             marked = g.Rows[11].ErrorText;
             Ui.Find<TextBox>(f, "txt_maxH").Text = "3";
-            Type(g, 2, 1, "0");                                  // refused with the form's message
-            Type(g, 2, 1, "0.004");
+            Ui.Type(g, 2, 1, "0");                               // refused with the form's message
+            Ui.Type(g, 2, 1, "0.004");
             v = (string)g[4, 1].Value; q = (string)g[5, 1].Value;
             g[0, 0].Value = false;
             Ui.Click(f, "btn_OK");

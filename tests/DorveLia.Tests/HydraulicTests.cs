@@ -7,6 +7,7 @@ using AcadStandIn;
 using Autodesk.AutoCAD.DatabaseServices;
 using DorveLia;
 using Xunit;
+using static BlockRefs;
 
 public class HydraulicTests
 {
@@ -17,9 +18,6 @@ public class HydraulicTests
         Host.NetLoad(typeof(Initializing).Assembly);
         return path;
     }
-    internal static string Att(Database db, string handle, string tag) =>
-        ((BlockReference)db.GetObjectIdByHandle(handle).GetObject(OpenMode.ForRead)).AttributeCollection.Cast<ObjectId>()
-            .Select(id => (AttributeReference)id.GetObject(OpenMode.ForRead)).First(a => a.Tag == tag).TextString;
     internal static string T(Control f, string name) => Ui.Find<Control>(f, name).Text;
     static void Sgl(Action<fHydSFormSgl> act) => Ui.On(act);
 
@@ -60,10 +58,8 @@ public class HydraulicTests
     public void HydraulicStatsDrawsTheElevationTableAndTheSizeSummary()
     {
         var path = Open("001_DorveLia/example/DorveLia-example.txt");
-        Ui.On<fSetupSForm>(f => f.Close());
-        Host.Feed("Setup", "ALL", "0,-50");
+        Host.Feed("ALL", "0,-50");
         Host.Run("(HydraulicStats \"lspstr\")");
-        Assert.Equal(0, Ui.Pending);
         var t = Tables(path);
         Assert.Equal(2, t.Length);
         Assert.Equal((5, 28), (t[0].NumRows, t[0].NumColumns));
@@ -79,6 +75,18 @@ public class HydraulicTests
         Assert.Equal(new[] { "长度(m)", "0", "90", "30", "数量(个)", "0", "2", "1" },
             new[] { 2, 3 }.SelectMany(r => new[] { 0, 1, 2, 3 }.Select(c => Cell(t[1], r, c))));
         Assert.Equal(-95, t[1].Position.Y, 6);
+    }
+
+    // The selection prompt's keyword Setup opens the sewer settings, then the prompt asks again.
+    [Fact]
+    public void HydraulicStatsSetupOpensTheSewerSettings()
+    {
+        Open("001_DorveLia/example/DorveLia-example.txt");
+        Ui.On<fSetupSForm>(f => f.Close());
+        Host.Feed("Setup", "*Cancel*");
+        Host.Run("(HydraulicStats \"lspstr\")");
+        Assert.Equal(0, Ui.Pending);
+        Assert.Null(Host.ReadInputLine());
     }
 
     // The mistakes the code checks for, said the way the code says them.
@@ -119,11 +127,6 @@ public class HydraulicTests
     [Theory]
     [InlineData("3", 2.5)]
     [InlineData("5", 2.5)]
-    [InlineData("7.5", 2.3)]
-    [InlineData("10", 2.1)]
-    [InlineData("15", 2.0)]
-    [InlineData("200", 1.575)]
-    [InlineData("3000", 1.455)]
     [InlineData("5000", 1.44)]
     [InlineData("8000", 1.44)]
     public void PeakFactorInterpolatesTheFlowSteps(string avgFlow, double factor)

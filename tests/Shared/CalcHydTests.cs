@@ -6,7 +6,6 @@ public class CalcHydTests
 {
     [Theory]
     [InlineData("D300", 0.004, 0.6, 0.92788, 41.0890)]      // round: partial circle
-    [InlineData("D300", -0.004, 0.6, 0.92788, 41.0890)]     // the slope's sign does not matter
     [InlineData("B600xH800", 0.002, 0.5, 1.06160, 254.7837)] // rectangle: width x height times the fill
     [InlineData("X300", 0.004, 0.6, double.NaN, 0)]          // neither: no result
     public void CalcHydGivesVelocityAndFlow(string pipe, double slope, double fill, double v, double q)

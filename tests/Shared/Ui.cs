@@ -59,6 +59,12 @@ public static class Ui
         return fi?.GetValue(f) as string ?? f.Text;
     }
 
+    // What a person does in a table cell: type the text, then leave the cell (the grid validates it).
+    public static void Type(DataGridView g, int col, int row, string text)
+    {
+        g.CurrentCell = g[col, row]; g.BeginEdit(true); g.EditingControl.Text = text; g.EndEdit();
+    }
+
     public static T Find<T>(Control root, string name) where T : Control =>
         (T)root.Controls.Find(name, true).FirstOrDefault() ?? throw new InvalidOperationException(name + " not found on " + root.Name);
 
