@@ -39,7 +39,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         internal readonly List<Document> Docs = new List<Document>();
         public Document MdiActiveDocument { get; set; }
-        public int Count => Docs.Count;
         public event DocumentCollectionEventHandler DocumentCreated;
         public IEnumerator GetEnumerator() => Docs.ToList().GetEnumerator();
         // Opens a document on the database (a new empty one if null), makes it active and raises DocumentCreated.
@@ -50,7 +49,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
             if (raise) DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(d));
             return d;
         }
-        public Document Add(string templateFileName) => Open(null, null, true);
     }
 
     public sealed class Application
@@ -59,8 +57,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static DocumentCollection DocumentManager => Host.Documents;
         public static Windows.Window MainWindow => Host.MainWindow;
         public static DialogResult ShowModalDialog(Form formToShow) => formToShow.ShowDialog();
-        public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow, bool persist) => formToShow.ShowDialog();
-        public static void ShowModelessDialog(Form formToShow) => formToShow.Show();
         public static void ShowModelessDialog(IntPtr owner, Form formToShow, bool persist) => formToShow.Show();
         public static object GetSystemVariable(string name) => Host.GetVar(name);
         public static void SetSystemVariable(string name, object value) => Host.SetVar(name, value);
@@ -72,8 +68,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     public static class Application
     {
         public static DocumentCollection DocumentManager => Host.Documents;
-        public static object GetSystemVariable(string name) => Host.GetVar(name);
-        public static void SetSystemVariable(string name, object value) => Host.SetVar(name, value);
     }
 }
 

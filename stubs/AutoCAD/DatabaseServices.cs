@@ -16,8 +16,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
     public enum DxfCode
     {
-        Operator = -4, Start = 0, Text = 1, BlockName = 2, AttributeTag = 2, Handle = 5, LayerName = 8,
-        Color = 62, ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001,
+        Operator = -4, Start = 0, Text = 1, BlockName = 2, Handle = 5, LayerName = 8,
+        ExtendedDataAsciiString = 1000,
     }
     public enum LispDataType
     {
@@ -44,7 +44,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
 
     // An ObjectId wraps the in-memory object itself.
-    public struct ObjectId : IComparable<ObjectId>
+    public struct ObjectId
     {
         internal readonly DBObject Obj;
         internal ObjectId(DBObject o) { Obj = o; }
@@ -59,14 +59,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
             if (Obj == null) throw new AcEx(ErrorStatus.eNullObjectId);
             if (Obj.IsErased && !openErased) throw new AcEx(ErrorStatus.eWasErased);
-            Obj.IsWriteEnabled = mode == OpenMode.ForWrite;
             return Obj;
         }
         public static bool operator ==(ObjectId a, ObjectId b) => ReferenceEquals(a.Obj, b.Obj);
         public static bool operator !=(ObjectId a, ObjectId b) => !ReferenceEquals(a.Obj, b.Obj);
         public override bool Equals(object o) => o is ObjectId id && id == this;
         public override int GetHashCode() => Obj == null ? 0 : Obj.SerialNo.GetHashCode();
-        public int CompareTo(ObjectId other) => OldIdPtr.CompareTo(other.OldIdPtr);
         public override string ToString() => "(" + OldIdPtr + ")";
     }
 
@@ -82,16 +80,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void RemoveAt(int i) => l.RemoveAt(i);
         public bool Contains(ObjectId id) => l.Contains(id);
         public int IndexOf(ObjectId id) => l.IndexOf(id);
-        public void Insert(int i, ObjectId id) => l.Insert(i, id);
         public void Clear() => l.Clear();
-        public void CopyTo(ObjectId[] a, int i) => l.CopyTo(a, i);
         public IEnumerator<ObjectId> GetEnumerator() => l.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => l.GetEnumerator();
         object IList.this[int i] { get => l[i]; set => l[i] = (ObjectId)value; }
         int IList.Add(object v) => Add((ObjectId)v);
         bool IList.Contains(object v) => v is ObjectId id && Contains(id);
         int IList.IndexOf(object v) => v is ObjectId id ? IndexOf(id) : -1;
-        void IList.Insert(int i, object v) => Insert(i, (ObjectId)v);
+        void IList.Insert(int i, object v) => l.Insert(i, (ObjectId)v);
         void IList.Remove(object v) { if (v is ObjectId id) Remove(id); }
         bool IList.IsReadOnly => false;
         bool IList.IsFixedSize => false;
@@ -182,9 +178,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId OwnerId { get; internal set; }
         public bool IsErased { get; internal set; }
         public bool IsNewObject { get; internal set; }
-        public bool IsWriteEnabled { get; internal set; } = true;
-        public void UpgradeOpen() => IsWriteEnabled = true;
-        public void DowngradeOpen() => IsWriteEnabled = false;
+        public void UpgradeOpen() { }
+        public void DowngradeOpen() { }
         public void Erase() => Erase(true);
         public virtual void Erase(bool erasing)
         {
@@ -368,12 +363,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public DBDictionary NamedObjects { get; }
         public BlockTableRecord ModelSpaceRecord { get; }
         public BlockTableRecord PaperSpaceRecord { get; }
-        public string Filename { get; internal set; } = "";
         public TransactionManager TransactionManager { get; }
         internal ViewTableRecord View = new ViewTableRecord();
 
-        public Database() : this(true, true) { }
-        public Database(bool buildDefaultDrawing, bool noDocument) : this(null) { }
+        public Database() : this(null) { }
         internal Database(IEnumerable<long> reservedHandles)
         {
             if (reservedHandles != null) Reserved.UnionWith(reservedHandles);

@@ -59,12 +59,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         static readonly CultureInfo IC = CultureInfo.InvariantCulture;
         static readonly string[] EntityKinds = { "INSERT", "PLINE", "LINE", "CIRCLE", "TEXT", "TABLE" };
 
-        public static Database Load(string path)
-        {
-            var db = Read(File.ReadAllLines(path, Encoding.UTF8), path);
-            db.Filename = Path.GetFullPath(path);
-            return db;
-        }
+        public static Database Load(string path) => Read(File.ReadAllLines(path, Encoding.UTF8), path);
         public static void Save(Database db, string path) => File.WriteAllText(path, Write(db), new UTF8Encoding(false));
 
         // ---------- reading ----------

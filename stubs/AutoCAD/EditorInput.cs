@@ -21,18 +21,16 @@ namespace Autodesk.AutoCAD.EditorInput
 
     public class PromptResult
     {
-        internal PromptResult(PromptStatus s, string str = null) { Status = s; StringResult = str; }
+        internal PromptResult(PromptStatus s) { Status = s; }
         public PromptStatus Status { get; }
-        public string StringResult { get; }
-        public override string ToString() => "(" + Status + "," + StringResult + ")";
+        public override string ToString() => "(" + Status + ")";
     }
-    public sealed class PromptDoubleResult : PromptResult { internal PromptDoubleResult(PromptStatus s, double v, string str = null) : base(s, str) { Value = v; } public double Value { get; } }
-    public sealed class PromptPointResult : PromptResult { internal PromptPointResult(PromptStatus s, Point3d v, string str = null) : base(s, str) { Value = v; } public Point3d Value { get; } }
+    public sealed class PromptDoubleResult : PromptResult { internal PromptDoubleResult(PromptStatus s, double v) : base(s) { Value = v; } public double Value { get; } }
+    public sealed class PromptPointResult : PromptResult { internal PromptPointResult(PromptStatus s, Point3d v) : base(s) { Value = v; } public Point3d Value { get; } }
     public sealed class PromptEntityResult : PromptResult
     {
-        internal PromptEntityResult(PromptStatus s, ObjectId id, Point3d p, string str = null) : base(s, str) { ObjectId = id; PickedPoint = p; }
+        internal PromptEntityResult(PromptStatus s, ObjectId id) : base(s) { ObjectId = id; }
         public ObjectId ObjectId { get; }
-        public Point3d PickedPoint { get; }
     }
     public sealed class PromptSelectionResult
     {
@@ -48,13 +46,10 @@ namespace Autodesk.AutoCAD.EditorInput
         public void Add(string globalName) => Add(globalName, globalName, globalName, true, true);
         public void Add(string globalName, string localName, string displayName, bool visible, bool enabled)
             => l.Add(new Keyword { GlobalName = globalName, LocalName = localName, DisplayName = displayName, Visible = visible, Enabled = enabled });
-        public void Clear() => l.Clear();
         public int Count => l.Count;
-        public Keyword this[int i] => l[i];
-        public string Default { get; set; }
         public IEnumerator GetEnumerator() => l.GetEnumerator();
         public string GetDisplayString(bool showNoDefault)
-            => l.Count == 0 ? "" : "[" + string.Join("/", l.Where(k => k.Visible).Select(k => k.DisplayName)) + "]" + (!showNoDefault && Default != null ? " <" + Default + ">" : "");
+            => l.Count == 0 ? "" : "[" + string.Join("/", l.Where(k => k.Visible).Select(k => k.DisplayName)) + "]";
         // The keyword that the input names: its whole local or global name, or a start of exactly one of them.
         internal Keyword Match(string s)
         {
@@ -71,16 +66,12 @@ namespace Autodesk.AutoCAD.EditorInput
         protected PromptOptions(string message) { Message = message; }
         public string Message { get; set; }
         public KeywordCollection Keywords { get; } = new KeywordCollection();
-        public bool AppendKeywordsToMessage { get; set; }
-        internal string FullMessage => Message + (AppendKeywordsToMessage && Keywords.Count > 0 ? " " + Keywords.GetDisplayString(true) + ": " : "");
     }
     public abstract class PromptEditorOptions : PromptOptions { protected PromptEditorOptions(string m) : base(m) { } }
     public class PromptCornerOptions : PromptEditorOptions
     {
-        public PromptCornerOptions(string message, Point3d basePoint) : base(message) { BasePoint = basePoint; }
         protected PromptCornerOptions(string message) : base(message) { }
         public bool AllowNone { get; set; }
-        public Point3d BasePoint { get; set; }
     }
     public class PromptPointOptions : PromptCornerOptions
     {
@@ -91,7 +82,6 @@ namespace Autodesk.AutoCAD.EditorInput
         protected PromptNumericalOptions(string m) : base(m) { }
         public bool AllowNone { get; set; }
         public bool AllowZero { get; set; } = true;
-        public bool AllowNegative { get; set; }
         public bool UseDefaultValue { get; set; }
     }
     public sealed class PromptDistanceOptions : PromptNumericalOptions
@@ -157,8 +147,8 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         readonly TypedValue[] v;
         public SelectionFilter(TypedValue[] value) { v = value ?? new TypedValue[0]; }
-        // DXF codes 0 (type), 2 (block name), 8 (layer), 5 (handle), 62 (colour), 1 (text) with AutoCAD wildcards;
-        // -4 groups <and and>, <or or>, <not not>, <xor xor>. Other codes are not checked.
+        // DXF codes 0 (type), 2 (block name), 8 (layer) with AutoCAD wildcards; -4 groups <and and>, <or or>.
+        // Other codes are not checked.
         internal bool Matches(Entity e) { int i = 0; return Group(e, ref i, "AND", null); }
         bool Group(Entity e, ref int i, string op, string close)
         {
@@ -178,8 +168,6 @@ namespace Autodesk.AutoCAD.EditorInput
             switch (op)
             {
                 case "OR": return r.Any(b => b);
-                case "NOT": return !r.All(b => b);
-                case "XOR": return r.Count(b => b) == 1;
                 default: return r.All(b => b);
             }
         }
@@ -191,9 +179,6 @@ namespace Autodesk.AutoCAD.EditorInput
                 case 0: return Wild.Match(e.DxfName, val);
                 case 2: return e is BlockReference br && !(e is Table) && Wild.Match(br.Name, val);
                 case 8: return Wild.Match(e.Layer, val);
-                case 5: return string.Equals(e.Handle.ToString(), val, StringComparison.OrdinalIgnoreCase);
-                case 62: return e.ColorIndex == Convert.ToInt32(tv.Value, CultureInfo.InvariantCulture);
-                case 1: return e is DBText t && Wild.Match(t.TextString, val);
                 default: return true;
             }
         }
@@ -260,7 +245,6 @@ namespace Autodesk.AutoCAD.EditorInput
         internal Editor(Document doc) { this.doc = doc; }
         Database Db => doc.Database;
         public void WriteMessage(string message) { Host.Out.Write(message); Host.Out.Flush(); }
-        public void WriteMessage(string message, params object[] parameter) => WriteMessage(string.Format(message, parameter));
         public ViewTableRecord GetCurrentView() => Db.View.Copy();
         public void SetCurrentView(ViewTableRecord value) => Db.View = value.Copy();
 
@@ -281,9 +265,7 @@ namespace Autodesk.AutoCAD.EditorInput
             return l.Count == 0 ? new PromptSelectionResult(PromptStatus.Error, null) : new PromptSelectionResult(PromptStatus.OK, new SelectionSet.Set(l));
         }
 
-        public PromptSelectionResult GetSelection() => GetSelection(new PromptSelectionOptions(), null);
         public PromptSelectionResult GetSelection(SelectionFilter filter) => GetSelection(new PromptSelectionOptions(), filter);
-        public PromptSelectionResult GetSelection(PromptSelectionOptions options) => GetSelection(options, null);
         public PromptSelectionResult GetSelection(PromptSelectionOptions options, SelectionFilter filter)
         {
             while (true)
@@ -318,11 +300,9 @@ namespace Autodesk.AutoCAD.EditorInput
             return Db.ByHandle.TryGetValue(h, out var o) && o is Entity e && !e.IsErased && e.OwnerId == Db.ModelSpaceRecord.ObjectId ? e : null;
         }
 
-        public PromptSelectionResult SelectAll() => SelectAll(null);
         public PromptSelectionResult SelectAll(SelectionFilter filter) => Result(Space(filter).Select(e => e.ObjectId));
 
         // Entities that the fence crosses, in the order the fence meets them.
-        public PromptSelectionResult SelectFence(Point3dCollection fence) => SelectFence(fence, null);
         public PromptSelectionResult SelectFence(Point3dCollection fence, SelectionFilter filter)
         {
             var f = fence.Cast<Point3d>().ToList();
@@ -347,7 +327,6 @@ namespace Autodesk.AutoCAD.EditorInput
         }
 
         // Entities inside the window or crossing its edges (a block reference by its insertion point or its geometry).
-        public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2) => SelectCrossingWindow(pt1, pt2, null);
         public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter) => SelectCrossingWindow(pt1, pt2, filter, false);
         public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter, bool forceSubEntitySelection)
         {
@@ -378,16 +357,15 @@ namespace Autodesk.AutoCAD.EditorInput
             p = new Point3d(d[0], d[1], d[2]); return true;
         }
 
-        public PromptPointResult GetPoint(string message) => GetPoint(new PromptPointOptions(message));
         public PromptPointResult GetPoint(PromptPointOptions options)
         {
             while (true)
             {
-                var s = Ask(options.FullMessage);
+                var s = Ask(options.Message);
                 if (s == null) return new PromptPointResult(PromptStatus.Cancel, default);
                 if (s.Length == 0) { if (options.AllowNone) return new PromptPointResult(PromptStatus.None, default); continue; }
                 var kw = options.Keywords.Match(s);
-                if (kw != null) return new PromptPointResult(PromptStatus.Keyword, default, kw.GlobalName);
+                if (kw != null) return new PromptPointResult(PromptStatus.Keyword, default);
                 if (TryPoint(s, out var p)) return new PromptPointResult(PromptStatus.OK, p);
                 WriteMessage("\nInvalid point.\n");
             }
@@ -397,7 +375,7 @@ namespace Autodesk.AutoCAD.EditorInput
         {
             while (true)
             {
-                var s = Ask(o.FullMessage);
+                var s = Ask(o.Message);
                 if (s == null) return new PromptDoubleResult(PromptStatus.Cancel, 0);
                 if (s.Length == 0)
                 {
@@ -406,29 +384,27 @@ namespace Autodesk.AutoCAD.EditorInput
                     continue;
                 }
                 var kw = o.Keywords.Match(s);
-                if (kw != null) return new PromptDoubleResult(PromptStatus.Keyword, 0, kw.GlobalName);
+                if (kw != null) return new PromptDoubleResult(PromptStatus.Keyword, 0);
                 if (!double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out double v)) { WriteMessage("\nRequires numeric distance.\n"); continue; }
                 if (v == 0 && !o.AllowZero) { WriteMessage("\nValue must be nonzero.\n"); continue; }
-                if (v < 0 && !o.AllowNegative) { WriteMessage("\nValue must be positive.\n"); continue; }
+                if (v < 0) { WriteMessage("\nValue must be positive.\n"); continue; }
                 return new PromptDoubleResult(PromptStatus.OK, v);
             }
         }
-        public PromptDoubleResult GetDistance(string message) => GetDistance(new PromptDistanceOptions(message));
         public PromptDoubleResult GetDistance(PromptDistanceOptions options) => Number(options, options.DefaultValue);
-        public PromptEntityResult GetEntity(string message) => GetEntity(new PromptEntityOptions(message));
         public PromptEntityResult GetEntity(PromptEntityOptions options)
         {
             while (true)
             {
-                var s = Ask(options.FullMessage);
-                if (s == null) return new PromptEntityResult(PromptStatus.Cancel, ObjectId.Null, default);
-                if (s.Length == 0) { if (options.AllowNone) return new PromptEntityResult(PromptStatus.None, ObjectId.Null, default); continue; }
+                var s = Ask(options.Message);
+                if (s == null) return new PromptEntityResult(PromptStatus.Cancel, ObjectId.Null);
+                if (s.Length == 0) { if (options.AllowNone) return new PromptEntityResult(PromptStatus.None, ObjectId.Null); continue; }
                 var kw = options.Keywords.Match(s);
-                if (kw != null && Find(s) == null) return new PromptEntityResult(PromptStatus.Keyword, ObjectId.Null, default, kw.GlobalName);
+                if (kw != null && Find(s) == null) return new PromptEntityResult(PromptStatus.Keyword, ObjectId.Null);
                 var e = Find(s);
                 if (e == null) { WriteMessage("\nMissed, try again.\n"); continue; }
                 if (!options.Allows(e)) { WriteMessage(options.RejectMessage + "\n"); continue; }
-                return new PromptEntityResult(PromptStatus.OK, e.ObjectId, e.Marks.FirstOrDefault());
+                return new PromptEntityResult(PromptStatus.OK, e.ObjectId);
             }
         }
 

@@ -40,8 +40,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
                             if (Geo.SegSeg(a[i - 1], a[i], b[j - 1], b[j], out var pt, out _, out _) && !points.Cast<Point3d>().Any(q => q.DistanceTo(pt) < 1e-9))
                                 points.Add(pt);
         }
-        public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, long thisGsMarker, long otherGsMarker)
-            => IntersectWith(entityPointer, intersectType, points, IntPtr.Zero, IntPtr.Zero);
         // Geometry that selection meets: point chains (segments) and marks (insertion points).
         internal virtual IEnumerable<Point3d[]> Outline => Enumerable.Empty<Point3d[]>();
         internal virtual IEnumerable<Point3d> Marks => Enumerable.Empty<Point3d>();
@@ -121,7 +119,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Polyline() { }
         public override bool Closed { get => closed; set => closed = value; }
         public double Elevation { get; set; }
-        public Vector3d Normal { get; set; } = Vector3d.ZAxis;
         public int NumberOfVertices => V.Count;
         public double Length => GetLength();
         public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth)
@@ -167,7 +164,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Circle() { }
         public Point3d Center { get; set; }
         public double Radius { get; set; }
-        public Vector3d Normal { get; set; } = Vector3d.ZAxis;
         // Drawn as a 72-gon for selection and intersections.
         internal override List<Point3d> Path => Enumerable.Range(0, 73).Select(i => Center + new Vector3d(Radius * Math.Cos(i * Math.PI / 36), Radius * Math.Sin(i * Math.PI / 36), 0)).ToList();
         public override Extents3d? Bounds => new Extents3d(Center - new Vector3d(Radius, Radius, 0), Center + new Vector3d(Radius, Radius, 0));
@@ -213,21 +209,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string Tag { get; set; } = "";
         public string Prompt { get; set; } = "";
         public bool LockPositionInBlock { get; set; }
-        public bool Invisible { get; set; }
     }
 
     public class AttributeReference : DBText
     {
         string tag = "";
         public string Tag { get => tag; set => tag = (value ?? "").ToUpperInvariant(); }
-        public bool Invisible { get; set; }
         public bool LockPositionInBlock { get; set; }
         public void SetAttributeFromBlock(AttributeDefinition attDef, Matrix3d blockTransform)
         {
             Tag = attDef.Tag; TextString = attDef.TextString; Height = attDef.Height; Rotation = attDef.Rotation;
             Position = attDef.Position; AlignmentPoint = attDef.AlignmentPoint; HorizontalMode = attDef.HorizontalMode;
             VerticalMode = attDef.VerticalMode; TextStyleId = attDef.TextStyleId; WidthFactor = attDef.WidthFactor;
-            Layer = attDef.Layer; ColorIndex = attDef.ColorIndex; Invisible = attDef.Invisible; LockPositionInBlock = attDef.LockPositionInBlock;
+            Layer = attDef.Layer; ColorIndex = attDef.ColorIndex; LockPositionInBlock = attDef.LockPositionInBlock;
             TransformBy(blockTransform);
         }
     }
@@ -284,7 +278,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Position { get; set; }
         public double Rotation { get; set; }
         public Scale3d ScaleFactors { get; set; } = new Scale3d(1, 1, 1);
-        public Vector3d Normal { get; set; } = Vector3d.ZAxis;
         public ObjectId BlockTableRecord { get; set; }
         internal BlockTableRecord Def => BlockTableRecord.Obj as BlockTableRecord;
         // One definition per dynamic block in the stand-in (no anonymous copies): Name is the dynamic block's name.
@@ -336,7 +329,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 }
             }
         }
-        public override Extents3d? Bounds => Extents3d.Of(Outline.SelectMany(s => s).Concat(Marks).Concat(AttributeCollection.L.Where(a => !a.IsErased && !a.Invisible).SelectMany(a => a.Marks)));
+        public override Extents3d? Bounds => Extents3d.Of(Outline.SelectMany(s => s).Concat(Marks).Concat(AttributeCollection.L.Where(a => !a.IsErased).SelectMany(a => a.Marks)));
         protected override void CloneParts()
         {
             var old = AttributeCollection; AttributeCollection = new AttributeCollection(this);

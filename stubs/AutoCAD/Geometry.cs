@@ -57,8 +57,6 @@ namespace Autodesk.AutoCAD.Geometry
         public static Point2d Origin => new Point2d();
         public Vector2d GetVectorTo(Point2d p) => new Vector2d(p.X - X, p.Y - Y);
         public double GetDistanceTo(Point2d p) => GetVectorTo(p).Length;
-        public bool IsEqualTo(Point2d p) => IsEqualTo(p, Tolerance.Global);
-        public bool IsEqualTo(Point2d p, Tolerance tol) => GetDistanceTo(p) <= tol.EqualPoint;
         public static Vector2d operator -(Point2d a, Point2d b) => new Vector2d(a.X - b.X, a.Y - b.Y);
         public static Point2d operator +(Point2d a, Vector2d v) => new Point2d(a.X + v.X, a.Y + v.Y);
         public static Point2d operator -(Point2d a, Vector2d v) => new Point2d(a.X - v.X, a.Y - v.Y);
@@ -87,8 +85,6 @@ namespace Autodesk.AutoCAD.Geometry
             m[0, 0] * X + m[0, 1] * Y + m[0, 2] * Z,
             m[1, 0] * X + m[1, 1] * Y + m[1, 2] * Z,
             m[2, 0] * X + m[2, 1] * Y + m[2, 2] * Z);
-        public bool IsEqualTo(Vector3d v) => IsEqualTo(v, Tolerance.Global);
-        public bool IsEqualTo(Vector3d v, Tolerance tol) => (this - v).Length <= tol.EqualVector;
         public double[] ToArray() => new[] { X, Y, Z };
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
@@ -114,7 +110,6 @@ namespace Autodesk.AutoCAD.Geometry
         public static Point3d Origin => new Point3d();
         public Vector3d GetVectorTo(Point3d p) => new Vector3d(p.X - X, p.Y - Y, p.Z - Z);
         public double DistanceTo(Point3d p) => GetVectorTo(p).Length;
-        public Point3d Add(Vector3d v) => this + v;
         public Point3d TransformBy(Matrix3d m)
         {
             double x = m[0, 0] * X + m[0, 1] * Y + m[0, 2] * Z + m[0, 3];
@@ -123,14 +118,12 @@ namespace Autodesk.AutoCAD.Geometry
             double w = m[3, 0] * X + m[3, 1] * Y + m[3, 2] * Z + m[3, 3];
             return w == 1 || w == 0 ? new Point3d(x, y, z) : new Point3d(x / w, y / w, z / w);
         }
-        public bool IsEqualTo(Point3d p) => IsEqualTo(p, Tolerance.Global);
-        public bool IsEqualTo(Point3d p, Tolerance tol) => DistanceTo(p) <= tol.EqualPoint;
         public double[] ToArray() => new[] { X, Y, Z };
         public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Point3d operator +(Point3d a, Vector3d v) => new Point3d(a.X + v.X, a.Y + v.Y, a.Z + v.Z);
         public static Point3d operator -(Point3d a, Vector3d v) => new Point3d(a.X - v.X, a.Y - v.Y, a.Z - v.Z);
         public static Point3d operator *(Matrix3d m, Point3d p) => p.TransformBy(m);
-        // Exact, by value (Equals and ==); IsEqualTo uses a tolerance.
+        // Exact, by value (Equals and ==).
         public static bool operator ==(Point3d a, Point3d b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;
         public static bool operator !=(Point3d a, Point3d b) => !(a == b);
         public override bool Equals(object obj) => obj is Point3d p && p == this;
@@ -155,9 +148,6 @@ namespace Autodesk.AutoCAD.Geometry
     // An infinite line through PointOnLine along Direction.
     public class Line3d
     {
-        public Line3d() : this(Point3d.Origin, Vector3d.XAxis) { }
-        public Line3d(Point3d point1, Point3d point2) : this(point1, point1.GetVectorTo(point2)) { }
-        public Line3d(Point3d point, Vector3d direction) { PointOnLine = point; Direction = direction; }
         public Point3d PointOnLine { get; }
         public Vector3d Direction { get; }
     }
@@ -174,7 +164,6 @@ namespace Autodesk.AutoCAD.Geometry
         }
 
         public double this[int row, int column] => m == null ? (row == column ? 1 : 0) : m[row * 4 + column];
-        public double ElementAt(int row, int column) => this[row, column];
         public double[] ToArray() { var a = new double[16]; for (int i = 0; i < 16; i++) a[i] = this[i / 4, i % 4]; return a; }
         public static Matrix3d Identity => new Matrix3d();
 
@@ -211,10 +200,6 @@ namespace Autodesk.AutoCAD.Geometry
             };
             return WithFixedPoint(r, line.PointOnLine);
         }
-
-        // Mirroring through a point.
-        public static Matrix3d Mirroring(Point3d p) =>
-            new Matrix3d(new double[] { -1, 0, 0, 2 * p.X, 0, -1, 0, 2 * p.Y, 0, 0, -1, 2 * p.Z, 0, 0, 0, 1 });
 
         // Maps the WCS XY plane to the plane with this normal, X and Y axes from AutoCAD's arbitrary axis algorithm.
         public static Matrix3d PlaneToWorld(Vector3d normal)
@@ -307,11 +292,9 @@ namespace Autodesk.AutoCAD.Geometry
         public void AddRange(Point3dCollection values) { foreach (Point3d p in values) items.Add(p); }
         public bool Contains(Point3d value) => items.Contains(value); // exact equality
         public int IndexOf(Point3d value) => items.IndexOf(value);
-        public void Insert(int index, Point3d value) => items.Insert(index, value);
         public void Remove(Point3d value) => items.Remove(value);
         public void RemoveAt(int index) => items.RemoveAt(index);
         public void Clear() => items.Clear();
-        public void CopyTo(Point3d[] array, int index) => items.CopyTo(array, index);
         public IEnumerator GetEnumerator() => items.GetEnumerator();
 
         object IList.this[int index] { get => items[index]; set => items[index] = (Point3d)value; }
@@ -320,7 +303,7 @@ namespace Autodesk.AutoCAD.Geometry
         int IList.Add(object value) => Add((Point3d)value);
         bool IList.Contains(object value) => value is Point3d p && Contains(p);
         int IList.IndexOf(object value) => value is Point3d p ? IndexOf(p) : -1;
-        void IList.Insert(int index, object value) => Insert(index, (Point3d)value);
+        void IList.Insert(int index, object value) => items.Insert(index, (Point3d)value);
         void IList.Remove(object value) { if (value is Point3d p) Remove(p); }
         void ICollection.CopyTo(Array array, int index) => ((ICollection)items).CopyTo(array, index);
         object ICollection.SyncRoot => this;

@@ -6,13 +6,7 @@ namespace Autodesk.AutoCAD.Runtime
     public abstract class DisposableWrapper : MarshalByRefObject, IDisposable
     {
         public virtual IntPtr UnmanagedObject => IntPtr.Zero;
-        public bool IsDisposed { get; private set; }
-        public virtual void Dispose()
-        {
-            if (IsDisposed) return;
-            IsDisposed = true;
-            Dispose(true);
-        }
+        public virtual void Dispose() => Dispose(true);
         protected virtual void Dispose(bool disposing) { }
     }
 
@@ -38,23 +32,9 @@ namespace Autodesk.AutoCAD.Runtime
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class CommandMethodAttribute : Attribute
     {
-        public CommandMethodAttribute(string globalName) : this(null, globalName, null, CommandFlags.Modal) { }
-        public CommandMethodAttribute(string globalName, CommandFlags flags) : this(null, globalName, null, flags) { }
-        public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags)
-            : this(groupName, globalName, localizedNameId, flags, null, null, null) { }
         public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags,
-            Type contextMenuExtensionType, string helpFileName, string helpTopic)
-        {
-            GroupName = groupName; GlobalName = globalName; LocalizedNameId = localizedNameId; Flags = flags;
-            ContextMenuExtensionType = contextMenuExtensionType; HelpFileName = helpFileName; HelpTopic = helpTopic;
-        }
-        public string GroupName { get; }
+            Type contextMenuExtensionType, string helpFileName, string helpTopic) { GlobalName = globalName; }
         public string GlobalName { get; }
-        public string LocalizedNameId { get; }
-        public CommandFlags Flags { get; }
-        public Type ContextMenuExtensionType { get; }
-        public string HelpFileName { get; }
-        public string HelpTopic { get; }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
@@ -73,11 +53,9 @@ namespace Autodesk.AutoCAD.Runtime
     // Writes its message to the console; the meter itself shows nothing.
     public sealed class ProgressMeter : DisposableWrapper
     {
-        public int Limit { get; private set; }
-        public int Position { get; private set; }
-        public void Start(string displayString) { Position = 0; Console.Out.WriteLine(displayString); }
-        public void SetLimit(int max) { Limit = max; }
-        public void MeterProgress() { Position++; }
+        public void Start(string displayString) { Console.Out.WriteLine(displayString); }
+        public void SetLimit(int max) { }
+        public void MeterProgress() { }
         public void Stop() { }
     }
 
