@@ -46,7 +46,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public void Add(string globalName) => Add(globalName, globalName, globalName, true, true);
         public void Add(string globalName, string localName, string displayName, bool visible, bool enabled)
             => l.Add(new Keyword { GlobalName = globalName, LocalName = localName, DisplayName = displayName, Visible = visible, Enabled = enabled });
-        public int Count => l.Count;
         public IEnumerator GetEnumerator() => l.GetEnumerator();
         public string GetDisplayString(bool showNoDefault)
             => l.Count == 0 ? "" : "[" + string.Join("/", l.Where(k => k.Visible).Select(k => k.DisplayName)) + "]";

@@ -9,11 +9,10 @@ namespace Autodesk.AutoCAD.Geometry
 {
     public struct Tolerance
     {
-        public Tolerance(double equalVector, double equalPoint) { EqualVector = equalVector; EqualPoint = equalPoint; }
-        public double EqualVector { get; }
+        public Tolerance(double equalPoint) { EqualPoint = equalPoint; }
         public double EqualPoint { get; }
-        public static Tolerance Global => new Tolerance(1e-12, 1e-10);
-        public override string ToString() => "(" + Fmt.D(EqualVector) + "," + Fmt.D(EqualPoint) + ")";
+        public static Tolerance Global => new Tolerance(1e-10);
+        public override string ToString() => "(" + Fmt.D(EqualPoint) + ")";
     }
 
     internal static class Fmt
