@@ -77,6 +77,18 @@ public class HydraulicTests
         Assert.Equal(-95, t[1].Position.Y, 6);
     }
 
+    // Issue 16: a manhole counts under its largest pipe size, not under its formula text (nor "D400" above "D1000").
+    [Fact]
+    public void HydraulicStatsCountsAManholeUnderItsPipeSize()
+    {
+        var path = Open("001_DorveLia/example/DorveLia-example.txt");
+        File.WriteAllText(path, File.ReadAllText(path).Replace("  ATT 管径 D400\n", "  ATT 管径 D400\n  ATT 公式 Q=qF\n  ATT 管径 D1000\n"));
+        Host.Reset(path); Ui.Reset(); Host.NetLoad(typeof(Initializing).Assembly);
+        Host.Feed("ALL", "0,-50");
+        Host.Run("(HydraulicStats \"lspstr\")");
+        Assert.Equal(new[] { "2", "0", "1" }, new[] { 2, 3, 9 }.Select(c => Cell(Tables(path)[1], 3, c)));
+    }
+
     // The selection prompt's keyword Setup opens the sewer settings, then the prompt asks again.
     [Fact]
     public void HydraulicStatsSetupOpensTheSewerSettings()

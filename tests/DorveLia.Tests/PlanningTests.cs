@@ -57,6 +57,21 @@ public class PlanningTests
         Assert.True(center.GetDistanceTo(Host.ActiveDocument.Editor.GetCurrentView().CenterPoint) < 1e-9);
     }
 
+    // Issue 16: drawings that stopped nRAIHOGA: no elevation-difference symbol (0.3 then); the last two band blocks of 303
+    // at one point; a line on the pipe layer and a polyline crossing 302 on another layer (the filter takes both type and layer).
+    [Theory]
+    [InlineData("", false)]
+    [InlineData("INSERT - HC_B 0 150,30 0 1\n", true)]
+    [InlineData("LINE - HCPL 200,0 250,0\nPLINE - 0 20,20 40,20\n", true)]
+    public void NRaihogaPlacesTheManholesOnTheseDrawingsToo(string extra, bool elevDif)
+    {
+        Open(Example() + extra);
+        if (!elevDif) { Host.Reset(Host.DrawingPath); Host.NetLoad(typeof(Planning).Assembly); GlobalVar.ElevDif = 0; }
+        Assert.DoesNotContain("Exception", Run("nRAIHOGA", "ALL", "20"));
+        Assert.Equal(11, Blocks("HC_A").Count());
+        Assert.Equal("2.60", Att(At("HC_A", 20, 0), "SUPPLY_BOTTOM_LEVEL"));
+    }
+
     [Fact]
     public void NUpdRenumbersAndRewritesTheManholesFromTheBandBlocks()
     {
@@ -119,6 +134,16 @@ public class PlanningTests
         BlockReference cote = At("CoteBlkB", 29, 50);
         Assert.Equal(new[] { "6", "3.3" }, Atts(cote));
         Assert.Equal("3.75", Utls.GetDynPropValue(cote, "COTE_X"));
+    }
+
+    // Issue 16: a band block's text without "name/route-note" gets no name block; the rest of nDMB stands.
+    [Fact]
+    public void NDmbSkipsTheNameOfABandBlockWithoutItsParts()
+    {
+        Open(Example().Replace("ATT CAOTRINH HG3/TD1-CUOI", "ATT CAOTRINH HG3"));
+        Assert.DoesNotContain("Exception", Run("nDMB", "301 302 303"));
+        Assert.Equal(3, Blocks("TT_ONG").Count());
+        Assert.Equal(5, Blocks("TEN_HOGA").Count());
     }
 
     [Theory]

@@ -82,8 +82,12 @@ namespace DorveLia
             Point3d maxPt = new Point3d(view.Width / 2 + view.CenterPoint.X,
                                         view.Height / 2 + view.CenterPoint.Y, 0);
             // Check ElevDif Value
-            TypedValue[] tmpVal = Utls.GetLispSym($"RAIHOGADataElevDif").AsArray();
-            if (tmpVal[0].TypeCode == (int)LispDataType.Double)
+            TypedValue[] tmpVal = Utls.GetLispSym($"RAIHOGADataElevDif")?.AsArray();
+            if (tmpVal == null)
+            {
+                GlobalVar.ElevDif = 0.3;
+            }
+            else if (tmpVal[0].TypeCode == (int)LispDataType.Double)
             {
                 GlobalVar.ElevDif = (double)tmpVal[0].Value;
             }
@@ -105,10 +109,10 @@ namespace DorveLia
                     // Create a filter to select only polyline entities
                     TypedValue[] values = new TypedValue[]
                     {
-                    new TypedValue((int)DxfCode.Operator, "<or"),
+                    new TypedValue((int)DxfCode.Operator, "<and"),
                     new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                     new TypedValue((int)DxfCode.LayerName, "HCPL"),
-                    new TypedValue((int)DxfCode.Operator, "or>")
+                    new TypedValue((int)DxfCode.Operator, "and>")
                     };
                     SelectionFilter filter = new SelectionFilter(values);
                     PromptSelectionResult result = doc.Editor.GetSelection(filter);
@@ -307,7 +311,7 @@ namespace DorveLia
                                 Point3d ptTo = bTo.Position;
                                 // chieu dai ong
                                 double distance = (ptTo - ptFrom).Length;
-                                while (distance < Tolerance.Global.EqualPoint + 0.1 && i < inputData.Count - 1)
+                                while (distance < Tolerance.Global.EqualPoint + 0.1 && i < inputData.Count - 2)
                                 {
                                     // bo qua bang ho ga nay (nam trung nhau)
                                     i++;
@@ -316,6 +320,7 @@ namespace DorveLia
                                     distance = (ptTo - ptFrom).Length;
                                     bTo = tmpBt;
                                 }
+                                if (distance < Tolerance.Global.EqualPoint + 0.1) break;   // cac bang ho ga cuoi nam trung nhau
                                 Point3d projectFrom = b.GetPointAtDist(b.GetDistAtPoint(ptFrom) + 0.1);
                                 Point3d projectTo = b.GetPointAtDist(b.GetDistAtPoint(ptTo) - 0.1);
                                 // check tag
@@ -535,10 +540,10 @@ namespace DorveLia
                     // Create a filter to select only polyline entities
                     TypedValue[] values = new TypedValue[]
                     {
-                    new TypedValue((int)DxfCode.Operator, "<or"),
+                    new TypedValue((int)DxfCode.Operator, "<and"),
                     new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                     new TypedValue((int)DxfCode.LayerName, "HCPL"),
-                    new TypedValue((int)DxfCode.Operator, "or>")
+                    new TypedValue((int)DxfCode.Operator, "and>")
                     };
                     SelectionFilter filter = new SelectionFilter(values);
                     PromptSelectionResult result = doc.Editor.GetSelection(selOpts, filter);
@@ -566,7 +571,7 @@ namespace DorveLia
                         if (inputData is null)
                         {
                             ed.WriteMessage("\nKhông xác định được ống mưa!!!");
-                            return;
+                            continue;
                         }
                         if (inputData.Count > 1)
                         {
@@ -617,6 +622,7 @@ namespace DorveLia
                                 // Update "band ho ga" block and pipes under it
                                 for (int i = 0; i < inputData.Count - 1; i++)
                                 {
+                                    nullPipe = false;
                                     BlockReference bFrom = tr.GetObject(inputData[i].ObjectId, OpenMode.ForRead) as BlockReference;
                                     BlockReference bTo = tr.GetObject(inputData[i + 1].ObjectId, OpenMode.ForRead) as BlockReference;
                                     Point3d ptFrom = bFrom.Position;
@@ -684,6 +690,8 @@ namespace DorveLia
                                             {
                                                 BlockReference pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
                                                 double newChSub = b.GetDistAtPoint(pipeRef.Position) + baseElev;
+                                                // HC cua doan ong thieu du lieu truoc do: bo qua
+                                                while (i > 0 && subIdx < subData.Count && (newChSub = b.GetDistAtPoint((tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference).Position) + baseElev) < chFrom) subIdx++;
                                                 while (newChSub < chTo && subIdx <= subData.Count - 1)
                                                 {
                                                     pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForWrite) as BlockReference;
@@ -970,10 +978,10 @@ namespace DorveLia
                     // Create a filter to select only polyline entities
                     TypedValue[] values = new TypedValue[]
                     {
-                    new TypedValue((int)DxfCode.Operator, "<or"),
+                    new TypedValue((int)DxfCode.Operator, "<and"),
                     new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                     new TypedValue((int)DxfCode.LayerName, "HCPL"),
-                    new TypedValue((int)DxfCode.Operator, "or>")
+                    new TypedValue((int)DxfCode.Operator, "and>")
                     };
                     SelectionFilter filter = new SelectionFilter(values);
                     PromptSelectionResult result = doc.Editor.GetSelection(selOpts, filter);
@@ -1001,9 +1009,9 @@ namespace DorveLia
                         {
                             if (inputData.Count > 1 & AddInfo)
                             {
-                                bool nullPipe = false;
                                 for (int i = 0; i < inputData.Count - 1; i++)
                                 {
+                                    bool nullPipe = false;
                                     BlockReference bFrom = tr.GetObject(inputData[i].ObjectId, OpenMode.ForRead) as BlockReference;
                                     BlockReference bTo = tr.GetObject(inputData[i + 1].ObjectId, OpenMode.ForRead) as BlockReference;
                                     Point3d ptFrom = bFrom.Position;
@@ -1127,7 +1135,8 @@ namespace DorveLia
                                     List<string> attVals = Utls.GetAtt(mh, new string[] { GlobalVar.CoteAttdefLst[0] });
                                     string s = attVals[0];
                                     int dotPos = s.IndexOf("/");
-                                    int lastSlash = s.IndexOf("-");
+                                    int lastSlash = s.IndexOf("-", dotPos + 1);
+                                    if (dotPos < 0 || lastSlash < 0) continue;
                                     //
                                     double ugAngle = Utls.SpecifyAngle(mh.Position, b);
                                     BlockReference nameBlk;

@@ -539,8 +539,9 @@ namespace DorveLia
                     trans.Commit();
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(ex.ToString());
             }
         }
         #endregion
@@ -901,7 +902,7 @@ namespace DorveLia
                 //计算相关参数
                 int dia = int.Parse(PipeType.Substring(1));
                 double h = dia * ratio; //在当前ZuiGaoShu比例下水深
-                double r = dia / 2;
+                double r = dia / 2.0;
                 double alfa = 2 * Math.Acos((r - h) / r); //管段中心角正负180
                 double armPow2 = Math.Pow(r / 1000, 2) * (alfa - Math.Sin(alfa)) / 2; //过水面积(静止水层面以下部分管内横截面面积)
                 double HydPrmtr = r / 1000 * alfa; //过流断面的湿周P,过流断面上流体与固体壁面接触的周长
@@ -976,7 +977,7 @@ namespace DorveLia
                 }
 
                 double h = dia * ratio; //在当前ZuiGaoShu比例下水深
-                double r = dia / 2;
+                double r = dia / 2.0;
                 double alfa = 2 * Math.Acos((r - h) / r); //管段中心角正负180
                 double armPow2 = Math.Pow(r / 1000, 2) * (alfa - Math.Sin(alfa)) / 2; //过水面积(静止水层面以下部分管内横截面面积)
                 double HydPrmtr = r / 1000 * alfa; //过流断面的湿周P,过流断面上流体与固体壁面接触的周长
@@ -1145,8 +1146,9 @@ namespace DorveLia
                     ts.Commit();
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(ex.ToString());
             }
         }
         #endregion
@@ -1605,8 +1607,9 @@ namespace DorveLia
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(ex.ToString());
             }
         }
         /// <summary>
@@ -1632,8 +1635,9 @@ namespace DorveLia
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(ex.ToString());
             }
         }
         /// <summary>
@@ -1937,11 +1941,13 @@ namespace DorveLia
         {
             try
             {
-                WebClient wc = new WebClient();
-                Stream sm = wc.OpenRead(url);
-                StreamReader sr = new StreamReader(sm);
-                string line = sr.ReadToEnd();
-                return line;
+                using (WebClient wc = new WebClient())
+                using (Stream sm = wc.OpenRead(url))
+                using (StreamReader sr = new StreamReader(sm))
+                {
+                    string line = sr.ReadToEnd();
+                    return line;
+                }
             }
             catch
             {

@@ -88,9 +88,9 @@ namespace DorveLia
             rbReturn.Add(new TypedValue((int)LispDataType.Int16, HydAnlMethod));
             rbReturn.Add(new TypedValue((int)LispDataType.Int16, MinSize));
             rbReturn.Add(new TypedValue((int)LispDataType.Int16, SwitchSize));
-            rbReturn.Add(new TypedValue((int)LispDataType.Int16, UpdDsgCote));
-            rbReturn.Add(new TypedValue((int)LispDataType.Int16, ColorPipes));
-            rbReturn.Add(new TypedValue((int)LispDataType.Int16, isCanceled));
+            rbReturn.Add(new TypedValue((int)LispDataType.Int16, Convert.ToInt16(UpdDsgCote)));
+            rbReturn.Add(new TypedValue((int)LispDataType.Int16, Convert.ToInt16(ColorPipes)));
+            rbReturn.Add(new TypedValue((int)LispDataType.Int16, Convert.ToInt16(isCanceled)));
             rbReturn.Add(new TypedValue((int)LispDataType.Double, DifProp));
             return rbReturn;
         }
@@ -115,11 +115,12 @@ namespace DorveLia
                 using (Transaction TRX = db.TransactionManager.StartTransaction())
                 {
                     PipeBlkRef = TRX.GetObject(PipeBlkId, OpenMode.ForRead) as BlockReference;
-                    Point3d UPoint = PipeBlkRef.Position;
+                    Point3d UPoint = PipeBlkRef?.Position ?? Point3d.Origin;
                     Point3d LPoint;
                     if (PipeBlkRef != null && PipeBlkRef.IsDynamicBlock)
                     {
                         DynamicBlockReferencePropertyCollection pc = PipeBlkRef.DynamicBlockReferencePropertyCollection;
+                        SewerPipeLength = "0";
                         foreach (DynamicBlockReferenceProperty prop in pc)
                         {
                             if (prop.PropertyName == "管长")
@@ -230,6 +231,7 @@ namespace DorveLia
             ViewTableRecord vtr = ed.GetCurrentView();
             Point3d LL = new Point3d(vtr.CenterPoint.X - vtr.Width / 2, vtr.CenterPoint.Y - vtr.Height / 2, 0.0);
             Point3d UR = new Point3d(vtr.Width / 2 + vtr.CenterPoint.X, vtr.Height / 2 + vtr.CenterPoint.Y, 0.0);
+            ProgressMeter pm = null;
             try
             {
                 using (Transaction TRX = db.TransactionManager.StartTransaction())
@@ -317,7 +319,7 @@ namespace DorveLia
                     {
                         Utls.SetCellText(tb, 1, i, strArray[i], aar * 1.5);
                     }
-                    ProgressMeter pm = new ProgressMeter();
+                    pm = new ProgressMeter();
                     pm.Start("正在设置设计高程表......");
                     pm.SetLimit(LLBlk.Count);
                     TypedValue[] typedvalue3 = new TypedValue[] { 
@@ -487,7 +489,7 @@ namespace DorveLia
                         List<string> attValsLst = Utls.GetAtt(_BlockReference, new string[] { "管径", "管径", "公式", "雨水口形式" });
                         if (attValsLst.Count > 0)
                         {
-                            attValsLst.Sort();
+                            attValsLst.Sort((a, b) => Utls.IndexOfArr(fSetupSForm.PipeArr, a).CompareTo(Utls.IndexOfArr(fSetupSForm.PipeArr, b)));
                             Dm = attValsLst[attValsLst.Count - 1];
                         }
                         int sum = Utls.IndexOfArr(fSetupSForm.PipeArr, Dm);
@@ -536,6 +538,7 @@ namespace DorveLia
             }
             catch (System.Exception se)
             {
+                pm?.Stop();
                 ed.WriteMessage(se.ToString());
             }
             Utl.Zoom(LL, UR);
@@ -554,9 +557,9 @@ namespace DorveLia
             rbReturn.Add(new TypedValue((int)LispDataType.Int16, HydAnlMethod));
             rbReturn.Add(new TypedValue((int)LispDataType.Int16, MinSize));
             rbReturn.Add(new TypedValue((int)LispDataType.Int16, SwitchSize));
-            rbReturn.Add(new TypedValue((int)LispDataType.Int16, UpdDsgCote));
-            rbReturn.Add(new TypedValue((int)LispDataType.Int16, ColorPipes));
-            rbReturn.Add(new TypedValue((int)LispDataType.Int16, isCanceled));
+            rbReturn.Add(new TypedValue((int)LispDataType.Int16, Convert.ToInt16(UpdDsgCote)));
+            rbReturn.Add(new TypedValue((int)LispDataType.Int16, Convert.ToInt16(ColorPipes)));
+            rbReturn.Add(new TypedValue((int)LispDataType.Int16, Convert.ToInt16(isCanceled)));
             rbReturn.Add(new TypedValue((int)LispDataType.Double, DifProp));
             return rbReturn;
         }
