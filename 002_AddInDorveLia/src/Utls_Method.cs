@@ -694,7 +694,7 @@ namespace DorveLia
             {
                 int D = int.Parse(PipeType.Substring(1));
                 double h = D * ratio;// 充满度(单位mm)
-                double r = D / 2;// 圆管半径(单位mm)
+                double r = D / 2.0;// 圆管半径(单位mm)
                 // 余弦定理求解圆心角θ，需注意角度的值必须大于0小于π(180°)所以需要判断余弦值
                 double q = 2 * Math.Acos((r - h) / r);
                 // 过水断面积S [(1/2)R2*(θ弧度-sinθ弧度)]
@@ -792,7 +792,7 @@ namespace DorveLia
                 }
 
                 double depth = D * ratio;// 充满度(单位mm)
-                double r = D / 2;// 圆管半径(单位mm)
+                double r = D / 2.0;// 圆管半径(单位mm)
                 // 余弦定理求解圆心角θ，需注意角度的值必须大于0小于π(180°)所以需要判断余弦值
                 double q = 2 * Math.Acos((r - depth) / r);
                 // 过水断面积S [(1/2)R2*(θ弧度-sinθ弧度)]
