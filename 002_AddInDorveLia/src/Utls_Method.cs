@@ -195,7 +195,7 @@ namespace DorveLia
                         switch (arObj.Tag.ToUpper())
                         {
                             case "IDELEV":
-                                if (!Int32.TryParse(arObj.TextString.Substring(arObj.TextString.IndexOf("%%") + 1), out int HSum))
+                                if (!Int32.TryParse(arObj.TextString.Substring(arObj.TextString.IndexOf("%%") + 1).TrimStart('%'), out int HSum))
                                 {
                                     bErrData = true;
                                     bSingleErr = true;
@@ -1143,10 +1143,10 @@ namespace DorveLia
             Database db = doc.Database;
             Editor ed = doc.Editor;
             TypedValue[] acTypVal = new TypedValue[4];
-            acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "<OR"), 0);
+            acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "<AND"), 0);
             acTypVal.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), 1);
             acTypVal.SetValue(new TypedValue((int)DxfCode.LayerName, GlobalVar.CenterLayer), 2);
-            acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "OR>"), 3);
+            acTypVal.SetValue(new TypedValue((int)DxfCode.Operator, "AND>"), 3);
             SelectionFilter selFilter = new SelectionFilter(acTypVal);
             PromptSelectionResult psr = ed.GetSelection(selFilter);
             // 如果没有用户输入提供，一直循环直到选择比例试样的管涵中心线
@@ -1281,15 +1281,17 @@ namespace DorveLia
         /// <returns></returns>
         public static string SelectDWGFile(string initialDirectory)
         {
-            OpenFileDialog fileDialog = new OpenFileDialog();
-            fileDialog.Filter = "AutoCAD图形文件(*.dwg)|*.dwg";
-            fileDialog.InitialDirectory = initialDirectory;
-            fileDialog.Title = "选择集成文件";
-            if (fileDialog.ShowDialog() != DialogResult.OK)
+            using (OpenFileDialog fileDialog = new OpenFileDialog())
             {
-                return null;
+                fileDialog.Filter = "AutoCAD图形文件(*.dwg)|*.dwg";
+                fileDialog.InitialDirectory = initialDirectory;
+                fileDialog.Title = "选择集成文件";
+                if (fileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return null;
+                }
+                return fileDialog.FileName;
             }
-            return fileDialog.FileName;
         }
 
         /// <summary>
@@ -1635,8 +1637,9 @@ namespace DorveLia
                     trans.Commit();
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(ex.ToString());
             }
         }
 
@@ -1911,6 +1914,8 @@ namespace DorveLia
                 Stream myStream = myWebClient.OpenRead(url);
                 StreamReader sr = new StreamReader(myStream);
                 String results = sr.ReadToEnd();
+                sr.Close();
+                myWebClient.Dispose();
                 return results;
             }
             catch
@@ -1960,9 +1965,9 @@ namespace DorveLia
                         str = strAfterDot + strBeforeDot;
                     }
                 }
-                else //去掉所有的点
+                else //去掉超出的点
                 {
-                    str = inputStr.Replace(".", string.Empty);
+                    str = str.Substring(0, dotPos + 1) + str.Substring(dotPos + 1).Replace(".", string.Empty);
                 }
             }
             if (str == string.Empty)

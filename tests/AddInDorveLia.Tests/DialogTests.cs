@@ -43,6 +43,7 @@ public class DialogTests : SavedParameters
     [Theory]
     [InlineData("12m", "12")]       // not a digit or point: dropped
     [InlineData(".5.5", ".55")]     // a leading point stays, the others go
+    [InlineData("12.5.0m", "12.50")]  // issue 17: the first point stays, the others and the unit go
     [InlineData(".", ".0")]
     [InlineData("abc", "0")]
     public void Str2NumKeepsTheNumber(string input, string expected) => Assert.Equal(expected, Utls.Str2Num(input));

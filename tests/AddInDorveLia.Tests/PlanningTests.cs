@@ -14,14 +14,14 @@ public class PlanningTests
 {
     static StringWriter output;
 
-    // The example drawing (a copy), the plug-in loaded, 5G set as the user does.
-    static void Start(bool example = true)
+    // The example drawing (a copy, with extra records), the plug-in loaded, 5G set as the user does (unless setq is null).
+    static void Start(bool example = true, string extra = "", string setq = "(setq 5G 0.3)")
     {
-        if (example) ExampleDrawing.Load("002_AddInDorveLia/example/AddInDorveLia-example.txt"); else Host.Reset();
+        if (example) ExampleDrawing.Load("002_AddInDorveLia/example/AddInDorveLia-example.txt", extra); else Host.Reset();
         Host.Out = output = new StringWriter();
         Ui.Reset(); Ui.Start();
         Host.NetLoad(typeof(Planning).Assembly);
-        Host.Run("(setq 5G 0.3)");
+        if (setq != null) Host.Run(setq);
     }
     static Polyline Pipe(string handle) => (Polyline)Host.Database.GetObjectIdByHandle(handle).GetObject(OpenMode.ForRead);
     static void Raihoga() { Host.Feed("100 200", "20"); Host.Run("nRAIHOGA"); }
@@ -46,6 +46,30 @@ public class PlanningTests
         Assert.Equal(new[] { "MH-A_4", "D200", "D200" }, new[] { "SUPPLY_FACILITY_IDENTIFIER", "SUPPLY_POINT_3", "SUPPLY_POINT_4" }.Select(t => Att(x, t)));
         Assert.Equal("MH-B_2", Att(At("MH_4D", 50, -10), "SUPPLY_FACILITY_IDENTIFIER"));
         Assert.Equal("MH-B_5", Att(At("MH_7D", 50, 30), "SUPPLY_FACILITY_IDENTIFIER"));
+    }
+
+    // Issue 17: without the 5G symbol the elevation difference is 0.3, as nUPD takes it; Enter takes the offered interval (25)
+    [Fact]
+    public void NRaihogaWithout5GAndWithTheDefaultInterval()
+    {
+        Start(setq: null);
+        Host.Feed("100 200", "");
+        Host.Run("nRAIHOGA");
+        Assert.Equal(new[] { "MH-A_2", "25.00", "5.20" }, new[] { "SUPPLY_FACILITY_IDENTIFIER", "SUPPLY_INVERTED_LEVEL", "SUPPLY_BOTTOM_LEVEL" }.Select(t => Att(At("MH_4D", 25, 0), t)));
+    }
+
+    // Issue 17: a line and a polyline of another layer are no pipes; the commands take the lightweight polylines on the pipe layer
+    [Theory]
+    [InlineData("nRAIHOGA", "MH_4D", 13)]
+    [InlineData("nUPD", "MH_7D", 6)]
+    [InlineData("nDMB", "SEAL_9D", 7)]
+    public void ThePipeSelectionTakesOnlyPipes(string cmd, string block, int count)
+    {
+        Start(extra: "LINE - Ippdk_Planning_Pipe 0,100 50,100\nPLINE - 0 0,110 50,110\n");
+        Host.Feed("ALL", "20");
+        Host.Run(cmd);
+        Assert.DoesNotContain("Exception", output.ToString());
+        Assert.Equal(count, Blocks(block).Length);
     }
 
     [Fact]
@@ -81,6 +105,19 @@ public class PlanningTests
         Assert.Equal("MH-A_2", Att(At("MH_7D", 140, 30), "SUPPLY_FACILITY_IDENTIFIER"));
     }
 
+    // Issue 17: a later pipe without band blocks is reported and skipped; what was done on the earlier ones stays
+    [Fact]
+    public void NUpdKeepsTheMarksOfEarlierPipesWhenALaterOneHasNoBandBlocks()
+    {
+        Start(extra: "PLINE 400 Ippdk_Planning_Pipe 0,-90 50,-90\n");
+        Ui.OnMessageBox("OK");
+        Utls.UpdAtt(At("MH_7D", 0, 0), new[] { "SUPPLY_POINT_2" }, new[] { "" });
+        Host.Feed("100 400");
+        Host.Run("nUPD");
+        Assert.Equal("Ippdk_Error", Blocks("PLINE-info").Single().Layer);
+        Assert.Contains("DorveLia", Ui.Seen.Single());
+    }
+
     [Fact]
     public void NCpSwapsAManholeBlockCarryingItsAttributesAndBack()
     {
@@ -111,6 +148,18 @@ public class PlanningTests
         var c = At("COTE_VERT", 40, -60);
         Assert.Equal(new[] { "12.400", "9.60", "HT-MC-DIMEN" }, new[] { Att(c, "COTESPAN"), Att(c, "COTEVALUE"), c.Layer });
         Assert.Equal(6, Blocks("COTE_VERT").Length + Blocks("COTE_VERT_INV").Length);
+    }
+
+    // Issue 17: a manhole number without a dash (as nRAIHOGA writes "1_n") gives an empty name and its line and number
+    [Fact]
+    public void NDmbNamesAManholeNumberWithoutADash()
+    {
+        Start();
+        Utls.UpdAtt(At("MH_4D", 40, -60), new[] { "SUPPLY_FACILITY_IDENTIFIER" }, new[] { "1_2" });
+        Host.Feed("300");
+        Host.Run("nDMB");
+        var n = At("SEAL_9D", 40, -45);
+        Assert.Equal(new[] { "", "1", "2" }, new[] { "SUPPLY_FACILITY_IDENTIFIER", "筆式", "綿测量音" }.Select(t => Att(n, t)));
     }
 
     [Theory]
@@ -195,6 +244,15 @@ public class PlanningTests
         Assert.Equal(new object[] { new Point3d(40, -60, 0), "RedLine" }, new object[] { w.Position, Att(w, "IDREMARK") });
     }
 
+    // Issue 17: an elevation behind the %% control prefix is read as a number
+    [Fact]
+    public void ChkBlkDataReadsAnElevationAfterTheControlPrefix()
+    {
+        Start(extra: "BLOCK EL 0,0\n  ATTDEF IDELEV \"\"\n  ATTDEF IDSIZE07 \"\"\nENDBLOCK\nINSERT 304 EL 0 20,-60 0\n  ATT IDELEV %%120\n  ATT IDSIZE07 9.80\n");
+        Assert.False(Utls.ChkBlkData(Utls.GetInputData(Pipe("300"), "*")));
+        Assert.Empty(Blocks("DorveLia_Warning"));
+    }
+
     // levels by side unequal: a label on each side (1 left, 2 right, 3 up, 4 down), a block's scale away
     [Fact]
     public void ShowCoteLabelsEachSideWhenTheLevelsDiffer()
@@ -206,5 +264,8 @@ public class PlanningTests
         string L(string name, double x, double y) => Att(At(name, x, y), "COTEVALUE");
         Assert.Equal(new[] { "9.65", "9.60", "9.35", "9.30" },
             new[] { L("COTE_VERT", 39, -60), L("COTE_VERT_INV", 41, -60), L("COTE_VERT_INV", 40, -59), L("COTE_VERT", 40, -61) });
+        // Issue 17: a block without the level attributes: the failure is said
+        Utls.ShowCote((BlockReference)Host.Database.GetObjectIdByHandle("6B1").GetObject(OpenMode.ForRead));
+        Assert.Contains("Exception", output.ToString());
     }
 }

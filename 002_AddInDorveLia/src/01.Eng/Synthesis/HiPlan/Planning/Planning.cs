@@ -66,9 +66,17 @@ namespace DorveLia
             Point3d MaxPt = new Point3d(curView.Width / 2 + curView.CenterPoint.X,
                                         curView.Height / 2 + curView.CenterPoint.Y, 0);
 
-            TypedValue val = Utls.GetLispSym("5G").AsArray()[0];
-            if (val.TypeCode == (Int16)LispDataType.Double)
-                { GlobalVar.ElevDif = (double)val.Value; }
+            ResultBuffer rbVal = Utls.GetLispSym("5G");
+            if (rbVal != null)
+            {
+                TypedValue val = rbVal.AsArray()[0];
+                if (val.TypeCode == (Int16)LispDataType.Double)
+                    { GlobalVar.ElevDif = (double)val.Value; }
+            }
+            else
+            {
+                GlobalVar.ElevDif = 0.3;
+            }
 
             int i = 0;
             SelectionSet ss;
@@ -85,10 +93,10 @@ namespace DorveLia
                             
                     TypedValue[] tvs = new TypedValue[]
                     {
-                        new TypedValue((int)DxfCode.Operator, "<or"),
-                        new TypedValue((int)DxfCode.Start, "POLYLINE"),
+                        new TypedValue((int)DxfCode.Operator, "<and"),
+                        new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                         new TypedValue((int)DxfCode.LayerName, GlobalVar.IppDsgLyrLst[0]),
-                        new TypedValue((int)DxfCode.Operator, "or>")
+                        new TypedValue((int)DxfCode.Operator, "and>")
                     };
 
                     SelectionFilter filter = new SelectionFilter(tvs);
@@ -120,6 +128,7 @@ namespace DorveLia
                     pdo.Message = "\n域硯カペ餅埖硯緇継綺";
                     pdo.DefaultValue = delta;
                     pdo.AllowNone = true;
+                    pdo.UseDefaultValue = true;
                     pdo.AllowZero = false;
                     PromptDoubleResult dist= ed.GetDistance(pdo);
 
@@ -530,10 +539,10 @@ namespace DorveLia
                     pso.KeywordInput += SelectSprayMH_KeywordInput;
                     TypedValue[] value = new TypedValue[]
                     {
-                        new TypedValue((int)DxfCode.Operator, "<or"),
-                        new TypedValue((int)DxfCode.Start, "POLYLINE"),
+                        new TypedValue((int)DxfCode.Operator, "<and"),
+                        new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                         new TypedValue((int)DxfCode.LayerName, GlobalVar.IppDsgLyrLst[0]),
-                        new TypedValue((int)DxfCode.Operator, "or>")
+                        new TypedValue((int)DxfCode.Operator, "and>")
                     };
                     // first argument is Type
                     // second argument is Value
@@ -568,7 +577,7 @@ namespace DorveLia
                         if (ssD == null)
                         {
                             ed.WriteMessage("\n緕ワ綺硯硫篠緕艀緕箝=綺條です");
-                            return;
+                            continue;
                         }
                         else
                         {
@@ -1028,10 +1037,10 @@ namespace DorveLia
                     pso.KeywordInput += SelectSprayMH_KeywordInput2;
                     TypedValue[] value = new TypedValue[]
                     {
-                        new TypedValue((int)DxfCode.Operator, "<or"),
-                        new TypedValue((int)DxfCode.Start, "POLYLINE"),
+                        new TypedValue((int)DxfCode.Operator, "<and"),
+                        new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                         new TypedValue((int)DxfCode.LayerName, GlobalVar.IppDsgLyrLst[0]),
-                        new TypedValue((int)DxfCode.Operator, "or>")
+                        new TypedValue((int)DxfCode.Operator, "and>")
                     };
                     // first argument is Type
                     // second argument is Value
@@ -1247,7 +1256,7 @@ namespace DorveLia
                                     }
 
                                     Utls.UpdAtt(mh1, new string[] { "SUPPLY_FACILITY_IDENTIFIER", "筆式", "綿测量音" },
-                                                new string[] { sHrVl.Substring(0, one), sHrVl.Substring(one + 1, two - one - 1), sHrVl.Substring(two + 1) });
+                                                new string[] { sHrVl.Substring(0, Math.Max(one, 0)), sHrVl.Substring(one + 1, two - one - 1), sHrVl.Substring(two + 1) });
                                 }
                             }
 
