@@ -20,7 +20,13 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public TransactionManager TransactionManager { get; }
         // AutoCAD runs the string once the current command is done: the host queues its lines (\n or ; end a line).
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) => Host.Queue(command);
+        public DocumentLock LockDocument() => new DocumentLock();
         public override string ToString() => "Document " + Name;
+    }
+
+    public sealed class DocumentLock : IDisposable
+    {
+        public void Dispose() { }
     }
 
     public sealed class TransactionManager : DatabaseServices.TransactionManager

@@ -256,9 +256,9 @@ namespace DorveLia
             webClient.OpenReadAsync(new Uri("http://updates.example/Pro.htm"));
             webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(webClient_OpenReadCompleted);
 
-            Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\ValneRa\\DorveLia");
-            if (registryKey != null)
-                this.LabelVersionNumber.Text = (string)registryKey.GetValue("Version");
+            using (Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\ValneRa\\DorveLia"))
+                if (registryKey != null)
+                    this.LabelVersionNumber.Text = (string)registryKey.GetValue("Version");
         }
 
         private void webClient_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
@@ -267,6 +267,7 @@ namespace DorveLia
             {
                 StreamReader reader = new StreamReader(e.Result);
                 this.LabelBuildDateString.Text = reader.ReadToEnd();
+                reader.Close();
                 if (this.LabelBuildDateString.Text != this.LabelVersionNumber.Text)
                 {
                     pictureBoxUpdate.Visible = true;
@@ -277,6 +278,7 @@ namespace DorveLia
             {
                 LabelBuildDateString.Text = "--";
             }
+            ((WebClient)sender).Dispose();
         }
 
         private void OnClickLinkClosed(object sender, EventArgs e)

@@ -301,6 +301,7 @@ namespace DorveLia
         private void DGV_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             DataGridView dGV = sender as DataGridView;
+            e.Control.KeyPress -= new KeyPressEventHandler(txb_KeyPress);
             if (dGV.CurrentCell.ColumnIndex == 2)
             {
                 e.Control.KeyPress += new KeyPressEventHandler(txb_KeyPress);

@@ -87,6 +87,11 @@ namespace DorveLia
         public void Initialize()
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+            if (doc == null)
+            {
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentCreated += Initialiing_DocumentCreated;
+                return;
+            }
             Database db = doc.Database;
             Editor ed = doc.Editor;
 
@@ -131,6 +136,7 @@ namespace DorveLia
                             {
                                 ff = Utls.fontNameMS;
                             }
+                            ft.Dispose();
                             FontDescriptor fd = new FontDescriptor(ff, false, false, 1, 0);
                             acad_Txt.Font = fd;
                             tsTable.Add(acad_Txt);
@@ -165,6 +171,7 @@ namespace DorveLia
                         ResultBuffer rbe = new ResultBuffer();
                         rbe.Add(new TypedValue(5005, strLocation));
                         Utls.acedPutSym("HIPF_PATH", rbe.UnmanagedObject);
+                        rbe.Dispose();
                     myT.Commit();
 
                 }
@@ -173,7 +180,7 @@ namespace DorveLia
                 string strm = Convert.ToString(Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("MENUNAME"));
                 if (strm != "acad" && strLocation != null && File.Exists(strLocation + "HidacsCU6.mnu"))
                 {
-                    string sCmd = "menuload " + str + "HidacsCU6;";
+                    string sCmd = "menuload \"" + str + "HidacsCU6\";";
                     doc.SendStringToExecute(sCmd, true, false, false);
                 }
 
@@ -235,6 +242,7 @@ namespace DorveLia
                 MessageBox.Show("請將ACAD 的啟動程序修改成 acad.exe /b " + m, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
+            using (doc.LockDocument())
             using (Transaction myT = db.TransactionManager.StartTransaction())
             {
                 //文字スタイルの作成
@@ -250,6 +258,7 @@ namespace DorveLia
                     {
                         ff = Utls.fontNameMS;
                     }
+                    ft.Dispose();
                     FontDescriptor fd = new FontDescriptor(ff, false, false, 1, 0);
                     acad_Txt.Font = fd;
                     tsTable.Add(acad_Txt);

@@ -586,6 +586,8 @@ namespace DorveLia
 
             //Save parameters in memory.
             Utls.acedPutSym("HYDA_ALGR", rbPipe.UnmanagedObject);
+            rbTyp.Dispose();
+            rbPipe.Dispose();
 
             InitForm();
         }
