@@ -285,15 +285,18 @@ RegistryKey root = Registry.CurrentUser.OpenSubKey(@"Software\ZaltaRio\Online");
 if( root != null )
 {
 versionLabel.Text = (string)root.GetValue(@"Latest_AC2010_DorveLia");
+root.Close();
 }
 }
 
 void wc_DownloadCompleted(object sender, OpenReadCompletedEventArgs e)
 {
+((WebClient)sender).Dispose();
 if( e.Error == null )
 {
 StreamReader reader = new StreamReader(e.Result);
 string s = reader.ReadToEnd();
+reader.Close();
 descriptionLabel.Text = s;
 if (descriptionLabel.Text != versionLabel.Text)
 {

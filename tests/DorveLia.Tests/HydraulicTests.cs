@@ -45,6 +45,57 @@ public class HydraulicTests
                     "SEWERCAPACITY", "SEWERVELOCITY", "SEWERMAXFILL" }.Select(t => Att(db, "6A1", t)));
     }
 
+    // The pipe type that the dialog makes (none on the pipe, or a wrong one typed) and a manual peak factor (H and the
+    // factor, typed) are texts that it reads back: D and the diameter, H and the factor; OK writes them.
+    [Theory]
+    [InlineData("D0", null, null, "SEWERTYPE", "D300")]
+    [InlineData("D300", "tbxPip", "DN0", "SEWERTYPE", "D300")]
+    [InlineData("D300", "tbxPip", "DN400", "SEWERTYPE", "D400")]
+    [InlineData("D300", "tbxYXP", "H1.5", "SEWERYXP|SEWERYXJ", "H1.5|22.50")]   // 15 x 1.5
+    public void AnlSglPipeWritesThePipeTypeAndFactorItReads(string onPipe, string field, string typed, string tags, string expected)
+    {
+        ExampleDrawing.Open(ExampleDrawing.Text("001_DorveLia/example/DorveLia-example.txt")
+            .Replace("SEWERTYPE D300\n  ATT SEWERLENGTH 50", "SEWERTYPE " + onPipe + "\n  ATT SEWERLENGTH 50"));
+        Ui.Reset(); Ui.Start(); Host.NetLoad(typeof(Initializing).Assembly);
+        Sgl(f =>
+        {
+            if (field != null) Ui.Type(Ui.Find<TextBox>(f, field), typed);
+            Ui.Click(f, "btnOK");
+        });
+        Host.Run("(AnlSglPipe \"lspstr\" \"6A1\")");
+        Assert.Equal(0, Ui.Pending);
+        Assert.Equal(expected, string.Join("|", tags.Split('|').Select(t => Att(Host.Database, "6A1", t))));
+    }
+
+    // What stops the dialog's load (a rectangular pipe, whose size it reads as a diameter) is said, the way the dialog says errors.
+    [Fact]
+    public void AnlSglPipeSaysWhatStopsTheLoad()
+    {
+        ExampleDrawing.Open(ExampleDrawing.Text("001_DorveLia/example/DorveLia-example.txt").Replace("SEWERTYPE D300", "SEWERTYPE B600xH600"));
+        Ui.Reset(); Ui.Start(); Host.NetLoad(typeof(Initializing).Assembly);
+        Action<Form> close = f => { if (f is fHydSFormSgl) f.Close(); else Ui.Click(f, "OK"); };
+        Ui.On(close); Ui.On(close);                 // the message box shown during the load, then the dialog
+        Host.Run("(AnlSglPipe \"lspstr\" \"6A1\")");
+        Assert.Equal(0, Ui.Pending);
+        Assert.Contains(Ui.Seen, s => s.StartsWith("Error | "));
+    }
+
+    // The refresh picture opens the sewer settings and loads the dialog again; OK then writes as before.
+    [Fact]
+    public void AnlSglPipeRefreshOpensTheSettingsAndReloads()
+    {
+        Open("001_DorveLia/example/DorveLia-example.txt");
+        Sgl(f =>
+        {
+            DialogTests.Raise(Ui.Find<PictureBox>(f, "picHover2"), "OnClick", EventArgs.Empty);
+            Ui.Click(f, "btnOK");
+        });
+        Ui.On<fSetupSForm>(f => Ui.Click(f, "btn_OK"));
+        Host.Run("(AnlSglPipe \"lspstr\" \"6A1\")");
+        Assert.Equal(0, Ui.Pending);
+        Assert.Equal("40.00", Att(Host.Database, "6A1", "SEWERDESIGNFLOW"));
+    }
+
     internal static Table[] Tables(string path)
     {
         Host.Save();

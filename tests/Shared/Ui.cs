@@ -37,7 +37,9 @@ public static class Ui
         timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            var open = Application.OpenForms.Cast<Form>().ToList();
+            var box = open.FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("MessageBox"));   // a box over a form comes first
+            foreach (Form f in box != null ? new List<Form> { box } : open)
             {
                 if (!f.Visible || handled.Contains(f) || steps.Count == 0) continue;
                 if (f.GetType().FullName.Contains("MessageBox") || f.Modal)
@@ -63,6 +65,19 @@ public static class Ui
     public static void Type(DataGridView g, int col, int row, string text)
     {
         g.CurrentCell = g[col, row]; g.BeginEdit(true); g.EditingControl.Text = text; g.EndEdit();
+    }
+
+    // What a person does in a text box: type the text, each key through the box's key filter, then leave the box (it validates).
+    public static void Type(TextBox t, string text)
+    {
+        t.Text = "";
+        foreach (char c in text)
+        {
+            var e = new KeyPressEventArgs(c);
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(t, new object[] { e });
+            if (!e.Handled) t.Text += c;
+        }
+        typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(t, new object[] { new System.ComponentModel.CancelEventArgs() });
     }
 
     public static T Find<T>(Control root, string name) where T : Control =>

@@ -67,6 +67,7 @@ namespace DorveLia
                             {
                                 fontName = "@" + "宋体";
                             }
+                            f.Dispose();
                             FontDescriptor fontDescriptor = new FontDescriptor(fontName, false, false, 1, 0);
                             newTextStyleTableRecord.Font = fontDescriptor;
 
@@ -98,6 +99,7 @@ namespace DorveLia
                     rb.Add(tyFontPath);
                     //将字体路径存入LISP变量
                     Utls.acedPutSym("FontPath", rb.UnmanagedObject);
+                    rb.Dispose();
 
                     trans.Commit();
                 }
@@ -181,6 +183,7 @@ namespace DorveLia
                     {
                         fontName = "@" + "宋体";
                     }
+                    f.Dispose();
 
                     FontDescriptor fontDescriptor = new FontDescriptor(fontName, false, false, 1, 0);
                     newTextStyleTableRecord.Font = fontDescriptor;

@@ -14,7 +14,7 @@ namespace DorveLia.Properties
 
         // strings
         public static string ErrorMsg => "Неверные данные: проверьте отмеченное поле.";
-        public static string ErrorWithSortByPercent => "Разница уклонов должна быть числом не меньше 1.";
+        public static string ErrorWithSortByPercent => "Разница уклонов должна быть числом от 1 до 100.";
         public static string mdErrNumText => "Pipe size must be a whole number from 200 to 2000.";
         public static string mdDiffErrNumText => "Difference proportion must be a number not less than 1.";
         public static string mdErrInvalidInput => "Invalid input: check the marked fields.";

@@ -130,6 +130,7 @@ namespace DorveLia
         private void dgv_PipeSize_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             DataGridView dtg = sender as DataGridView;
+            e.Control.KeyPress -= new KeyPressEventHandler(Input_KeyPress);
             if (dtg.CurrentCell.ColumnIndex == 2)
             {
                 //Initialize KeyPress event handler

@@ -126,7 +126,7 @@ namespace DorveLia
             {
                 string warning = "-->高出井室大于" + Hydraulic.MaxH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(false, warning);
-                errorProvider.SetError(tbxStartCoteT, string.Empty);
+                if (errorProvider.GetError(tbxStartCoteT) == warning) { errorProvider.SetError(tbxStartCoteT, string.Empty); }
             }
             if (eDif - endCote < Hydraulic.MinH)
             {
@@ -150,12 +150,12 @@ namespace DorveLia
             {
                 string warning = "-->下游高出井室大于" + Hydraulic.MaxH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(false, warning);
-                errorProvider.SetError(tbxEndCoteT, string.Empty);
+                if (errorProvider.GetError(tbxEndCoteT) == warning) { errorProvider.SetError(tbxEndCoteT, string.Empty); }
             }
             if (endCote < startCote)
             {
-                errorProvider.SetError(tbxStartCoteT, string.Empty);
-                errorProvider.SetError(tbxEndCoteT, string.Empty);
+                if (errorProvider.GetError(tbxStartCoteT) == "倒流管道") { errorProvider.SetError(tbxStartCoteT, string.Empty); }
+                if (errorProvider.GetError(tbxEndCoteT) == "倒流管道") { errorProvider.SetError(tbxEndCoteT, string.Empty); }
                 WarningPreSet(false, "-->倒流管道v0.1.8-开发版");
             }
             else
@@ -381,9 +381,9 @@ namespace DorveLia
                 string varStack = Regex.Replace(tbxPip.Text, @"[^\d]", string.Empty);
                 if (varStack == string.Empty || int.Parse(varStack) == 0)
                 {
-                    varStack = "H300";
+                    varStack = "300";
                 }
-                tbxPip.Text = "DN" + varStack;
+                tbxPip.Text = "D" + varStack;
             }
         }
 
@@ -715,7 +715,7 @@ namespace DorveLia
         {
             if (!char.IsNumber(e.KeyChar) && e.KeyChar != '.')
             {
-                if (e.KeyChar == '!') { return; }
+                if (e.KeyChar == 'H') { return; }
                 e.Handled = e.KeyChar != '\b';
             }
         }
@@ -795,9 +795,11 @@ namespace DorveLia
         private void picHover2_Click(object sender, EventArgs e)
         {
             ResultBuffer para = new ResultBuffer();
-            para.Add(new TypedValue((int)LispDataType.Text, "SewerAnl"));
+            para.Add(new TypedValue((int)LispDataType.Text, "lspstr"));
             ResultBuffer retVals = Hydraulic.InitPara4SewerAnl(para);
             Utls.acedPutSym("ss_111", retVals.UnmanagedObject);
+            para.Dispose();
+            retVals.Dispose();
             LoadPara();
         }
         #endregion
@@ -841,9 +843,9 @@ namespace DorveLia
                     }
                     else
                     {
-                        varStack = "H300";
+                        varStack = "300";
                     }
-                    tbxPip.Text = "DN" + varStack;
+                    tbxPip.Text = "D" + varStack;
                 }
                 arrIdx = Utls.IndexOfArr(fSetupSForm.PipeArr, tbxPip.Text);
                 //如果找到对应的管道设置
@@ -940,7 +942,7 @@ namespace DorveLia
                 //--------------------------------------------CalcMinReqFlow
                 CalcMinReqFlow();
                 //------------------------------------------PipeInfo
-                lblName.Text = lblName.Text + pipeDetail[0];
+                lblName.Text = "-------" + pipeDetail[0];
                 tbxXBH.Text = pipeDetail[6];
                 if (!double.TryParse(tbxXBH.Text, out DblType)) { tbxXBH.Text = "0"; } else { if (double.Parse(tbxXBH.Text) < 0) { tbxXBH.Text = tbxXBH.Text.Replace("-", string.Empty); } }
                 lblXBH0.Text = pipeDetail[4];
@@ -995,8 +997,9 @@ namespace DorveLia
                 CalcHyd();
                 isFormLoad = true;
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
         #endregion

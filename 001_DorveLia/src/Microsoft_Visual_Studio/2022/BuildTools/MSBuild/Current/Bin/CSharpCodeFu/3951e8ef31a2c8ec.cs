@@ -94,7 +94,7 @@ namespace DorveLia
         private void tbSortByPercent_TextChanged(object sender, EventArgs e)
         {
             double number;
-            if (double.TryParse(tbSortByPercent.Text, out number) && number >= 1.0)
+            if (double.TryParse(tbSortByPercent.Text, out number) && number >= 1.0 && number <= 100.0)
             {
                 errSortByPercent.SetError(tbSortByPercent, string.Empty);
             }
@@ -172,7 +172,7 @@ namespace DorveLia
         {
             if (!char.IsNumber(e.KeyChar))
             {
-                if (e.KeyChar == '.')
+                if (e.KeyChar.ToString() == System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator)
                 {
                     return;
                 }
