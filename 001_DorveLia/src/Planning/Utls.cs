@@ -541,7 +541,7 @@ namespace DorveLia
             }
             catch (System.Exception ex)
             {
-                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(ex.ToString());
+                doc.Editor.WriteMessage(ex.ToString());
             }
         }
         #endregion
