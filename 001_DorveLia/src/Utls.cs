@@ -45,7 +45,7 @@ namespace DorveLia
         internal static ResultBuffer GetLispSym(string symName)
         {
             IntPtr ptr = IntPtr.Zero;
-            if (acedGetSym(symName, out ptr) == 5100 && ptr != IntPtr.Zero) //RTNORM
+            if (acedGetSym(symName, out ptr) == (int)PromptStatus.OK && ptr != IntPtr.Zero) //RTNORM
             {
                 return ResultBuffer.Create(ptr, true);
             }
@@ -1430,7 +1430,7 @@ namespace DorveLia
                     }
                     TypedValue[] filList = new TypedValue[4] {
                     new TypedValue((int)DxfCode.Operator, "<and"),
-                    new TypedValue(0, "INSERT"),
+                    new TypedValue((int)DxfCode.Start, "INSERT"),
                     new TypedValue((int)DxfCode.BlockName, BlkName),
                     new TypedValue((int)DxfCode.Operator, "and>")
                       };
