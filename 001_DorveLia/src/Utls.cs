@@ -218,7 +218,7 @@ namespace DorveLia
                     BlockReference br = ts.GetObject(SO.ObjectId, OpenMode.ForRead) as BlockReference;
                     BlockTableRecord BlkTblRcd = (BlockTableRecord)ts.GetObject(br.BlockTableRecord, OpenMode.ForRead);
                     AttributeCollection attCol = br.AttributeCollection;
-                    bool HaveAtt = false;
+                    bool HaveErr = false;
                     List<double> lstMinCote = new List<double>();
 
                     foreach (ObjectId id in attCol)
@@ -230,19 +230,19 @@ namespace DorveLia
                             case "START":
                                 if (!int.TryParse(ar.TextString.Substring(ar.TextString.IndexOf("+") + 1), out int StartMil)) //处理桩号中出现的字符串
                                 {
-                                    HaveAtt = true;
+                                    HaveErr = true;
                                 }
                                 break;
                             case "ELE1":
                                 if (!double.TryParse(ar.TextString, out double ele1)) //查看刚才标注的文字数值是否为浮点数.
                                 {
-                                    HaveAtt = true;
+                                    HaveErr = true;
                                 }
                                 break;
                             case "ELE1D":
                                 if (!double.TryParse(ar.TextString, out double ele1d))
                                 {
-                                    HaveAtt = true;
+                                    HaveErr = true;
                                 }
                                 break;
                             case "ELE2":
@@ -272,7 +272,7 @@ namespace DorveLia
                         }
                     }
 
-                    if (HaveAtt || lstMinCote.Count == 0)
+                    if (HaveErr || lstMinCote.Count == 0)
                     {
                         BlockReference br1 = Utls.AddBlkRef(br.Position, "CrtL", "0ZI_Text", Utls.DegreeToRadian(45), 1);
                         Utls.UpdAtt(br1, new string[] { "MARK" }, new string[] { "检查标注数据" });
@@ -304,21 +304,21 @@ namespace DorveLia
                 BlockTable bt = (BlockTable)ts.GetObject(db.BlockTableId, OpenMode.ForRead);
 
                 string strBlkName = "本地不存在下列块：\n";
-                bool havBlk = false;
+                bool missingBlk = false;
                 foreach (string BlkName in Blknames)
                 {
                     if (!bt.Has(BlkName)) //找到弹出窗口.
                     {
-                        havBlk = true;
+                        missingBlk = true;
                         strBlkName = strBlkName + BlkName + "\n";
                     }
                 }
-                if (havBlk)
+                if (missingBlk)
                 {
                     System.Windows.Forms.MessageBox.Show(strBlkName, "提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     ed.WriteMessage("命令结束，请重新生成！\n" + strBlkName);
                 }
-                return havBlk;
+                return missingBlk;
             }
         }
         #endregion
@@ -332,16 +332,16 @@ namespace DorveLia
         #region 已测
         public static bool ChkPattern(string s, string[] PattLst)
         {
-            bool flag = false;
+            bool matched = false;
             foreach (string Patt in PattLst)
             {
                 if (Regex.IsMatch(s, Patt, RegexOptions.IgnoreCase))
                 {
-                    flag = true;
+                    matched = true;
                     break;
                 }
             }
-            return flag;
+            return matched;
         }
         #endregion
         /// <summary>
@@ -1478,15 +1478,15 @@ namespace DorveLia
             Database db = doc.Database;
             Editor ed = doc.Editor;
             TypedValue[] lstSelFltr = new TypedValue[] { new TypedValue((int)DxfCode.Operator, "<and"), new TypedValue((int)DxfCode.Start, "LWPOLYLINE"), new TypedValue((int)DxfCode.LayerName, "0ZB_pipeline"), new TypedValue((int)DxfCode.Operator, "and>") };
-            SelectionFilter filtRevit = new SelectionFilter(lstSelFltr);
-            PromptSelectionResult acPSRes = ed.GetSelection(filtRevit);
+            SelectionFilter filter = new SelectionFilter(lstSelFltr);
+            PromptSelectionResult acPSRes = ed.GetSelection(filter);
             while (acPSRes.Status != PromptStatus.OK)
             {
                 if (acPSRes.Status == PromptStatus.Cancel)
                 {
                     return null;
                 }
-                acPSRes = ed.GetSelection(filtRevit);
+                acPSRes = ed.GetSelection(filter);
             }
             SelectionSet tmp4Revit = acPSRes.Value;
             return tmp4Revit;
