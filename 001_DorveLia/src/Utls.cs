@@ -721,8 +721,7 @@ namespace DorveLia
                     ang += 180;
                 }
 
-                double rslt = ang = Utls.DegreeToRadian(ang - 90);
-                return rslt;
+                return Utls.DegreeToRadian(ang - 90);
             }
             catch (System.Exception ex)
             {
@@ -1176,8 +1175,7 @@ namespace DorveLia
                     {
                         DBObject obj = ts.GetObject(id, OpenMode.ForRead);
                         AttributeReference ar = obj as AttributeReference;
-                        string temp = ar.Tag.ToUpper();
-                        int index = Array.IndexOf(Tags, temp);
+                        int index = Array.IndexOf(Tags, ar.Tag.ToUpper());
                         if (index >= 0)
                         {
                             vals.Add(ar.TextString);
@@ -1216,8 +1214,7 @@ namespace DorveLia
                     {
                         DBObject obj = ts.GetObject(id, OpenMode.ForRead);
                         AttributeReference ar = obj as AttributeReference;
-                        string temp = ar.Tag.ToUpper();
-                        int index = Array.IndexOf(Tags, temp);
+                        int index = Array.IndexOf(Tags, ar.Tag.ToUpper());
                         if (index >= 0)
                         {
                             string objId = id.ToString().Trim('(', ')');
@@ -1257,8 +1254,7 @@ namespace DorveLia
                     {
                         DBObject obj = ts.GetObject(id, OpenMode.ForRead);
                         AttributeReference ar = obj as AttributeReference;
-                        string temp = ar.Tag.ToUpper();
-                        int index = Array.IndexOf(Tags, temp);
+                        int index = Array.IndexOf(Tags, ar.Tag.ToUpper());
                         if (index >= 0)
                         {
                             string val = Values[index];
@@ -1488,8 +1484,7 @@ namespace DorveLia
                 }
                 acPSRes = ed.GetSelection(filter);
             }
-            SelectionSet tmp4Revit = acPSRes.Value;
-            return tmp4Revit;
+            return acPSRes.Value;
         }
         #endregion
         #endregion
@@ -1945,8 +1940,7 @@ namespace DorveLia
                 using (Stream sm = wc.OpenRead(url))
                 using (StreamReader sr = new StreamReader(sm))
                 {
-                    string line = sr.ReadToEnd();
-                    return line;
+                    return sr.ReadToEnd();
                 }
             }
             catch
