@@ -201,8 +201,7 @@ namespace DorveLia
                         Point3dCollection vertices = new Point3dCollection();
                         for (int i = 0; i < b.NumberOfVertices; i++)
                         {
-                            Point3d pt = b.GetPoint3dAt(i);
-                            vertices.Add(pt);
+                            vertices.Add(b.GetPoint3dAt(i));
                         }
                         // pipes intersects
                         foreach (ObjectId subId in subIds)
@@ -431,7 +430,7 @@ namespace DorveLia
                                                             $"{mhNum}{hcNum}",    // 0
                                                             newCh.ToString("0.00"), // 1
                                                             (fGrade + diffGrade*newChLength/length).ToString("0.00"),   // 2
-                                                            (drawLevel - Convert.ToDouble(GlobalVar.ElevDif)).ToString("0.00"), // 3
+                                                            (drawLevel - GlobalVar.ElevDif).ToString("0.00"), // 3
                                                             pipeType,   // 4
                                                             pipeType,
                                                             drawLevel.ToString("0.00"),    // 6
@@ -527,8 +526,7 @@ namespace DorveLia
                     selOpts.MessageForAdding = $"Lựa ống mưa dưới dạng Polyline{kws}";
                     selOpts.KeywordInput += delegate (Object sender, SelectionTextInputEventArgs e)
                     {
-                        string option = e.Input;
-                        switch (option)
+                        switch (e.Input)
                         {
                             case "Lựa chọn":
                                 ed.WriteMessage($"{Environment.NewLine}Cao độ mặt đất: {UpdGrdCoteS}" +
@@ -750,7 +748,7 @@ namespace DorveLia
                                                         if (double.TryParse(hcVals[7], out h)) inNum.Add(Convert.ToDouble(hcVals[7]));
                                                     }
                                                     // set LaGrTD --> min value
-                                                    hcVals[3] = (inNum.Min() - Convert.ToDouble(GlobalVar.ElevDif)).ToString("0.00");
+                                                    hcVals[3] = (inNum.Min() - GlobalVar.ElevDif).ToString("0.00");
                                                     //
                                                     Utls.UpdAtt(pipeRef, GlobalVar.MhTagLst, hcVals);
                                                     // update sub ref
@@ -841,8 +839,7 @@ namespace DorveLia
                     selOpts.MessageForAdding = $"Lựa họ ga{kws}";
                     selOpts.KeywordInput += delegate (Object sender, SelectionTextInputEventArgs e)
                     {
-                        string option = e.Input;
-                        switch (option)
+                        switch (e.Input)
                         {
                             case "Lựa chọn":
                                 ed.WriteMessage($"{Environment.NewLine}Thay đổi trạng thái: {HcpCaseS}");
@@ -966,8 +963,7 @@ namespace DorveLia
                     selOpts.MessageForAdding = $"Lựa ống mưa dưới dạng Polyline{kws}";
                     selOpts.KeywordInput += delegate (Object sender, SelectionTextInputEventArgs e)
                     {
-                        string option = e.Input;
-                        switch (option)
+                        switch (e.Input)
                         {
                             case "Lựa chọn":
                                 ed.WriteMessage($"{Environment.NewLine}Trạng thái: {AddInfoS}, {AddNameBlkS}, {AddCoteBlkS}");
