@@ -94,7 +94,7 @@ namespace DorveLia
 
             try
             {
-                int num = 0;
+                int placedCount = 0;
                 SelectionSet selSet;
 
                 using (Transaction tr = db.TransactionManager.StartTransaction())
@@ -244,7 +244,7 @@ namespace DorveLia
                                 BlockReference mh = Utls.AddBlkRef(pt, GlobalVar.MhBlkName,
                                     GlobalVar.CoteAttdefLst[0], Utls.SpecifyAngle(pt, b), 1);
                                 Utls.UpdAtt(mh, GlobalVar.MhTagLst, mhNumVal);
-                                num++;
+                                placedCount++;
                             }
                             else
                             {
@@ -446,7 +446,7 @@ namespace DorveLia
                                     Utls.UpdAtt(hc, GlobalVar.MhTagLst, hcVals);
                                     newCh += delta;
                                     newChLength += delta;
-                                    num++;
+                                    placedCount++;
                                 }
                                 hcNum++;
                                 // HC cuoi ong
@@ -458,7 +458,7 @@ namespace DorveLia
                             }
                         }
                     }
-                    ed.WriteMessage($"HC_C đã được đặt, xài cho ống từ nhánh nọ đến nhánh kia: {num}");
+                    ed.WriteMessage($"HC_C đã được đặt, xài cho ống từ nhánh nọ đến nhánh kia: {placedCount}");
                     tr.Commit();
                 }
             }
@@ -615,7 +615,7 @@ namespace DorveLia
                                     }
                                 }
                                 bool nullPipe = false;
-                                int num = startNum;
+                                int hcNum = startNum;
                                 int subIdx = 0;
                                 // Update "band ho ga" block and pipes under it
                                 for (int i = 0; i < inputData.Count - 1; i++)
@@ -705,10 +705,10 @@ namespace DorveLia
                                                     }
                                                     int pipeRefCase = Utls.ChkBlkCase(pipeRef, projectPt);
                                                     // tmp variables
-                                                    num++;
+                                                    hcNum++;
                                                     double newChLength = newChSub - chFrom;	// chieu dai dua them vao
                                                     double drawLevel = fLevel + diffLevel * newChLength / length;
-                                                    hcVals[0] = $"{mhNum}{num}";
+                                                    hcVals[0] = $"{mhNum}{hcNum}";
                                                     // Update Grade or NOT
                                                     if (UpdGrdCote) hcVals[2] = (fGrade + diffGrade * newChLength / length).ToString("0.00");
                                                     // tmp values used to find min ground level
@@ -760,19 +760,19 @@ namespace DorveLia
                                                     }
                                                 }
                                             }
-                                            num++;
+                                            hcNum++;
                                             // HC cuoi ong
                                             if (bToCase == 1 || bToCase == 2)
                                             {
                                                 Utls.UpdAtt(bTo,
                                                         new string[] { GlobalVar.MhTagLst[0], GlobalVar.MhTagLst[1] },
-                                                        new string[] { $"{mhNum}{num}", chTo.ToString("0.00") });
+                                                        new string[] { $"{mhNum}{hcNum}", chTo.ToString("0.00") });
                                             }
                                             else
                                             {
                                                 Utls.UpdAtt(bTo,
                                                         new string[] { GlobalVar.MhTagLst[0], GlobalVar.CoteAttdefLst[0] },
-                                                        new string[] { $"{mhNum}{num}", chTo.ToString("0.00") });
+                                                        new string[] { $"{mhNum}{hcNum}", chTo.ToString("0.00") });
                                             }
                                         }
                                     }
@@ -870,7 +870,7 @@ namespace DorveLia
                     // Get the selected objects as an SelectionSet object
                     SelectionSet selSet = result.Value;
 
-                    int num = 0;
+                    int convertedCount = 0;
 
                     foreach (SelectedObject sel in selSet)
                     {
@@ -888,7 +888,7 @@ namespace DorveLia
                                 // remove HC
                                 b.UpgradeOpen();
                                 b.Erase();
-                                num++;
+                                convertedCount++;
                             }
                         }
                         // Cover -> HC
@@ -904,11 +904,11 @@ namespace DorveLia
                                 // remove cover
                                 b.UpgradeOpen();
                                 b.Erase();
-                                num++;
+                                convertedCount++;
                             }
                         }
                     }
-                    ed.WriteMessage($"\n{num} blocks đã được chuyển xong (SELECTED).");
+                    ed.WriteMessage($"\n{convertedCount} blocks đã được chuyển xong (SELECTED).");
                     tr.Commit();
                 }
             }
