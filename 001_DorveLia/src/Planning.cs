@@ -268,20 +268,20 @@ namespace DorveLia
                             int mhCase = Utls.ChkBlkCase(bFirst, b.GetPointAtDist(b.GetDistAtPoint(bFirst.Position) + 0.1));
                             string mhNum;
                             int startNum;
-                            double baseElev;
+                            double baseCh;
                             if (mhCase == 1 || mhCase == 2)
                             {
                                 List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.MhTagLst[0], GlobalVar.MhTagLst[1] });
-                                int dotPos = oldValues[0].IndexOf("-");
-                                mhNum = oldValues[0].Substring(0, dotPos + 1);
-                                startNum = int.Parse(oldValues[0].Substring(dotPos + 1));
-                                if (double.TryParse(oldValues[1], out baseElev))
+                                int dashPos = oldValues[0].IndexOf("-");
+                                mhNum = oldValues[0].Substring(0, dashPos + 1);
+                                startNum = int.Parse(oldValues[0].Substring(dashPos + 1));
+                                if (double.TryParse(oldValues[1], out baseCh))
                                 {
-                                    baseElev = Convert.ToDouble(oldValues[1]);
+                                    baseCh = Convert.ToDouble(oldValues[1]);
                                 }
                                 else
                                 {
-                                    baseElev = 0;
+                                    baseCh = 0;
                                 }
                             }
                             else
@@ -289,13 +289,13 @@ namespace DorveLia
                                 List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.CoteAttdefLst[0] });
                                 mhNum = $"HC-";
                                 startNum = 1;
-                                if (double.TryParse(oldValues[0], out baseElev))
+                                if (double.TryParse(oldValues[0], out baseCh))
                                 {
-                                    baseElev = Convert.ToDouble(oldValues[0]);
+                                    baseCh = Convert.ToDouble(oldValues[0]);
                                 }
                                 else
                                 {
-                                    baseElev = 0;
+                                    baseCh = 0;
                                 }
                             }
 
@@ -376,8 +376,8 @@ namespace DorveLia
                                         new string[] { bToVals[0], bToVals[1], bToVals[2] });
                                 // Calculate pipe's level
                                 // chainage ong
-                                double chFrom = Math.Round(b.GetDistAtPoint(ptFrom) + baseElev, 2);
-                                double chTo = Math.Round(b.GetDistAtPoint(ptTo) + baseElev, 2);
+                                double chFrom = Math.Round(b.GetDistAtPoint(ptFrom) + baseCh, 2);
+                                double chTo = Math.Round(b.GetDistAtPoint(ptTo) + baseCh, 2);
                                 // ch cua hom dat ke di
                                 double newCh = chFrom + delta;
                                 // chieu dai ong
@@ -423,7 +423,7 @@ namespace DorveLia
                                 while (newCh < chTo)
                                 {
                                     hcNum++;
-                                    Point3d drawPt = b.GetPointAtDist(newCh - baseElev);
+                                    Point3d drawPt = b.GetPointAtDist(newCh - baseCh);
                                     double drawLevel = fLevel + diffLevel * newChLength / length;
                                     string[] hcVals = new string[]
                                                         {
@@ -583,20 +583,20 @@ namespace DorveLia
                                 int mhCase = Utls.ChkBlkCase(bFirst, b.GetPointAtDist(b.GetDistAtPoint(bFirst.Position) + 0.1));
                                 string mhNum;
                                 int startNum;
-                                double baseElev;
+                                double baseCh;
                                 if (mhCase == 1 || mhCase == 2)
                                 {
                                     List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.MhTagLst[0], GlobalVar.MhTagLst[1] });
-                                    int dotPos = oldValues[0].IndexOf("-");
-                                    mhNum = oldValues[0].Substring(0, dotPos + 1);
-                                    startNum = int.Parse(oldValues[0].Substring(dotPos + 1));
-                                    if (double.TryParse(oldValues[1], out baseElev))
+                                    int dashPos = oldValues[0].IndexOf("-");
+                                    mhNum = oldValues[0].Substring(0, dashPos + 1);
+                                    startNum = int.Parse(oldValues[0].Substring(dashPos + 1));
+                                    if (double.TryParse(oldValues[1], out baseCh))
                                     {
-                                        baseElev = Convert.ToDouble(oldValues[1]);
+                                        baseCh = Convert.ToDouble(oldValues[1]);
                                     }
                                     else
                                     {
-                                        baseElev = 0;
+                                        baseCh = 0;
                                     }
                                 }
                                 else
@@ -604,13 +604,13 @@ namespace DorveLia
                                     List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.CoteAttdefLst[0] });
                                     mhNum = $"HC-";
                                     startNum = 1;
-                                    if (double.TryParse(oldValues[0], out baseElev))
+                                    if (double.TryParse(oldValues[0], out baseCh))
                                     {
-                                        baseElev = Convert.ToDouble(oldValues[0]);
+                                        baseCh = Convert.ToDouble(oldValues[0]);
                                     }
                                     else
                                     {
-                                        baseElev = 0;
+                                        baseCh = 0;
                                         Utls.UpdAtt(bFirst, new string[] { GlobalVar.CoteAttdefLst[0] }, new string[] { "CAOTRINH" });
                                     }
                                 }
@@ -659,8 +659,8 @@ namespace DorveLia
                                         if (!nullPipe)
                                         {
                                             // chainage ong
-                                            double chFrom = b.GetDistAtPoint(ptFrom) + baseElev;
-                                            double chTo = b.GetDistAtPoint(ptTo) + baseElev;
+                                            double chFrom = b.GetDistAtPoint(ptFrom) + baseCh;
+                                            double chTo = b.GetDistAtPoint(ptTo) + baseCh;
                                             //
                                             double length = chTo - chFrom;
                                             // update old pipe's properties
@@ -687,9 +687,9 @@ namespace DorveLia
                                             if (subData != null && subData.Count > 0 && subIdx < subData.Count)
                                             {
                                                 BlockReference pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
-                                                double newChSub = b.GetDistAtPoint(pipeRef.Position) + baseElev;
+                                                double newChSub = b.GetDistAtPoint(pipeRef.Position) + baseCh;
                                                 // HC cua doan ong thieu du lieu truoc do: bo qua
-                                                while (i > 0 && subIdx < subData.Count && (newChSub = b.GetDistAtPoint((tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference).Position) + baseElev) < chFrom) subIdx++;
+                                                while (i > 0 && subIdx < subData.Count && (newChSub = b.GetDistAtPoint((tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference).Position) + baseCh) < chFrom) subIdx++;
                                                 while (newChSub < chTo && subIdx <= subData.Count - 1)
                                                 {
                                                     pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForWrite) as BlockReference;
@@ -756,7 +756,7 @@ namespace DorveLia
                                                     if (subIdx <= subData.Count - 1)
                                                     {
                                                         pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
-                                                        newChSub = b.GetDistAtPoint(pipeRef.Position) + baseElev;
+                                                        newChSub = b.GetDistAtPoint(pipeRef.Position) + baseCh;
                                                     }
                                                 }
                                             }
@@ -1130,9 +1130,9 @@ namespace DorveLia
                                     BlockReference mh = tr.GetObject(bs.ObjectId, OpenMode.ForRead) as BlockReference;
                                     List<string> attVals = Utls.GetAtt(mh, new string[] { GlobalVar.CoteAttdefLst[0] });
                                     string s = attVals[0];
-                                    int dotPos = s.IndexOf("/");
-                                    int lastSlash = s.IndexOf("-", dotPos + 1);
-                                    if (dotPos < 0 || lastSlash < 0) continue;
+                                    int slashPos = s.IndexOf("/");
+                                    int dashPos = s.IndexOf("-", slashPos + 1);
+                                    if (slashPos < 0 || dashPos < 0) continue;
                                     //
                                     double ugAngle = Utls.SpecifyAngle(mh.Position, b);
                                     BlockReference nameBlk;
@@ -1147,7 +1147,7 @@ namespace DorveLia
                                         nameBlk = Utls.AddBlkRef(drawPt, GlobalVar.DimCoteBlk, GlobalVar.NameAttdefLst[0], ugAngle, NameBlkScl);
                                     }
                                     Utls.UpdAtt(nameBlk, new string[] { $"BIAOHIEU_MANHO", $"TEN_ML", "GHICHU" },
-                                                new string[] { s.Substring(0, dotPos), s.Substring(dotPos + 1, lastSlash - dotPos - 1), s.Substring(lastSlash + 1) });
+                                                new string[] { s.Substring(0, slashPos), s.Substring(slashPos + 1, dashPos - slashPos - 1), s.Substring(dashPos + 1) });
                                 }
                             }
                             //
