@@ -337,7 +337,7 @@ namespace DorveLia
                                 bool isFromNull = false;
                                 bool isToNull = false;
                                 // update FROM
-                                if (!double.TryParse(bFromVals[0], out double offset))
+                                if (!double.TryParse(bFromVals[0], out double grade))
                                 {
                                     bFromVals[0] = "0";
                                     isFromNull = true;
@@ -356,7 +356,7 @@ namespace DorveLia
                                     Utls.UpdAtt(bFrom, new string[] { GlobalVar.BbHgTags[0], fromDnl, fromCnl },
                                         new string[] { bFromVals[0], bFromVals[1], bFromVals[2] });
                                 // update TO
-                                if (!double.TryParse(bToVals[0], out offset))
+                                if (!double.TryParse(bToVals[0], out grade))
                                 {
                                     bToVals[0] = "0";
                                     isToNull = true;
@@ -712,7 +712,7 @@ namespace DorveLia
                                                     // Update Grade or NOT
                                                     if (UpdGrdCote) hcVals[2] = (fGrade + diffGrade * newChLength / length).ToString("0.00");
                                                     // tmp values used to find min ground level
-                                                    List<double> inNum = new List<double> { drawLevel };
+                                                    List<double> levels = new List<double> { drawLevel };
                                                     // "PIPE_TYP_1"
                                                     if (pipeRefCase == 1 || pipeRefCase == 2)
                                                     {
@@ -727,8 +727,8 @@ namespace DorveLia
                                                             hcVals[7] = hcVals[6];
                                                         }
                                                         // find min old Elev values
-                                                        if (double.TryParse(hcVals[10], out h)) inNum.Add(Convert.ToDouble(hcVals[10]));
-                                                        if (double.TryParse(hcVals[11], out h)) inNum.Add(Convert.ToDouble(hcVals[11]));
+                                                        if (double.TryParse(hcVals[10], out h)) levels.Add(Convert.ToDouble(hcVals[10]));
+                                                        if (double.TryParse(hcVals[11], out h)) levels.Add(Convert.ToDouble(hcVals[11]));
                                                     }
                                                     // "PIPE_TYP_2"
                                                     else
@@ -744,11 +744,11 @@ namespace DorveLia
                                                         }
                                                         hcVals[12] = newChSub.ToString("0.00");
                                                         // find min old Elev values
-                                                        if (double.TryParse(hcVals[6], out h)) inNum.Add(Convert.ToDouble(hcVals[6]));
-                                                        if (double.TryParse(hcVals[7], out h)) inNum.Add(Convert.ToDouble(hcVals[7]));
+                                                        if (double.TryParse(hcVals[6], out h)) levels.Add(Convert.ToDouble(hcVals[6]));
+                                                        if (double.TryParse(hcVals[7], out h)) levels.Add(Convert.ToDouble(hcVals[7]));
                                                     }
                                                     // set LaGrTD --> min value
-                                                    hcVals[3] = (inNum.Min() - GlobalVar.ElevDif).ToString("0.00");
+                                                    hcVals[3] = (levels.Min() - GlobalVar.ElevDif).ToString("0.00");
                                                     //
                                                     Utls.UpdAtt(pipeRef, GlobalVar.MhTagLst, hcVals);
                                                     // update sub ref
@@ -880,11 +880,11 @@ namespace DorveLia
                         {
                             if (HcpCase == 0 || HcpCase == 1)
                             {
-                                List<string> inputData = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
+                                List<string> attVals = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
                                 // add main block
                                 BlockReference coteBlk = Utls.AddBlkRef(b.Position, GlobalVar.CoteName,
                                                                 GlobalVar.CoteAttdefLst[0], b.Rotation, 1);
-                                Utls.UpdAtt(coteBlk, GlobalVar.MhTagLst, inputData.ToArray());
+                                Utls.UpdAtt(coteBlk, GlobalVar.MhTagLst, attVals.ToArray());
                                 // remove HC
                                 b.UpgradeOpen();
                                 b.Erase();
@@ -896,11 +896,11 @@ namespace DorveLia
                         {
                             if (HcpCase == 0 || HcpCase == 2)
                             {
-                                List<string> inputData = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
+                                List<string> attVals = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
                                 // add main block
-                                BlockReference coteBlk = Utls.AddBlkRef(b.Position, GlobalVar.MhBlkName,
+                                BlockReference mhBlk = Utls.AddBlkRef(b.Position, GlobalVar.MhBlkName,
                                                                 GlobalVar.CoteAttdefLst[0], b.Rotation, 1);
-                                Utls.UpdAtt(coteBlk, GlobalVar.MhTagLst, inputData.ToArray());
+                                Utls.UpdAtt(mhBlk, GlobalVar.MhTagLst, attVals.ToArray());
                                 // remove cover
                                 b.UpgradeOpen();
                                 b.Erase();
@@ -1052,10 +1052,10 @@ namespace DorveLia
                                             double distanceFL = ptFrom.DistanceTo(ptTo);
                                             double fLevel = double.Parse(bFromVals[1]); // chi so mat nuoc
                                             double tLevel = double.Parse(bToVals[1]);
-                                            double diffLevel = (tLevel - fLevel) / distanceFL;
+                                            double slope = (tLevel - fLevel) / distanceFL;
                                             string pipeType = bFromVals[0];
-                                            string levelInfo = $"{pipeType} : L = {distanceFL.ToString("#.00")}";
-                                            string slopeInfo = $"DỐC ĐƯỜNG ỐNG I = {Math.Abs(diffLevel * 100).ToString("F2")}%";
+                                            string lengthInfo = $"{pipeType} : L = {distanceFL.ToString("#.00")}";
+                                            string slopeInfo = $"DỐC ĐƯỜNG ỐNG I = {Math.Abs(slope * 100).ToString("F2")}%";
                                             //
                                             if (bFromVals[0] != bToVals[0])
                                             {
@@ -1101,7 +1101,7 @@ namespace DorveLia
                                             BlockReference infoBlk = Utls.AddBlkRef(drawPt, GlobalVar.InfoBlk,
                                                             GlobalVar.InfoAttdefLst[0], Utls.DegreeToRadian(displayAngle), InfoTxtH / 2);
                                             Utls.UpdAtt(infoBlk, new string[] { "DIST_1", "DIST_2" },
-                                                new string[] { levelInfo, slopeInfo });
+                                                new string[] { lengthInfo, slopeInfo });
                                             if (fLevel >= tLevel)
                                             {
                                                 Point3d arrPt = Utls.PolarPoints(drawPt, angle, InfoTxtH * -4);
