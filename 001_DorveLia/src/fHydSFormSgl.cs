@@ -98,13 +98,13 @@ namespace DorveLia
         /// <summary>
         /// 上下游管底标高与检查井的高差检查
         /// </summary>
-        private void CalcMinReqFlow()
+        private void ChkCotes()
         {
-            double sDif = double.Parse(tbxStartCoteM.Text);
-            double eDif = double.Parse(tbxEndCoteM.Text);
+            double startMhCote = double.Parse(tbxStartCoteM.Text);
+            double endMhCote = double.Parse(tbxEndCoteM.Text);
             double startCote = double.Parse(tbxStartCoteT.Text);
             double endCote = double.Parse(tbxEndCoteT.Text);
-            if (sDif - startCote < Hydraulic.MinH)
+            if (startMhCote - startCote < Hydraulic.MinH)
             {
                 string warning = "-->高出检查井小于" + Hydraulic.MinH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -116,7 +116,7 @@ namespace DorveLia
                 WarningPreSet(false, warning);
                 errorProvider.SetError(tbxStartCoteT, string.Empty);
             }
-            if (sDif - startCote > Hydraulic.MaxH)
+            if (startMhCote - startCote > Hydraulic.MaxH)
             {
                 string warning = "-->高出井室大于" + Hydraulic.MaxH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -128,7 +128,7 @@ namespace DorveLia
                 WarningPreSet(false, warning);
                 if (errorProvider.GetError(tbxStartCoteT) == warning) { errorProvider.SetError(tbxStartCoteT, string.Empty); }
             }
-            if (eDif - endCote < Hydraulic.MinH)
+            if (endMhCote - endCote < Hydraulic.MinH)
             {
                 string warning = "-->下游高出检查井小于" + Hydraulic.MinH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -140,7 +140,7 @@ namespace DorveLia
                 WarningPreSet(false, warning);
                 errorProvider.SetError(tbxEndCoteT, string.Empty);
             }
-            if (eDif - endCote > Hydraulic.MaxH)
+            if (endMhCote - endCote > Hydraulic.MaxH)
             {
                 string warning = "-->下游高出井室大于" + Hydraulic.MaxH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -404,7 +404,7 @@ namespace DorveLia
             {
                 errorProvider.SetError(tbxStartCoteM, string.Empty);
                 numCoteDif.Value = (decimal)((double.Parse(tbxEndCoteM.Text) - double.Parse(tbxStartCoteM.Text)) / double.Parse(lblPipeLength.Text));
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteM = false;
         }
@@ -444,7 +444,7 @@ namespace DorveLia
                     double newVal = (double.Parse(tbxEndCoteM.Text) - double.Parse(tbxStartCoteM.Text)) / double.Parse(lblPipeLength.Text);
                     if ((decimal)newVal != numCoteDif.Value) { numCoteDif.Value = (decimal)newVal; }
                 }
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteM = false;
         }
@@ -471,7 +471,7 @@ namespace DorveLia
                 {
                     numSlope.Value = (decimal)((elevationOutput - selectorElevation) / double.Parse(lblPipeLength.Text));
                 }
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteT = false;
         }
@@ -498,7 +498,7 @@ namespace DorveLia
                 {
                     numSlope.Value = (decimal)((elevationOutput - selectorElevation) / double.Parse(lblPipeLength.Text));
                 }
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteT = false;
         }
@@ -939,8 +939,8 @@ namespace DorveLia
                     }
                 }
                 tbxEndCoteT.Text = ((double)numSlope.Value * double.Parse(lblPipeLength.Text) + double.Parse(tbxStartCoteT.Text)).ToString("F3");
-                //--------------------------------------------CalcMinReqFlow
-                CalcMinReqFlow();
+                //--------------------------------------------ChkCotes
+                ChkCotes();
                 //------------------------------------------PipeInfo
                 lblName.Text = "-------" + pipeDetail[0];
                 tbxXBH.Text = pipeDetail[6];
