@@ -242,33 +242,33 @@ namespace DorveLia
         {
             double flow = double.Parse(lblDesignFlow.Text);
             double maxFillRate = double.Parse(lblMaxFillRate.Text);
-            double result = 0;
-            double prettyFlow = 0;
+            double slope = 0;
+            double capacity = 0;
             List<double> hydResults = new List<double>();
             //如果已知管道已经有设计坡度
             if (arrIdx != -1)
             {
-                result = fSetupSForm.SlopeArr[arrIdx];
-                prettyFlow = Utls.CalcHyd(tbxPip.Text, result, maxFillRate, Hydraulic.ManningCoef)[1];
+                slope = fSetupSForm.SlopeArr[arrIdx];
+                capacity = Utls.CalcHyd(tbxPip.Text, slope, maxFillRate, Hydraulic.ManningCoef)[1];
             }
             else
             {
                 hydResults = Utls.CalcHyd(tbxPip.Text, maxFillRate, Hydraulic.ManningCoef);
-                result = -hydResults[0];
-                prettyFlow = hydResults[1];
+                slope = -hydResults[0];
+                capacity = hydResults[1];
             }
-            while (prettyFlow < flow)
+            while (capacity < flow)
             {
-                result -= 0.0001;
-                hydResults = Utls.CalcHyd(tbxPip.Text, result, maxFillRate, Hydraulic.ManningCoef);
-                prettyFlow = hydResults[1];
+                slope -= 0.0001;
+                hydResults = Utls.CalcHyd(tbxPip.Text, slope, maxFillRate, Hydraulic.ManningCoef);
+                capacity = hydResults[1];
                 if (hydResults[0] > Hydraulic.MaxV)
                 {
                     MessageBox.Show("Slope计算超限制会影响数据正确性，可以人为修正", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     break;
                 }
             }
-            numSlope.Value = (decimal)result;
+            numSlope.Value = (decimal)slope;
         }
 
         /// <summary>
@@ -343,20 +343,20 @@ namespace DorveLia
                 }
                 else
                 {
-                    int tmpToInt_pd = int.Parse(tbxPip.Text.Substring(1));
-                    if (tmpToInt_pd <= 300)
+                    int pipeDia = int.Parse(tbxPip.Text.Substring(1));
+                    if (pipeDia <= 300)
                     {
                         lblMaxFillRate.Text = "0.55";
                     }
-                    else if (tmpToInt_pd > 300 && tmpToInt_pd < 500)
+                    else if (pipeDia > 300 && pipeDia < 500)
                     {
                         lblMaxFillRate.Text = "0.65";
                     }
-                    else if (tmpToInt_pd >= 500 && tmpToInt_pd <= 900)
+                    else if (pipeDia >= 500 && pipeDia <= 900)
                     {
                         lblMaxFillRate.Text = "0.7";
                     }
-                    else if (tmpToInt_pd > 900)
+                    else if (pipeDia > 900)
                     {
                         lblMaxFillRate.Text = "0.6";
                     }
@@ -378,12 +378,12 @@ namespace DorveLia
         {
             if (!Utls.ChkPattern(tbxPip.Text, GlobalVar.PipeTypePattern) || int.Parse(tbxPip.Text.Substring(1)) == 0)
             {
-                string varStack = Regex.Replace(tbxPip.Text, @"[^\d]", string.Empty);
-                if (varStack == string.Empty || int.Parse(varStack) == 0)
+                string diaText = Regex.Replace(tbxPip.Text, @"[^\d]", string.Empty);
+                if (diaText == string.Empty || int.Parse(diaText) == 0)
                 {
-                    varStack = "300";
+                    diaText = "300";
                 }
-                tbxPip.Text = "D" + varStack;
+                tbxPip.Text = "D" + diaText;
             }
         }
 
@@ -465,11 +465,11 @@ namespace DorveLia
             else
             {
                 errorProvider.SetError(tbxStartCoteT, string.Empty);
-                double selectorElevation = double.Parse(tbxStartCoteT.Text);
-                double elevationOutput = double.Parse(tbxEndCoteT.Text);
-                if (elevationOutput < selectorElevation)
+                double startCote = double.Parse(tbxStartCoteT.Text);
+                double endCote = double.Parse(tbxEndCoteT.Text);
+                if (endCote < startCote)
                 {
-                    numSlope.Value = (decimal)((elevationOutput - selectorElevation) / double.Parse(lblPipeLength.Text));
+                    numSlope.Value = (decimal)((endCote - startCote) / double.Parse(lblPipeLength.Text));
                 }
                 ChkCotes();//调用标高检查
             }
@@ -492,11 +492,11 @@ namespace DorveLia
             else
             {
                 errorProvider.SetError(tbxEndCoteT, string.Empty);
-                double selectorElevation = double.Parse(tbxStartCoteT.Text);
-                double elevationOutput = double.Parse(tbxEndCoteT.Text);
-                if (elevationOutput < selectorElevation && !isInSlope)
+                double startCote = double.Parse(tbxStartCoteT.Text);
+                double endCote = double.Parse(tbxEndCoteT.Text);
+                if (endCote < startCote && !isInSlope)
                 {
-                    numSlope.Value = (decimal)((elevationOutput - selectorElevation) / double.Parse(lblPipeLength.Text));
+                    numSlope.Value = (decimal)((endCote - startCote) / double.Parse(lblPipeLength.Text));
                 }
                 ChkCotes();//调用标高检查
             }
@@ -669,16 +669,16 @@ namespace DorveLia
         private void lblJKGC_TextChanged(object sender, EventArgs e)
         {
             if (!isFormLoad) { return; }
-            double x = double.Parse(lblJKGC.Text);
+            double avgFlow = double.Parse(lblJKGC.Text);
             if (tbxYXP.Text.Substring(0, 1) == "H")
             {
-                lblWorkState.Text = (x * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
+                lblWorkState.Text = (avgFlow * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
             }
             else
             {
-                double factor = CalcPeakFactor(x);
+                double factor = CalcPeakFactor(avgFlow);
                 tbxYXP.Text = factor.ToString();
-                lblWorkState.Text = (x * factor).ToString("F2");
+                lblWorkState.Text = (avgFlow * factor).ToString("F2");
             }
         }
 
@@ -690,7 +690,7 @@ namespace DorveLia
         private void tbxYXP_TextChanged(object sender, EventArgs e)
         {
             if (!isFormLoad) { return; }
-            double x = double.Parse(lblJKGC.Text);
+            double avgFlow = double.Parse(lblJKGC.Text);
             if (tbxYXP.Text == string.Empty)
             {
                 errorProvider.SetError(tbxYXP, "需要计算的Diaphragm");
@@ -699,13 +699,13 @@ namespace DorveLia
             if (tbxYXP.Text.Substring(0, 1) == "H" && double.TryParse(tbxYXP.Text.Substring(1), out DblType))
             {
                 errorProvider.SetError(tbxYXP, string.Empty);
-                lblWorkState.Text = (x * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
+                lblWorkState.Text = (avgFlow * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
                 return;
             }
             if (double.TryParse(tbxYXP.Text, out DblType))
             {
                 errorProvider.SetError(tbxYXP, string.Empty);
-                lblWorkState.Text = (x * double.Parse(tbxYXP.Text)).ToString("F2");
+                lblWorkState.Text = (avgFlow * double.Parse(tbxYXP.Text)).ToString("F2");
                 return;
             }
             errorProvider.SetError(tbxYXP, "需要计算的Diaphragm");
@@ -836,16 +836,16 @@ namespace DorveLia
                 //获取不到管道尺寸或尺寸为0-->重新赋值
                 if (!Utls.ChkPattern(tbxPip.Text, GlobalVar.PipeTypePattern) || int.Parse(tbxPip.Text.Substring(1)) == 0)
                 {
-                    string varStack;
+                    string diaText;
                     if (matchMaxDia != null)
                     {
-                        varStack = matchMaxDia.ToString();
+                        diaText = matchMaxDia.ToString();
                     }
                     else
                     {
-                        varStack = "300";
+                        diaText = "300";
                     }
-                    tbxPip.Text = "D" + varStack;
+                    tbxPip.Text = "D" + diaText;
                 }
                 arrIdx = Utls.IndexOfArr(fSetupSForm.PipeArr, tbxPip.Text);
                 //如果找到对应的管道设置
@@ -856,20 +856,20 @@ namespace DorveLia
                 //找不到按管径取值
                 else
                 {
-                    int tmpToInt_pd = int.Parse(tbxPip.Text.Substring(1));
-                    if (tmpToInt_pd <= 300)
+                    int pipeDia = int.Parse(tbxPip.Text.Substring(1));
+                    if (pipeDia <= 300)
                     {
                         lblMaxFillRate.Text = "0.55";
                     }
-                    else if (tmpToInt_pd > 300 && tmpToInt_pd < 500)
+                    else if (pipeDia > 300 && pipeDia < 500)
                     {
                         lblMaxFillRate.Text = "0.65";
                     }
-                    else if (tmpToInt_pd >= 500 && tmpToInt_pd <= 900)
+                    else if (pipeDia >= 500 && pipeDia <= 900)
                     {
                         lblMaxFillRate.Text = "0.7";
                     }
-                    else if (tmpToInt_pd > 900)
+                    else if (pipeDia > 900)
                     {
                         lblMaxFillRate.Text = "0.6";
                     }
@@ -891,11 +891,11 @@ namespace DorveLia
                 numCoteDif.Value = (decimal)((double.Parse(tbxEndCoteM.Text) - double.Parse(tbxStartCoteM.Text)) / double.Parse(lblPipeLength.Text));
                 if (minCote != null && matchMaxDia != null)
                 {
-                    var tmp_lengVar = int.Parse(tbxPip.Text.Substring(1));
+                    var pipeDia = int.Parse(tbxPip.Text.Substring(1));
                     //当前管径大于已接入的最大管径-->按管顶平接降低管底标高
-                    if (tmp_lengVar > matchMaxDia)
+                    if (pipeDia > matchMaxDia)
                     {
-                        tbxStartCoteT.Text = (minCote - (tmp_lengVar - matchMaxDia) / 1000).ToString();
+                        tbxStartCoteT.Text = (minCote - (pipeDia - matchMaxDia) / 1000).ToString();
                     }
                     else
                     {
@@ -905,18 +905,18 @@ namespace DorveLia
                 //找不到已接入管道时按检查井标高推算
                 else
                 {
-                    var tmp_lengDim = double.Parse(tbxPip.Text.Substring(1));
-                    tbxStartCoteT.Text = (double.Parse(tbxStartCoteM.Text) - Hydraulic.MinH - tmp_lengDim / 1000).ToString("F3");
+                    var pipeDia = double.Parse(tbxPip.Text.Substring(1));
+                    tbxStartCoteT.Text = (double.Parse(tbxStartCoteM.Text) - Hydraulic.MinH - pipeDia / 1000).ToString("F3");
                 }
                 //-----------------------------------------坡度
                 if (double.TryParse(pipeDetail[3], out DblType))
                 {
-                    var tmp_myD = double.Parse(pipeDetail[3]);
-                    if (tmp_myD > 0)
+                    var slope = double.Parse(pipeDetail[3]);
+                    if (slope > 0)
                     {
-                        tmp_myD = -tmp_myD;
+                        slope = -slope;
                     }
-                    numSlope.Value = (decimal)tmp_myD;
+                    numSlope.Value = (decimal)slope;
                 }
                 else
                 {
@@ -958,33 +958,33 @@ namespace DorveLia
                 //--------------变化系数
                 if (pipeDetail[9] == string.Empty || pipeDetail[9].Substring(0, 1) != "H")
                 {
-                    double tmpVar = double.Parse(lblJKGC.Text);
-                    double factor = CalcPeakFactor(tmpVar);
+                    double avgFlow = double.Parse(lblJKGC.Text);
+                    double factor = CalcPeakFactor(avgFlow);
                     tbxYXP.Text = factor.ToString();
-                    lblWorkState.Text = (tmpVar * factor).ToString("F2");
+                    lblWorkState.Text = (avgFlow * factor).ToString("F2");
                 }
                 else
                 {
-                    var tmpDimVar = double.Parse(lblJKGC.Text);
+                    var avgFlow = double.Parse(lblJKGC.Text);
                     if (double.TryParse(pipeDetail[9].Substring(1), out DblType))
                     {
-                        var tmp_moin = double.Parse(pipeDetail[9].Substring(1));
-                        if (tmp_moin < 0)
+                        var manualFactor = double.Parse(pipeDetail[9].Substring(1));
+                        if (manualFactor < 0)
                         {
-                            tmp_moin = 0 - tmp_moin;
-                            tbxYXP.Text = "H" + tmp_moin;
+                            manualFactor = 0 - manualFactor;
+                            tbxYXP.Text = "H" + manualFactor;
                         }
                         else
                         {
                             tbxYXP.Text = pipeDetail[9];
                         }
-                        lblWorkState.Text = (tmpDimVar * tmp_moin).ToString("F2");
+                        lblWorkState.Text = (avgFlow * manualFactor).ToString("F2");
                     }
                     else
                     {
-                        double factor = CalcPeakFactor(tmpDimVar);
+                        double factor = CalcPeakFactor(avgFlow);
                         tbxYXP.Text = factor.ToString();
-                        lblWorkState.Text = (tmpDimVar * factor).ToString("F2");
+                        lblWorkState.Text = (avgFlow * factor).ToString("F2");
                     }
                 }
                 //------------------------------------------下游参数
