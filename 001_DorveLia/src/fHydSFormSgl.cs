@@ -281,19 +281,17 @@ namespace DorveLia
             if (lblWarning.Text == string.Empty)
             {
                 double startBottom = double.Parse(tbxStartCoteT.Text) - GlobalVar.ElevDif;
-                BlockReference startMhBref = Hydraulic.MhBlkRef0;
                 string[] startTags = new string[] { "工程名字", "井底标高", "工号" + idxMh0.ToString(), "进水管数量" + idxMh0.ToString() };
                 string[] startVals = new string[] { tbxStartCoteM.Text, startBottom.ToString(), tbxPip.Text, tbxStartCoteT.Text };
-                Utls.UpdAtt(startMhBref, startTags, startVals);
+                Utls.UpdAtt(Hydraulic.MhBlkRef0, startTags, startVals);
                 double? endBottom = Utls.FindMinCoteMaxSize(Hydraulic.MhBlkRef1, idxMh1)[0];
                 if (!endBottom.HasValue || endBottom > double.Parse(tbxEndCoteT.Text))
                 {
                     endBottom = double.Parse(tbxEndCoteT.Text);
                 }
-                BlockReference endMhBref = Hydraulic.MhBlkRef1;
                 string[] endTags = new string[] { "工程名字", "井底标高", "工号" + idxMh1.ToString(), "进水管数量" + idxMh1.ToString() };
                 string[] endVals = new string[] { tbxEndCoteM.Text, (endBottom - GlobalVar.ElevDif).ToString(), tbxPip.Text, tbxEndCoteT.Text };
-                Utls.UpdAtt(endMhBref, endTags, endVals);
+                Utls.UpdAtt(Hydraulic.MhBlkRef1, endTags, endVals);
                 string[] pipeTags = new string[]
                 {
                     "SEWERTYPE", "SEWERLENGTH", "SEWERSLOPE", "SEWERXBH", "TBXXBHL", "SEWERGLMJ", "SEWERYXP",
@@ -331,8 +329,7 @@ namespace DorveLia
                     lblMaxFillRate.Text = fSetupSForm.MaxFillArr[arrIdx].ToString("F2");
                     if (Math.Abs((double)numSlope.Value) < fSetupSForm.SlopeArr[arrIdx])
                     {
-                        string wanning = "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度";
-                        errorProvider.SetError(numSlope, wanning);
+                        errorProvider.SetError(numSlope, "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度");
                         WarningPreSet(true, "管径小于设计坡度");
                     }
                     else
@@ -546,8 +543,7 @@ namespace DorveLia
                 double setSlope = Math.Abs((double)numSlope.Value);
                 if (setSlope < fSetupSForm.SlopeArr[arrIdx])
                 {
-                    string wanning = "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度";
-                    errorProvider.SetError(numSlope, wanning);
+                    errorProvider.SetError(numSlope, "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度");
                     WarningPreSet(true, "管径小于设计坡度");
                 }
                 else
@@ -823,11 +819,9 @@ namespace DorveLia
             try
             {
                 isFormLoad = false;
-                BlockReference startMhBref = Hydraulic.MhBlkRef0;
                 //第一个检查井参数获取
-                List<string> mhDetail0 = Utls.GetAtt(startMhBref, new[] { "工程名字", ("工号" + idxMh0), ("进水管数量" + idxMh0) });
-                BlockReference endMhBref = Hydraulic.MhBlkRef1;
-                List<string> mhDetail1 = Utls.GetAtt(endMhBref, new[] { "工程名字", ("工号" + idxMh1), ("进水管数量" + idxMh1) });
+                List<string> mhDetail0 = Utls.GetAtt(Hydraulic.MhBlkRef0, new[] { "工程名字", ("工号" + idxMh0), ("进水管数量" + idxMh0) });
+                List<string> mhDetail1 = Utls.GetAtt(Hydraulic.MhBlkRef1, new[] { "工程名字", ("工号" + idxMh1), ("进水管数量" + idxMh1) });
                 List<string> pipeDetail = Utls.GetAtt(Hydraulic.PipeBlkRef, GlobalVar.SewerTagLst);
                 List<double?> minCoteAndSize = Utls.FindMinCoteMaxSize(Hydraulic.MhBlkRef0, idxMh0);
                 double? minCote = minCoteAndSize[0];
@@ -928,8 +922,7 @@ namespace DorveLia
                     double setSlope = Math.Abs((double)numSlope.Value);
                     if (setSlope < fSetupSForm.SlopeArr[arrIdx])
                     {
-                        string wanning = "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度";
-                        errorProvider.SetError(numSlope, wanning);
+                        errorProvider.SetError(numSlope, "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度");
                         WarningPreSet(true, "管径小于设计坡度");
                     }
                     else
