@@ -293,7 +293,7 @@ namespace DorveLia
                     Utls.ZoomToGrpPipe(SSet);
 
                     List<BlockReference> LLBlk = Utls.SortIdPipeSS(SSet);
-                    int j = SSet.Count + 2;
+                    int RowsN = SSet.Count + 2;
                     int ColsN = 28;
 
                     Table tb = new Table();
@@ -302,22 +302,22 @@ namespace DorveLia
                     tb.Position = Ver;
                     tb.Rows[0].Height = aar * 5;
                     tb.Columns[0].Width = aar * 10;
-                    tb.InsertRows(1, aar * 2.5, j - 1);
+                    tb.InsertRows(1, aar * 2.5, RowsN - 1);
                     tb.InsertColumns(1, aar * 10, ColsN - 1);
                     tb.Columns[0].Width = aar * 5;
                     tb.Columns[1].Width = aar * 15;
                     Utls.SetCellText(tb, 0, 0, "管线标高高程表", aar * 2);
                     tb.Rows[1].Height = tb.Rows[0].Height;
-                    string[] strArray = { "序号","起端点号","终端点号","流量面积（㎡）",
+                    string[] colTitles = { "序号","起端点号","终端点号","流量面积（㎡）",
                                      "起端设计参考点高程（m）","起端管内底高程（m）","起端覆土设计值（m）","起端管内底覆土复核值（m）",
                                      "止端设计参考点高程（m）","止端管内底高程（m）","止端覆土设计值（m）","止端管内底覆土复核值（m）",
                                      "管长（m）","管长高差（m）","坡度(‰)","管径（mm）",
                                      "公式","前驱管道位置","管中心流量（L/s）","前驱管道压差（m）","前驱管道两者最小值位置","前驱管道两者最小值（m）",
                                      "后继管道位置","管中心流量（L/s）","后继管道压差（m）","后继管道两者最小值位置","后继管道两者最小值（m）",
                                      "最大值（m）　"};
-                    for (int i = 0; i < strArray.Length; i++)
+                    for (int i = 0; i < colTitles.Length; i++)
                     {
-                        Utls.SetCellText(tb, 1, i, strArray[i], aar * 1.5);
+                        Utls.SetCellText(tb, 1, i, colTitles[i], aar * 1.5);
                     }
                     pm = new ProgressMeter();
                     pm.Start("正在设置设计高程表......");
@@ -404,74 +404,74 @@ namespace DorveLia
                             DM1 = U1[1];
                         }
                         List<string> attList = Utls.GetAtt(v, GlobalVar.SewerTagLst);
-                        string[] array = new string[ColsN];
-                        for (int i = 0; i < array.Length; i++)
+                        string[] rowVals = new string[ColsN];
+                        for (int i = 0; i < rowVals.Length; i++)
                         {
-                            array[i] = string.Empty;
+                            rowVals[i] = string.Empty;
                         }
-                        array[0] = (k - 1).ToString();
-                        array[1] = attList[0];
-                        array[2] = attList[1];
-                        array[3] = attList[2];
-                        array[4] = attList[3];
-                        array[5] = attList[6];
-                        array[6] = attList[4];
-                        if (double.TryParse(array[5], out parsedVal) && double.TryParse(array[6], out parsedVal))
+                        rowVals[0] = (k - 1).ToString();
+                        rowVals[1] = attList[0];
+                        rowVals[2] = attList[1];
+                        rowVals[3] = attList[2];
+                        rowVals[4] = attList[3];
+                        rowVals[5] = attList[6];
+                        rowVals[6] = attList[4];
+                        if (double.TryParse(rowVals[5], out parsedVal) && double.TryParse(rowVals[6], out parsedVal))
                         {
-                            array[7] = (double.Parse(array[5]) + double.Parse(array[6])).ToString();
+                            rowVals[7] = (double.Parse(rowVals[5]) + double.Parse(rowVals[6])).ToString();
                         }
-                        array[8] = attList[7];
-                        if (double.TryParse(array[6], out parsedVal) && double.TryParse(array[8], out parsedVal))
+                        rowVals[8] = attList[7];
+                        if (double.TryParse(rowVals[6], out parsedVal) && double.TryParse(rowVals[8], out parsedVal))
                         {
-                            array[9] = (double.Parse(array[6]) * double.Parse(array[8])).ToString("0.000");
+                            rowVals[9] = (double.Parse(rowVals[6]) * double.Parse(rowVals[8])).ToString("0.000");
                         }
-                        array[10] = attList[5];
-                        array[11] = attList[8];
-                        array[12] = attList[9];
-                        array[13] = attList[10];
-                        array[14] = attList[11];
-                        array[15] = attList[12];
-                        if (double.TryParse(array[14], out parsedVal) && double.TryParse(array[15], out parsedVal))
+                        rowVals[10] = attList[5];
+                        rowVals[11] = attList[8];
+                        rowVals[12] = attList[9];
+                        rowVals[13] = attList[10];
+                        rowVals[14] = attList[11];
+                        rowVals[15] = attList[12];
+                        if (double.TryParse(rowVals[14], out parsedVal) && double.TryParse(rowVals[15], out parsedVal))
                         {
-                            array[16] = (double.Parse(array[14]) * double.Parse(array[15])).ToString("0.000");
+                            rowVals[16] = (double.Parse(rowVals[14]) * double.Parse(rowVals[15])).ToString("0.000");
                         }
-                        array[17] = attList[13];
-                        array[18] = attList[14];
-                        if (double.TryParse(array[17], out parsedVal) && double.TryParse(array[18], out parsedVal))
+                        rowVals[17] = attList[13];
+                        rowVals[18] = attList[14];
+                        if (double.TryParse(rowVals[17], out parsedVal) && double.TryParse(rowVals[18], out parsedVal))
                         {
-                            if (double.Parse(array[17]) > double.Parse(array[18]))
+                            if (double.Parse(rowVals[17]) > double.Parse(rowVals[18]))
                             {
-                                array[21] = "取一侧管数";
+                                rowVals[21] = "取一侧管数";
                             }
                             else
                             {
-                                array[21] = "相同";
+                                rowVals[21] = "相同";
                             }
                         }
-                        array[19] = attList[16];
-                        array[20] = attList[15];
-                        array[22] = DM0;
-                        array[23] = DM1;
-                        array[24] = SC0;
-                        array[25] = SC1;
-                        if (double.TryParse(array[22], out parsedVal) && double.TryParse(array[24], out parsedVal))
+                        rowVals[19] = attList[16];
+                        rowVals[20] = attList[15];
+                        rowVals[22] = DM0;
+                        rowVals[23] = DM1;
+                        rowVals[24] = SC0;
+                        rowVals[25] = SC1;
+                        if (double.TryParse(rowVals[22], out parsedVal) && double.TryParse(rowVals[24], out parsedVal))
                         {
-                            array[26] = (double.Parse(array[24]) - double.Parse(array[22])).ToString();
+                            rowVals[26] = (double.Parse(rowVals[24]) - double.Parse(rowVals[22])).ToString();
                         }
-                        if (double.TryParse(array[23], out parsedVal) && double.TryParse(array[25], out parsedVal))
+                        if (double.TryParse(rowVals[23], out parsedVal) && double.TryParse(rowVals[25], out parsedVal))
                         {
-                            array[27] = (double.Parse(array[25]) - double.Parse(array[23])).ToString();
+                            rowVals[27] = (double.Parse(rowVals[25]) - double.Parse(rowVals[23])).ToString();
                         }
 
-                        tb.Rows[k].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, Utls.SpecPtypeColorId(array[2]));
-                        for (int i = 0; i < array.Length; i++)
+                        tb.Rows[k].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, Utls.SpecPtypeColorId(rowVals[2]));
+                        for (int i = 0; i < rowVals.Length; i++)
                         {
-                            Utls.SetCellText(tb, k, i, array[i], aar);
+                            Utls.SetCellText(tb, k, i, rowVals[i], aar);
                         }
-                        int sum = Utls.IndexOfArr(fSetupSForm.PipeArr, array[2]);
-                        if (sum != -1)
+                        int sizeIdx = Utls.IndexOfArr(fSetupSForm.PipeArr, rowVals[2]);
+                        if (sizeIdx != -1)
                         {
-                            SArray[sum] = SArray[sum] + vdVal;
+                            SArray[sizeIdx] = SArray[sizeIdx] + vdVal;
                         }
                         k++;
                         pm.MeterProgress();
@@ -484,18 +484,18 @@ namespace DorveLia
 
                     foreach (ObjectId item in zyid)
                     {
-                        BlockReference _BlockReference = TRX.GetObject(item, OpenMode.ForRead) as BlockReference;
+                        BlockReference mhBlkRef = TRX.GetObject(item, OpenMode.ForRead) as BlockReference;
                         string Dm = "DN200";
-                        List<string> attValsLst = Utls.GetAtt(_BlockReference, new string[] { "管径", "管径", "公式", "雨水口形式" });
+                        List<string> attValsLst = Utls.GetAtt(mhBlkRef, new string[] { "管径", "管径", "公式", "雨水口形式" });
                         if (attValsLst.Count > 0)
                         {
                             attValsLst.Sort((a, b) => Utls.IndexOfArr(fSetupSForm.PipeArr, a).CompareTo(Utls.IndexOfArr(fSetupSForm.PipeArr, b)));
                             Dm = attValsLst[attValsLst.Count - 1];
                         }
-                        int sum = Utls.IndexOfArr(fSetupSForm.PipeArr, Dm);
-                        if (sum != -1)
+                        int sizeIdx = Utls.IndexOfArr(fSetupSForm.PipeArr, Dm);
+                        if (sizeIdx != -1)
                         {
-                            SumPArray[sum] = SumPArray[sum] + 1;
+                            SumPArray[sizeIdx] = SumPArray[sizeIdx] + 1;
                         }
                     }
 
@@ -513,10 +513,10 @@ namespace DorveLia
                     Table_1.Columns[0].Width = aar * 15;
                     Utls.SetCellText(Table_1, 0, 0, "管径汇总", aar * 2);
                     Table_1.Rows[1].Height = tb.Rows[0].Height;
-                    string[] strArray1 = { "","DN200","DN300","DN400","DN500","DN600","DN700","DN800","DN900","DN1000","DN1100","DN1200","DN1350","DN1500" };
-                    for (int i = 0; i < strArray1.Length; i++)
+                    string[] sizeTitles = { "","DN200","DN300","DN400","DN500","DN600","DN700","DN800","DN900","DN1000","DN1100","DN1200","DN1350","DN1500" };
+                    for (int i = 0; i < sizeTitles.Length; i++)
                     {
-                        Utls.SetCellText(Table_1, 1, i, strArray1[i], aar * 1.5);
+                        Utls.SetCellText(Table_1, 1, i, sizeTitles[i], aar * 1.5);
                     }
                     Utls.SetCellText(Table_1, 2, 0, "长度(m)", aar);
                     Utls.SetCellText(Table_1, 3, 0, "数量(个)", aar);
@@ -524,9 +524,9 @@ namespace DorveLia
                     {
                         Utls.SetCellText(Table_1, 2, i + 1, SArray[i].ToString("0"), aar);
                         Utls.SetCellText(Table_1, 3, i + 1, SumPArray[i].ToString(), aar);
-                        short TypeId = Utls.SpecPtypeColorId(strArray1[i + 1]);
-                        Table_1.Cells[2, i + 1].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, TypeId);
-                        Table_1.Cells[3, i + 1].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, TypeId);
+                        short colorId = Utls.SpecPtypeColorId(sizeTitles[i + 1]);
+                        Table_1.Cells[2, i + 1].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, colorId);
+                        Table_1.Cells[3, i + 1].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, colorId);
                     }
                     Table_1.GenerateLayout();
                     space.AppendEntity(Table_1);
