@@ -34,7 +34,7 @@ namespace DorveLia
         public static bool ColorPipes = true;
         public static bool isCanceled = false;
         public static string SewerPipeLength = "0";
-        static double aar = 2;
+        static double scale = 2;
         public static Weather WeatherPara = new Weather(11650, 0.58, 32, 0.95, 2);
         //最大流速m/s
         static public double MaxVstorm = 7.0;
@@ -248,7 +248,7 @@ namespace DorveLia
                     ObjectId[] idArray;
 
                     //获取设计信息
-                    ed.WriteMessage("1m管段长:" + aar.ToString("0.000"));
+                    ed.WriteMessage("1m管段长:" + scale.ToString("0.000"));
                     string msg1_0 = "\n";
                     string msg1_1 = "作为排序起始点的管道要求先和检查井相连，排序起始点连接的第一个检查井要求设置\"道路横坡\"属性！";
                     PromptSelectionOptions pOption = new PromptSelectionOptions();
@@ -300,13 +300,13 @@ namespace DorveLia
                     tb.TableStyle = db.Tablestyle;
 
                     tb.Position = Ver;
-                    tb.Rows[0].Height = aar * 5;
-                    tb.Columns[0].Width = aar * 10;
-                    tb.InsertRows(1, aar * 2.5, RowsN - 1);
-                    tb.InsertColumns(1, aar * 10, ColsN - 1);
-                    tb.Columns[0].Width = aar * 5;
-                    tb.Columns[1].Width = aar * 15;
-                    Utls.SetCellText(tb, 0, 0, "管线标高高程表", aar * 2);
+                    tb.Rows[0].Height = scale * 5;
+                    tb.Columns[0].Width = scale * 10;
+                    tb.InsertRows(1, scale * 2.5, RowsN - 1);
+                    tb.InsertColumns(1, scale * 10, ColsN - 1);
+                    tb.Columns[0].Width = scale * 5;
+                    tb.Columns[1].Width = scale * 15;
+                    Utls.SetCellText(tb, 0, 0, "管线标高高程表", scale * 2);
                     tb.Rows[1].Height = tb.Rows[0].Height;
                     string[] colTitles = { "序号","起端点号","终端点号","流量面积（㎡）",
                                      "起端设计参考点高程（m）","起端管内底高程（m）","起端覆土设计值（m）","起端管内底覆土复核值（m）",
@@ -317,7 +317,7 @@ namespace DorveLia
                                      "最大值（m）　"};
                     for (int i = 0; i < colTitles.Length; i++)
                     {
-                        Utls.SetCellText(tb, 1, i, colTitles[i], aar * 1.5);
+                        Utls.SetCellText(tb, 1, i, colTitles[i], scale * 1.5);
                     }
                     pm = new ProgressMeter();
                     pm.Start("正在设置设计高程表......");
@@ -466,7 +466,7 @@ namespace DorveLia
                         tb.Rows[k].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, Utls.SpecPtypeColorId(rowVals[2]));
                         for (int i = 0; i < rowVals.Length; i++)
                         {
-                            Utls.SetCellText(tb, k, i, rowVals[i], aar);
+                            Utls.SetCellText(tb, k, i, rowVals[i], scale);
                         }
                         int sizeIdx = Utls.IndexOfArr(fSetupSForm.PipeArr, rowVals[2]);
                         if (sizeIdx != -1)
@@ -505,25 +505,25 @@ namespace DorveLia
                     Table Table_1 = new Table();
                     Table_1.TableStyle = db.Tablestyle;
 
-                    Table_1.Position = Utl.PolarPoints(Ver, 3 * Math.PI / 2, tb.Height + aar * 5);
-                    Table_1.Rows[0].Height = aar * 5;
-                    Table_1.Columns[0].Width = aar * 10;
-                    Table_1.InsertRows(1, aar * 2.5, TableRow1 - 1);
-                    Table_1.InsertColumns(1, aar * 10, TableCol1 - 1);
-                    Table_1.Columns[0].Width = aar * 15;
-                    Utls.SetCellText(Table_1, 0, 0, "管径汇总", aar * 2);
+                    Table_1.Position = Utl.PolarPoints(Ver, 3 * Math.PI / 2, tb.Height + scale * 5);
+                    Table_1.Rows[0].Height = scale * 5;
+                    Table_1.Columns[0].Width = scale * 10;
+                    Table_1.InsertRows(1, scale * 2.5, TableRow1 - 1);
+                    Table_1.InsertColumns(1, scale * 10, TableCol1 - 1);
+                    Table_1.Columns[0].Width = scale * 15;
+                    Utls.SetCellText(Table_1, 0, 0, "管径汇总", scale * 2);
                     Table_1.Rows[1].Height = tb.Rows[0].Height;
                     string[] sizeTitles = { "","DN200","DN300","DN400","DN500","DN600","DN700","DN800","DN900","DN1000","DN1100","DN1200","DN1350","DN1500" };
                     for (int i = 0; i < sizeTitles.Length; i++)
                     {
-                        Utls.SetCellText(Table_1, 1, i, sizeTitles[i], aar * 1.5);
+                        Utls.SetCellText(Table_1, 1, i, sizeTitles[i], scale * 1.5);
                     }
-                    Utls.SetCellText(Table_1, 2, 0, "长度(m)", aar);
-                    Utls.SetCellText(Table_1, 3, 0, "数量(个)", aar);
+                    Utls.SetCellText(Table_1, 2, 0, "长度(m)", scale);
+                    Utls.SetCellText(Table_1, 3, 0, "数量(个)", scale);
                     for (int i = 0; i < SArray.Length; i++)
                     {
-                        Utls.SetCellText(Table_1, 2, i + 1, SArray[i].ToString("0"), aar);
-                        Utls.SetCellText(Table_1, 3, i + 1, SumPArray[i].ToString(), aar);
+                        Utls.SetCellText(Table_1, 2, i + 1, SArray[i].ToString("0"), scale);
+                        Utls.SetCellText(Table_1, 3, i + 1, SumPArray[i].ToString(), scale);
                         short colorId = Utls.SpecPtypeColorId(sizeTitles[i + 1]);
                         Table_1.Cells[2, i + 1].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, colorId);
                         Table_1.Cells[3, i + 1].ContentColor = Color.FromColorIndex(ColorMethod.ByColor, colorId);
