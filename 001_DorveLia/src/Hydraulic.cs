@@ -107,8 +107,7 @@ namespace DorveLia
             Handle hand = new Handle(Convert.ToInt64(rbArgs.AsArray()[1].Value.ToString(), 16));
             ObjectId PipeBlkId = db.GetObjectId(false, hand, 0);
             ViewTableRecord vtr = ed.GetCurrentView();
-            Point2d vCenter = vtr.CenterPoint;
-            Point3d LL = new Point3d(vCenter.X - vtr.Width / 2, vtr.CenterPoint.Y - vtr.Height / 2, 0.0);
+            Point3d LL = new Point3d(vtr.CenterPoint.X - vtr.Width / 2, vtr.CenterPoint.Y - vtr.Height / 2, 0.0);
             Point3d UR = new Point3d(vtr.Width / 2 + vtr.CenterPoint.X, vtr.Height / 2 + vtr.CenterPoint.Y, 0.0);
             try
             {
@@ -576,8 +575,7 @@ namespace DorveLia
             Handle hand = new Handle(Convert.ToInt64(rbArgs.AsArray()[1].Value.ToString(), 16));
             ObjectId PipeBlkId = db.GetObjectId(false, hand, 0);
             ViewTableRecord vtr = ed.GetCurrentView();
-            Point2d vCenter = vtr.CenterPoint;
-            Point3d LL = new Point3d(vCenter.X - vtr.Width / 2, vtr.CenterPoint.Y - vtr.Height / 2, 0.0);
+            Point3d LL = new Point3d(vtr.CenterPoint.X - vtr.Width / 2, vtr.CenterPoint.Y - vtr.Height / 2, 0.0);
             Point3d UR = new Point3d(vtr.Width / 2 + vtr.CenterPoint.X, vtr.Height / 2 + vtr.CenterPoint.Y, 0.0);
         }
 
