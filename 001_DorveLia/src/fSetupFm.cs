@@ -127,15 +127,15 @@ namespace DorveLia
         private void btnApply_Click(object sender, EventArgs e)
         {
             //  一旦有错误信息就不关闭窗体
-            bool bApp = false;
+            bool hasError = false;
             foreach (TextBox txtBox in this.Controls.OfType<TextBox>().Concat(this.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<TextBox>())))
             {
                 if (errorProvider1.GetError(txtBox) != string.Empty)
                 {
-                    bApp = true;
+                    hasError = true;
                 }
             }
-            if (bApp) return;
+            if (hasError) return;
             //  存回窗体载入时读取的参数
             Hydraulic.WeatherPara.A = (int)double.Parse(this.txtA.Text);
             Hydraulic.WeatherPara.C = double.Parse(this.txtC.Text);
