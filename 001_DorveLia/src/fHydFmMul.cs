@@ -176,7 +176,7 @@ namespace DorveLia
                 {
                     return;
                 }
-                e.Handled = e.KeyChar != 8;
+                e.Handled = e.KeyChar != (char)Keys.Back;
             }
         }
 
