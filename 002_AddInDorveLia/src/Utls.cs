@@ -278,21 +278,21 @@ namespace DorveLia
             {
                 BlockTable blkTbl = (BlockTable)trans.GetObject(db.BlockTableId, OpenMode.ForRead);
                 string strMsg = "缺少块: \n";
-                bool flag = false;
+                bool bMissing = false;
                 foreach (string blkname in Blknames)
                 {
                     if (!blkTbl.Has(blkname))
                     {
-                        flag = true;
+                        bMissing = true;
                         strMsg += blkname + "\n";
                     }
                 }
-                if(flag)
+                if(bMissing)
                 {
                     MessageBox.Show(strMsg, GlobalVar.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ed.WriteMessage("请检查AutoCAD系统支持文件的搜索路径，块文件存储在该路径中!\n" + strMsg);
                 }
-                return flag;
+                return bMissing;
             }
         }
 
@@ -852,7 +852,7 @@ namespace DorveLia
             List<double> dLstLevel = new List<double>();
             foreach (string str in strArrLevel)
             {
-                if (Double.TryParse(str, out double num))
+                if (Double.TryParse(str, out double dLvl))
                 {
                     dLstLevel.Add(Double.Parse(str));
                 }
@@ -1085,8 +1085,8 @@ namespace DorveLia
                     // 1.构建包含lwp中心线顶点形同的点集
                     Point3dCollection pnt3dCol = new Point3dCollection();
                     // 循环lwp顶点
-                    int num2 = lwp.NumberOfVertices;
-                    for (int i = 0; i < num2; i++)
+                    int len = lwp.NumberOfVertices;
+                    for (int i = 0; i < len; i++)
                     {
                         // 定义临时 Point3d变量存储当前顶点坐标值
                         Point3d point3d = lwp.GetPoint3dAt(i);
