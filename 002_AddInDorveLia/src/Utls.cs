@@ -761,34 +761,34 @@ namespace DorveLia
             {
                 int D = int.Parse(PipeType.Substring(1));
                 // 按管径取设计流速(单位m/s)
-                double h = 0;
+                double v = 0;
                 if (D < 300)
                 {
-                    h = 0.7;
+                    v = 0.7;
                 }
                 else if (D >= 300 && D <= 400)
                 {
-                    h = 0.8;
+                    v = 0.8;
                 }
                 else if (D > 400 && D < 600)
                 {
-                    h = 0.9;
+                    v = 0.9;
                 }
                 else if (D >= 600 && D < 900)
                 {
-                    h = 1.0;
+                    v = 1.0;
                 }
                 else if (D >= 900 && D < 1300)
                 {
-                    h = 1.15;
+                    v = 1.15;
                 }
                 else if (D >= 1300 && D <= 1500)
                 {
-                    h = 1.2;
+                    v = 1.2;
                 }
                 else if (D > 1500)
                 {
-                    h = 1.3;
+                    v = 1.3;
                 }
 
                 double depth = D * ratio;// 充满度(单位mm)
@@ -805,9 +805,9 @@ namespace DorveLia
                 // 谢才系数C
                 double myC = 1 / cofM * Math.Pow(R, (double)1 / 6);
                 // 计算坡降i
-                double i = Math.Pow(h, 2) / (Math.Pow(myC, 2) * R);
+                double i = Math.Pow(v, 2) / (Math.Pow(myC, 2) * R);
                 // 计算流量Q(单位L/s)
-                double Q = A * h * 1000;
+                double Q = A * v * 1000;
 
                 List<double> lstReturn = new List<double>();
                 lstReturn.Add(i);
