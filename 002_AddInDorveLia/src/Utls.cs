@@ -1937,13 +1937,13 @@ namespace DorveLia
             int dotPos = str.IndexOf('．');
             if (dotPos > -1)
             {
-                string strAfterDot = str.Substring(0, dotPos + 1);
-                string strBeforeDot = str.Substring(dotPos + 1);
-                dotPos = strBeforeDot.IndexOf('．');
+                string strBeforeDot = str.Substring(0, dotPos + 1);
+                string strAfterDot = str.Substring(dotPos + 1);
+                dotPos = strAfterDot.IndexOf('．');
                 if (dotPos > -1) //去掉超出的点
                 {
-                    strBeforeDot = strBeforeDot.Replace("．", string.Empty);
-                    str = strAfterDot + strBeforeDot;
+                    strAfterDot = strAfterDot.Replace("．", string.Empty);
+                    str = strBeforeDot + strAfterDot;
                 }
                 if (str.Substring(str.Length - 1) == "．")
                 {
@@ -1956,13 +1956,13 @@ namespace DorveLia
             {
                 if (dotPos == 0)
                 {
-                    string strAfterDot = str.Substring(0, dotPos + 1);
-                    string strBeforeDot = str.Substring(dotPos + 1);
-                    dotPos = strBeforeDot.IndexOf('.');
+                    string strBeforeDot = str.Substring(0, dotPos + 1);
+                    string strAfterDot = str.Substring(dotPos + 1);
+                    dotPos = strAfterDot.IndexOf('.');
                     if (dotPos > -1) //去掉超出的点
                     {
-                        strBeforeDot = strBeforeDot.Replace(".", string.Empty);
-                        str = strAfterDot + strBeforeDot;
+                        strAfterDot = strAfterDot.Replace(".", string.Empty);
+                        str = strBeforeDot + strAfterDot;
                     }
                 }
                 else //去掉超出的点
