@@ -1562,10 +1562,9 @@ namespace DorveLia
                     // 用于返回的集合
                     List<BlockReference> blkList = new List<BlockReference>();
                     List<string> cotList = new List<string>();
-                    if(Double.TryParse(attString[0], out double param))
+                    if(Double.TryParse(attString[0], out double dSpan))
                     {
-                        double d = Double.Parse(attString[0]);
-                        string s = d.ToString("0.000");
+                        string strSpan = Double.Parse(attString[0]).ToString("0.000");
                         if (attString[1] == attString[2])
                         {
                             if (Double.TryParse(attString[1], out double outtag_2))
@@ -1573,7 +1572,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(brBlk.Position, GlobalVar.VertCote,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, outtag_2.ToString("0.00") });
+                                    new string[] { strSpan, outtag_2.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "TailLength", Planning.TailLength);
                             }
                         }
@@ -1585,7 +1584,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(ptCoteAxisL, GlobalVar.VertCote,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, outtag_3.ToString("0.00") });
+                                    new string[] { strSpan, outtag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "TailLength", Planning.TailLength);
                             }
                             if (Double.TryParse(attString[2], out double intag_3))
@@ -1594,7 +1593,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_2 = AddBlkRef(ptCoteAxisR, GlobalVar.VertCoteInv,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_2, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, intag_3.ToString("0.00") });
+                                    new string[] { strSpan, intag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_2, "TailLength", Planning.TailLength);
                             }
                         }
@@ -1605,7 +1604,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(brBlk.Position, GlobalVar.VertCoteInv,
                               GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                   new string[] { s, outtag_2.ToString("0.00") });
+                                   new string[] { strSpan, outtag_2.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "TailLength", Planning.TailLength);
                             }
                         }
@@ -1617,7 +1616,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(ptCoteAxisL, GlobalVar.VertCoteInv,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, outtag_3.ToString("0.00") });
+                                    new string[] { strSpan, outtag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "Rdius", Planning.TailLength * System.Math.Cos(DegreeToRadian(60)));
                                 SetDynPropValue(BlkRefCote_1, "Height", Planning.TailLength * System.Math.Sin(DegreeToRadian(60)));
                             }
@@ -1628,7 +1627,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_2 = AddBlkRef(ptCoteAxisR, GlobalVar.VertCote,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_2, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, intag_3.ToString("0.00") });
+                                    new string[] { strSpan, intag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_2, "Rdius", -Planning.TailLength * System.Math.Cos(DegreeToRadian(60)));
                                 SetDynPropValue(BlkRefCote_2, "Height", -Planning.TailLength * System.Math.Sin(DegreeToRadian(60)));
                             }
