@@ -489,7 +489,7 @@ namespace DorveLia
                     // 规定方向
                     Point2d firstPoint = new Point2d(pnt.X, pnt.Y);
                     Point2d secondPoint = new Point2d(pointOn.X, pointOn.Y);
-                    angle = Convert.ToDouble((RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle)) + 90);
+                    angle = RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle) + 90;
                 }
                 else if ((pnt - lwp.EndPoint).Length < Tolerance.Global.EqualPoint + 0.1)
                 {
@@ -498,7 +498,7 @@ namespace DorveLia
                     // 规定方向
                     Point2d firstPoint = new Point2d(pointOn.X, pointOn.Y);
                     Point2d secondPoint = new Point2d(pnt.X, pnt.Y);
-                    angle = Convert.ToDouble((RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle)) + 90);
+                    angle = RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle) + 90;
                 }
                 else if ((pnt - lwp.StartPoint).Length > Tolerance.Global.EqualPoint + 0.1)
                 {
@@ -508,7 +508,7 @@ namespace DorveLia
                     // 规定方向
                     Point2d firstPoint = new Point2d(pointOnBefore.X, pointOnBefore.Y);
                     Point2d secondPoint = new Point2d(pointOnAfter.X, pointOnAfter.Y);
-                    angle = Convert.ToDouble((RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle)) + 90);
+                    angle = RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle) + 90;
                 }
 
                 if (angle > 360)
@@ -921,7 +921,7 @@ namespace DorveLia
                         int index = Array.IndexOf(Tags, tg);
                         if (index >= 0)
                         {
-                            vals.Add(((DBText)arObj).TextString);
+                            vals.Add(arObj.TextString);
                         }
                     }
                     trans.Commit();
