@@ -520,7 +520,7 @@ namespace DorveLia
                     angle += 180.0;
                 }
 
-                return angle = DegreeToRadian(angle-90);
+                return DegreeToRadian(angle-90);
             }
             catch (System.Exception ex)
             {
@@ -1159,8 +1159,7 @@ namespace DorveLia
                 }
                 psr = ed.GetSelection(selFilter);
             }
-            SelectionSet ss = psr.Value;
-            return ss;
+            return psr.Value;
         }
 
         /// <summary>
@@ -1878,8 +1877,7 @@ namespace DorveLia
                             {
                                 Point3d pntIns = brFlow.Position;
                                 double angIns = brFlow.Rotation;
-                                double d = Double.Parse(GetDynPropValue(brFlow, "TailLength"));
-                                Point3d pntIns_x = PolarPoints(pntIns, angIns, d);
+                                Point3d pntIns_x = PolarPoints(pntIns, angIns, Double.Parse(GetDynPropValue(brFlow, "TailLength")));
                                 lstx.Add(pntIns.X);
                                 lstx.Add(pntIns_x.X);
                                 lsty.Add(pntIns.Y);
