@@ -78,14 +78,14 @@ namespace DorveLia
                 GlobalVar.ElevDif = 0.3;
             }
 
-            int i = 0;
+            int ctMhAdd = 0;
             SelectionSet ss;
             try
             {
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    String[] test = new String[] { "PLINE-info", "MH_4D", "MH_7D" };
-                    if (Utls.ChkExstBlk(test))
+                    String[] blkNames = new String[] { "PLINE-info", "MH_4D", "MH_7D" };
+                    if (Utls.ChkExstBlk(blkNames))
                     {
                         MessageBox.Show("緕ヰMH_4D,MH_7D及PLINE-info豕緕硫碓無緕ヰ、豕n緕枚外豕緕モ", "DorveLia", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -223,11 +223,11 @@ namespace DorveLia
                             {
                                 PtsMhLst.Add(pPt);
 
-                                BlockReference MHe7D = Utls.AddBlkRef(pPt, "MH_4D", "Ippdk_Planning_MH",
+                                BlockReference mHVtx = Utls.AddBlkRef(pPt, "MH_4D", "Ippdk_Planning_MH",
                                                         Utls.SpecifyAngle(pPt, pLine), 1);
-                                Utls.UpdAtt(MHe7D, GlobalVar.MhTagLst, AttVals);
+                                Utls.UpdAtt(mHVtx, GlobalVar.MhTagLst, AttVals);
                                 
-                                i = i + 1;
+                                ctMhAdd = ctMhAdd + 1;
                             }
                             else
                             {
@@ -448,7 +448,7 @@ namespace DorveLia
 
                                     dSttDis = dSttDis + delta;
                                     d01 = d01 + delta;
-                                    i = i + 1;
+                                    ctMhAdd = ctMhAdd + 1;
                                 }
 
                                 ctPt = ctPt + 1;
@@ -461,7 +461,7 @@ namespace DorveLia
                         }
                     }
 
-                    ed.WriteMessage("硯緕鱆篠緕艀贅続。" + i.ToString());
+                    ed.WriteMessage("硯緕鱆篠緕艀贅続。" + ctMhAdd.ToString());
                     tr2.Commit();
                 }
             }
@@ -507,9 +507,9 @@ namespace DorveLia
             {
                 try
                 {
-                    String[] test = new String[] { "PLINE-info", "MH_4D", "MH_7D" };
+                    String[] blkNames = new String[] { "PLINE-info", "MH_4D", "MH_7D" };
 
-                    if (Utls.ChkExstBlk(test))
+                    if (Utls.ChkExstBlk(blkNames))
                     {
                         MessageBox.Show("緕ヰMH_4D,MH_7D及PLINE-info豕緕硫碓無緕ヰ、豕n緕枚外豕緕モ", "DorveLia", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -723,18 +723,18 @@ namespace DorveLia
 
                                                 if (ssM != null && ssM.Count > 0 && ctMh < ssM.Count)
                                                 {
-                                                    BlockReference pLp = tr.GetObject(ssM[ctMh].ObjectId, OpenMode.ForRead) as BlockReference;
+                                                    BlockReference mHMid = tr.GetObject(ssM[ctMh].ObjectId, OpenMode.ForRead) as BlockReference;
 
 
-                                                    double dSttDis = pLn.GetDistAtPoint(pLp.Position) + dIv0;
+                                                    double dSttDis = pLn.GetDistAtPoint(mHMid.Position) + dIv0;
 
 
                                                     while (dSttDis < dDisPp2 && ctMh <= (ssM.Count-1))
                                                     {
 
-                                                        pLp = tr.GetObject(ssM[ctMh].ObjectId, OpenMode.ForWrite) as BlockReference;
+                                                        mHMid = tr.GetObject(ssM[ctMh].ObjectId, OpenMode.ForWrite) as BlockReference;
 
-                                                        string[] st = Utls.GetAtt(pLp, GlobalVar.MhTagLst).ToArray();
+                                                        string[] st = Utls.GetAtt(mHMid, GlobalVar.MhTagLst).ToArray();
 
 
                                                         Point3d m1Pt;
@@ -747,7 +747,7 @@ namespace DorveLia
                                                             m1Pt = pLn.GetPointAtDist(pLn.GetDistAtPoint(p1) - 0.1);
                                                         }
 
-                                                        int iChStPp = Utls.ChkBlkCase(pLp, m1Pt);
+                                                        int iChStPp = Utls.ChkBlkCase(mHMid, m1Pt);
 
                                                         ctPt = ctPt + 1;
                                                         double d01 = dSttDis - dDisPp1;
@@ -807,13 +807,13 @@ namespace DorveLia
                                                         }
                                                         st[3] = (IvValLst.Min() - GlobalVar.ElevDif).ToString(Utls.DblFmt);
 
-                                                        Utls.UpdAtt(pLp, GlobalVar.MhTagLst, st);
+                                                        Utls.UpdAtt(mHMid, GlobalVar.MhTagLst, st);
 
                                                         ctMh = ctMh + 1;
                                                         if (ctMh <= (ssM.Count-1))
                                                         {
-                                                            pLp = tr.GetObject(ssM[ctMh].ObjectId, OpenMode.ForRead) as BlockReference;
-                                                            dSttDis = pLn.GetDistAtPoint(pLp.Position) + dIv0;
+                                                            mHMid = tr.GetObject(ssM[ctMh].ObjectId, OpenMode.ForRead) as BlockReference;
+                                                            dSttDis = pLn.GetDistAtPoint(mHMid.Position) + dIv0;
                                                         }
                                                     }
                                                 }
@@ -874,9 +874,9 @@ namespace DorveLia
             {
                 try
                 {
-                    String[] test = new String[] { "MH_4D", "MH_7D" };
+                    String[] blkNames = new String[] { "MH_4D", "MH_7D" };
 
-                    if (Utls.ChkExstBlk(test))
+                    if (Utls.ChkExstBlk(blkNames))
                     {
                         MessageBox.Show("緕ヰMH_4D,MH_7D及PLINE-info豕緕硫碓無緕ヰ、豕n緕枚外豕緕モ", "DorveLia", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -934,7 +934,7 @@ namespace DorveLia
 
                     SelectionSet ss = res.Value;
 
-                    int i = 0;
+                    int ctMhChg = 0;
 
                     foreach (SelectedObject id in ss)
                     {
@@ -949,7 +949,7 @@ namespace DorveLia
                                 Utls.UpdAtt(mh1, GlobalVar.MhTagLst, stmh);
                                 mh.UpgradeOpen();
                                 mh.Erase();
-                                i = i + 1;
+                                ctMhChg = ctMhChg + 1;
                             }
                         }
                         else if (mh.Name == "MH_7D")
@@ -962,13 +962,13 @@ namespace DorveLia
                                 Utls.UpdAtt(mh1, GlobalVar.MhTagLst, stmh);
                                 mh.UpgradeOpen();
                                 mh.Erase();
-                                i = i + 1;
+                                ctMhChg = ctMhChg + 1;
                             }
                         }
                     }
                     
 
-                    ed.WriteMessage("\n" + i.ToString() + "緕硯" + "緕鱆篠緕艀贅続。");
+                    ed.WriteMessage("\n" + ctMhChg.ToString() + "緕硯" + "緕鱆篠緕艀贅続。");
 
                     tr.Commit();
                 }
@@ -998,10 +998,10 @@ namespace DorveLia
             {
                 try
                 {
-                    String[] test = new String[]
+                    String[] blkNames = new String[]
                         { "PLINE-info", "MH_4D", "MH_7D", "SEAL_9D", "INTERFERENCE_2D" };
 
-                    if (Utls.ChkExstBlk(test))
+                    if (Utls.ChkExstBlk(blkNames))
                     {
                         MessageBox.Show("緕ヰMH_4D,MH_7D及PLINE-info豕緕硫碓無緕ヰ、豕n緕枚外豕緕モ", "DorveLia", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -1235,8 +1235,8 @@ namespace DorveLia
                                     string[] st1 = Utls.GetAtt(mH, new string[] { "SUPPLY_FACILITY_IDENTIFIER" }).ToArray();
                                     string sHrVl = st1[0];
 
-                                    int one = sHrVl.IndexOf("-");
-                                    int two = sHrVl.IndexOf("_");
+                                    int iDash = sHrVl.IndexOf("-");
+                                    int iUscore = sHrVl.IndexOf("_");
 
                                     double dRot = Utls.SpecifyAngle(mH.Position, pLn);
 
@@ -1256,7 +1256,7 @@ namespace DorveLia
                                     }
 
                                     Utls.UpdAtt(mh1, new string[] { "SUPPLY_FACILITY_IDENTIFIER", "筆式", "綿测量音" },
-                                                new string[] { sHrVl.Substring(0, Math.Max(one, 0)), sHrVl.Substring(one + 1, two - one - 1), sHrVl.Substring(two + 1) });
+                                                new string[] { sHrVl.Substring(0, Math.Max(iDash, 0)), sHrVl.Substring(iDash + 1, iUscore - iDash - 1), sHrVl.Substring(iUscore + 1) });
                                 }
                             }
 
@@ -1322,17 +1322,17 @@ namespace DorveLia
             {
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    DBObject obj = tr.GetObject(pLine.ObjectId, OpenMode.ForWrite);
+                    DBObject pLineObj = tr.GetObject(pLine.ObjectId, OpenMode.ForWrite);
                     ResultBuffer rb = new ResultBuffer();
 
                     rb.Add(new TypedValue((int)DxfCode.ExtendedDataAsciiString, sHcpSrc));
 
                     double a = Utls.SpecifyAngle(pLine.StartPoint, pLine);
-                    Point3d txt1 = Utls.PolarPoints(pLine.StartPoint, a + Math.PI / 2, 2);
-                    DBText dbtxt1 = Utls.CreateText(sHcpSrc, txt1, "HcpInfo", 1.5, 3, a, 0, 0);
+                    Point3d pTxt1 = Utls.PolarPoints(pLine.StartPoint, a + Math.PI / 2, 2);
+                    DBText dbtxt1 = Utls.CreateText(sHcpSrc, pTxt1, "HcpInfo", 1.5, 3, a, 0, 0);
 
                     rb.Add(new TypedValue((int)DxfCode.Handle, dbtxt1.Handle));
-                    Utls.AddXRecordToObj("HcpInfo", rb, obj);
+                    Utls.AddXRecordToObj("HcpInfo", rb, pLineObj);
                     tr.Commit();
                 }
             }
