@@ -536,7 +536,7 @@ namespace DorveLia
                     pso.Keywords.Add("Select");
                     string sKeywordsM = pso.Keywords.GetDisplayString(true);
                     pso.MessageForAdding = string.Concat("\n", "MH_7D楔榊碓秘群賊秘傍硯群艇" + sKeywordsM);
-                    pso.KeywordInput += SelectSprayMH_KeywordInput;
+                    pso.KeywordInput += UpdBlkMh_KeywordInput;
                     TypedValue[] value = new TypedValue[]
                     {
                         new TypedValue((int)DxfCode.Operator, "<and"),
@@ -907,7 +907,7 @@ namespace DorveLia
                     pso.Keywords.Add("Select");
                     string sKeywordsM = pso.Keywords.GetDisplayString(true);
                     pso.MessageForAdding = string.Concat("\n", "MH_4D, MH_7D緕ヰ繕き件e式絳測量音疱。" + sKeywordsM);
-                    pso.KeywordInput += SelectSprayMH_KeywordInput1;
+                    pso.KeywordInput += ChgStatusMh_KeywordInput;
                     TypedValue[] value = new TypedValue[]
                     {
                         new TypedValue((int)DxfCode.Operator, "<or"),
@@ -1034,7 +1034,7 @@ namespace DorveLia
                     pso.Keywords.Add("Select");
                     string sKeywordsM = pso.Keywords.GetDisplayString(true);
                     pso.MessageForAdding = string.Concat("\n", "MH_7D楔榊碓秘群賊秘傍硯群艇" + sKeywordsM);
-                    pso.KeywordInput += SelectSprayMH_KeywordInput2;
+                    pso.KeywordInput += AddDataOnRoute_KeywordInput;
                     TypedValue[] value = new TypedValue[]
                     {
                         new TypedValue((int)DxfCode.Operator, "<and"),
@@ -1343,7 +1343,7 @@ namespace DorveLia
         }
 
         // "Select": 再次显示 nUPD 的当前设置
-        private void SelectSprayMH_KeywordInput(object sender, SelectionTextInputEventArgs e)
+        private void UpdBlkMh_KeywordInput(object sender, SelectionTextInputEventArgs e)
         {
             if (e.Input == "Select")
             {
@@ -1353,7 +1353,7 @@ namespace DorveLia
         }
 
         // "Select": 再次显示 nCP 的当前设置
-        private void SelectSprayMH_KeywordInput1(object sender, SelectionTextInputEventArgs e)
+        private void ChgStatusMh_KeywordInput(object sender, SelectionTextInputEventArgs e)
         {
             if (e.Input == "Select")
             {
@@ -1364,7 +1364,7 @@ namespace DorveLia
         }
 
         // "Select": 再次显示 nDMB 的当前设置
-        private void SelectSprayMH_KeywordInput2(object sender, SelectionTextInputEventArgs e)
+        private void AddDataOnRoute_KeywordInput(object sender, SelectionTextInputEventArgs e)
         {
             if (e.Input == "Select")
             {
