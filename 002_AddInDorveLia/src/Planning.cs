@@ -884,9 +884,7 @@ namespace DorveLia
 
                     string HcpTxt = string.Empty;
 
-                    int iSprayCase = Planning.HcpCase;
-
-                    switch (iSprayCase)
+                    switch (Planning.HcpCase)
                     {
                         case 0:
                             HcpTxt = "蛍銀箝継酔";
