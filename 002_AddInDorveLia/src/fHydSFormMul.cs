@@ -449,7 +449,7 @@ namespace DorveLia
         {
             //Define control valid keys.
             if (char.IsNumber(e.KeyChar)) return;
-            e.Handled = !(e.KeyChar == (char)8);
+            e.Handled = !(e.KeyChar == (char)Keys.Back);
         }
 
 
@@ -461,7 +461,7 @@ namespace DorveLia
             //Define control valid keys.
             if (char.IsNumber(e.KeyChar)) return;
             else if (e.KeyChar == '.') { return; }
-            else e.Handled = !(e.KeyChar == (char)8);
+            else e.Handled = !(e.KeyChar == (char)Keys.Back);
         }
 
         /// <summary>
