@@ -312,12 +312,12 @@ namespace DorveLia
         {
             // validating format
             bool flagerr = false;
-            bool boolFlag = false;
+            bool anySelected = false;
             foreach (DataGridViewRow row in DGV.Rows)
             {
                 if ((bool)row.Cells[0].Value)
                 {
-                    boolFlag = true;
+                    anySelected = true;
                 }
                 if (row.ErrorText != string.Empty)
                 {
@@ -335,7 +335,7 @@ namespace DorveLia
                 return;
             }
 
-            if (!boolFlag)
+            if (!anySelected)
             {
                 MessageBox.Show("You must select at least one diameter, and then click OK!", "Title", MessageBoxButtons.OK, 
                     MessageBoxIcon.Hand);
