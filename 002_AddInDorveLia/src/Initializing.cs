@@ -169,7 +169,7 @@ namespace DorveLia
 
                     //acedPutSym;
                         ResultBuffer rbe = new ResultBuffer();
-                        rbe.Add(new TypedValue(5005, strLocation));
+                        rbe.Add(new TypedValue((int)LispDataType.Text, strLocation));
                         Utls.acedPutSym("HIPF_PATH", rbe.UnmanagedObject);
                         rbe.Dispose();
                     myT.Commit();
