@@ -96,7 +96,7 @@ namespace DorveLia
             Editor ed = doc.Editor;
 
             string strLocation = PathName;
-            string str = null;
+            string strLocationFwd = null;
 
             try
             {
@@ -146,7 +146,7 @@ namespace DorveLia
                         //起動フォルダ
                         strLocation = Path.GetDirectoryName((System.Reflection.Assembly.GetExecutingAssembly()).Location) + "\\";
                         ed.WriteMessage("\nPipe程序文件夹： " + strLocation);
-                        str = strLocation.Replace('\\', '/');
+                        strLocationFwd = strLocation.Replace('\\', '/');
 
                         PathName = strLocation;
 
@@ -180,7 +180,7 @@ namespace DorveLia
                 string strm = Convert.ToString(Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("MENUNAME"));
                 if (strm != "acad" && strLocation != null && File.Exists(strLocation + "HidacsCU6.mnu"))
                 {
-                    string sCmd = "menuload \"" + str + "HidacsCU6\";";
+                    string sCmd = "menuload \"" + strLocationFwd + "HidacsCU6\";";
                     doc.SendStringToExecute(sCmd, true, false, false);
                 }
 
@@ -192,18 +192,18 @@ namespace DorveLia
             }
 
             // スプラッシュスクリーンの表示
-            SplashScreen k = new SplashScreen();
+            SplashScreen splash = new SplashScreen();
 
-            k.StartPosition = FormStartPosition.CenterScreen;
-            k.FormBorderStyle = FormBorderStyle.None;
-            k.Opacity = 1.00;
-            k.TopMost = true;
-            k.ShowInTaskbar = false;
+            splash.StartPosition = FormStartPosition.CenterScreen;
+            splash.FormBorderStyle = FormBorderStyle.None;
+            splash.Opacity = 1.00;
+            splash.TopMost = true;
+            splash.ShowInTaskbar = false;
 
-            Autodesk.AutoCAD.ApplicationServices.Application.ShowModelessDialog(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow.Handle, k,false);
-            k.Update();
+            Autodesk.AutoCAD.ApplicationServices.Application.ShowModelessDialog(Autodesk.AutoCAD.ApplicationServices.Application.MainWindow.Handle, splash,false);
+            splash.Update();
             Thread.Sleep(1000);
-            k.Close();
+            splash.Close();
 
         }
 
@@ -213,18 +213,18 @@ namespace DorveLia
             System.Console.WriteLine("Personal template terminated.");
         }
 
-        private void Initialiing_DocumentCreated(string pr)
+        private void Initialiing_DocumentCreated(string location)
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             object fl = Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("FILEDIA");
-            object ba = Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("SDI");
+            object sdi = Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("SDI");
             Autodesk.AutoCAD.ApplicationServices.Application.SetSystemVariable("FILEDIA", 0);
             Autodesk.AutoCAD.ApplicationServices.Application.SetSystemVariable("SDI", 0);
-            string str = "(load \"" + pr + "DorveLia_menuload.lsp\")\n";
-            doc.SendStringToExecute(str, false, false, false);
+            string strLoad = "(load \"" + location + "DorveLia_menuload.lsp\")\n";
+            doc.SendStringToExecute(strLoad, false, false, false);
 
-            string strba = "(setvar \"SDI\"" + ba.ToString() + ")\n";
-            doc.SendStringToExecute(strba, false, false, false);
+            string strsdi = "(setvar \"SDI\"" + sdi.ToString() + ")\n";
+            doc.SendStringToExecute(strsdi, false, false, false);
             string strfl = "(setvar \"FILEDIA\"" + fl.ToString() + ")\n";
             doc.SendStringToExecute(strfl, false, false, false);
 
@@ -238,8 +238,7 @@ namespace DorveLia
             Autodesk.AutoCAD.ApplicationServices.Application.SetSystemVariable("CMDECHO", "0");
             if (File.Exists(PathName + "HidacsCU6.mnu"))
             {
-                string m = PathName.Replace('\\', '/') + "HidacsCU6.mnu";
-                MessageBox.Show("請將ACAD 的啟動程序修改成 acad.exe /b " + m, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("請將ACAD 的啟動程序修改成 acad.exe /b " + PathName.Replace('\\', '/') + "HidacsCU6.mnu", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
             using (doc.LockDocument())
