@@ -94,7 +94,7 @@ namespace DorveLia
 
             try
             {
-                int num = 0;
+                int placedCount = 0;
                 SelectionSet selSet;
 
                 using (Transaction tr = db.TransactionManager.StartTransaction())
@@ -201,8 +201,7 @@ namespace DorveLia
                         Point3dCollection vertices = new Point3dCollection();
                         for (int i = 0; i < b.NumberOfVertices; i++)
                         {
-                            Point3d pt = b.GetPoint3dAt(i);
-                            vertices.Add(pt);
+                            vertices.Add(b.GetPoint3dAt(i));
                         }
                         // pipes intersects
                         foreach (ObjectId subId in subIds)
@@ -245,7 +244,7 @@ namespace DorveLia
                                 BlockReference mh = Utls.AddBlkRef(pt, GlobalVar.MhBlkName,
                                     GlobalVar.CoteAttdefLst[0], Utls.SpecifyAngle(pt, b), 1);
                                 Utls.UpdAtt(mh, GlobalVar.MhTagLst, mhNumVal);
-                                num++;
+                                placedCount++;
                             }
                             else
                             {
@@ -269,20 +268,20 @@ namespace DorveLia
                             int mhCase = Utls.ChkBlkCase(bFirst, b.GetPointAtDist(b.GetDistAtPoint(bFirst.Position) + 0.1));
                             string mhNum;
                             int startNum;
-                            double baseElev;
+                            double baseCh;
                             if (mhCase == 1 || mhCase == 2)
                             {
                                 List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.MhTagLst[0], GlobalVar.MhTagLst[1] });
-                                int dotPos = oldValues[0].IndexOf("-");
-                                mhNum = oldValues[0].Substring(0, dotPos + 1);
-                                startNum = int.Parse(oldValues[0].Substring(dotPos + 1));
-                                if (double.TryParse(oldValues[1], out baseElev))
+                                int dashPos = oldValues[0].IndexOf("-");
+                                mhNum = oldValues[0].Substring(0, dashPos + 1);
+                                startNum = int.Parse(oldValues[0].Substring(dashPos + 1));
+                                if (double.TryParse(oldValues[1], out baseCh))
                                 {
-                                    baseElev = Convert.ToDouble(oldValues[1]);
+                                    baseCh = Convert.ToDouble(oldValues[1]);
                                 }
                                 else
                                 {
-                                    baseElev = 0;
+                                    baseCh = 0;
                                 }
                             }
                             else
@@ -290,13 +289,13 @@ namespace DorveLia
                                 List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.CoteAttdefLst[0] });
                                 mhNum = $"HC-";
                                 startNum = 1;
-                                if (double.TryParse(oldValues[0], out baseElev))
+                                if (double.TryParse(oldValues[0], out baseCh))
                                 {
-                                    baseElev = Convert.ToDouble(oldValues[0]);
+                                    baseCh = Convert.ToDouble(oldValues[0]);
                                 }
                                 else
                                 {
-                                    baseElev = 0;
+                                    baseCh = 0;
                                 }
                             }
 
@@ -338,7 +337,7 @@ namespace DorveLia
                                 bool isFromNull = false;
                                 bool isToNull = false;
                                 // update FROM
-                                if (!double.TryParse(bFromVals[0], out double offset))
+                                if (!double.TryParse(bFromVals[0], out double grade))
                                 {
                                     bFromVals[0] = "0";
                                     isFromNull = true;
@@ -357,7 +356,7 @@ namespace DorveLia
                                     Utls.UpdAtt(bFrom, new string[] { GlobalVar.BbHgTags[0], fromDnl, fromCnl },
                                         new string[] { bFromVals[0], bFromVals[1], bFromVals[2] });
                                 // update TO
-                                if (!double.TryParse(bToVals[0], out offset))
+                                if (!double.TryParse(bToVals[0], out grade))
                                 {
                                     bToVals[0] = "0";
                                     isToNull = true;
@@ -377,8 +376,8 @@ namespace DorveLia
                                         new string[] { bToVals[0], bToVals[1], bToVals[2] });
                                 // Calculate pipe's level
                                 // chainage ong
-                                double chFrom = Math.Round(b.GetDistAtPoint(ptFrom) + baseElev, 2);
-                                double chTo = Math.Round(b.GetDistAtPoint(ptTo) + baseElev, 2);
+                                double chFrom = Math.Round(b.GetDistAtPoint(ptFrom) + baseCh, 2);
+                                double chTo = Math.Round(b.GetDistAtPoint(ptTo) + baseCh, 2);
                                 // ch cua hom dat ke di
                                 double newCh = chFrom + delta;
                                 // chieu dai ong
@@ -424,14 +423,14 @@ namespace DorveLia
                                 while (newCh < chTo)
                                 {
                                     hcNum++;
-                                    Point3d drawPt = b.GetPointAtDist(newCh - baseElev);
+                                    Point3d drawPt = b.GetPointAtDist(newCh - baseCh);
                                     double drawLevel = fLevel + diffLevel * newChLength / length;
                                     string[] hcVals = new string[]
                                                         {
                                                             $"{mhNum}{hcNum}",    // 0
                                                             newCh.ToString("0.00"), // 1
                                                             (fGrade + diffGrade*newChLength/length).ToString("0.00"),   // 2
-                                                            (drawLevel - Convert.ToDouble(GlobalVar.ElevDif)).ToString("0.00"), // 3
+                                                            (drawLevel - GlobalVar.ElevDif).ToString("0.00"), // 3
                                                             pipeType,   // 4
                                                             pipeType,
                                                             drawLevel.ToString("0.00"),    // 6
@@ -447,7 +446,7 @@ namespace DorveLia
                                     Utls.UpdAtt(hc, GlobalVar.MhTagLst, hcVals);
                                     newCh += delta;
                                     newChLength += delta;
-                                    num++;
+                                    placedCount++;
                                 }
                                 hcNum++;
                                 // HC cuoi ong
@@ -459,7 +458,7 @@ namespace DorveLia
                             }
                         }
                     }
-                    ed.WriteMessage($"HC_C đã được đặt, xài cho ống từ nhánh nọ đến nhánh kia: {num}");
+                    ed.WriteMessage($"HC_C đã được đặt, xài cho ống từ nhánh nọ đến nhánh kia: {placedCount}");
                     tr.Commit();
                 }
             }
@@ -527,8 +526,7 @@ namespace DorveLia
                     selOpts.MessageForAdding = $"Lựa ống mưa dưới dạng Polyline{kws}";
                     selOpts.KeywordInput += delegate (Object sender, SelectionTextInputEventArgs e)
                     {
-                        string option = e.Input;
-                        switch (option)
+                        switch (e.Input)
                         {
                             case "Lựa chọn":
                                 ed.WriteMessage($"{Environment.NewLine}Cao độ mặt đất: {UpdGrdCoteS}" +
@@ -585,20 +583,20 @@ namespace DorveLia
                                 int mhCase = Utls.ChkBlkCase(bFirst, b.GetPointAtDist(b.GetDistAtPoint(bFirst.Position) + 0.1));
                                 string mhNum;
                                 int startNum;
-                                double baseElev;
+                                double baseCh;
                                 if (mhCase == 1 || mhCase == 2)
                                 {
                                     List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.MhTagLst[0], GlobalVar.MhTagLst[1] });
-                                    int dotPos = oldValues[0].IndexOf("-");
-                                    mhNum = oldValues[0].Substring(0, dotPos + 1);
-                                    startNum = int.Parse(oldValues[0].Substring(dotPos + 1));
-                                    if (double.TryParse(oldValues[1], out baseElev))
+                                    int dashPos = oldValues[0].IndexOf("-");
+                                    mhNum = oldValues[0].Substring(0, dashPos + 1);
+                                    startNum = int.Parse(oldValues[0].Substring(dashPos + 1));
+                                    if (double.TryParse(oldValues[1], out baseCh))
                                     {
-                                        baseElev = Convert.ToDouble(oldValues[1]);
+                                        baseCh = Convert.ToDouble(oldValues[1]);
                                     }
                                     else
                                     {
-                                        baseElev = 0;
+                                        baseCh = 0;
                                     }
                                 }
                                 else
@@ -606,18 +604,18 @@ namespace DorveLia
                                     List<string> oldValues = Utls.GetAtt(bFirst, new string[] { GlobalVar.CoteAttdefLst[0] });
                                     mhNum = $"HC-";
                                     startNum = 1;
-                                    if (double.TryParse(oldValues[0], out baseElev))
+                                    if (double.TryParse(oldValues[0], out baseCh))
                                     {
-                                        baseElev = Convert.ToDouble(oldValues[0]);
+                                        baseCh = Convert.ToDouble(oldValues[0]);
                                     }
                                     else
                                     {
-                                        baseElev = 0;
+                                        baseCh = 0;
                                         Utls.UpdAtt(bFirst, new string[] { GlobalVar.CoteAttdefLst[0] }, new string[] { "CAOTRINH" });
                                     }
                                 }
                                 bool nullPipe = false;
-                                int num = startNum;
+                                int hcNum = startNum;
                                 int subIdx = 0;
                                 // Update "band ho ga" block and pipes under it
                                 for (int i = 0; i < inputData.Count - 1; i++)
@@ -661,8 +659,8 @@ namespace DorveLia
                                         if (!nullPipe)
                                         {
                                             // chainage ong
-                                            double chFrom = b.GetDistAtPoint(ptFrom) + baseElev;
-                                            double chTo = b.GetDistAtPoint(ptTo) + baseElev;
+                                            double chFrom = b.GetDistAtPoint(ptFrom) + baseCh;
+                                            double chTo = b.GetDistAtPoint(ptTo) + baseCh;
                                             //
                                             double length = chTo - chFrom;
                                             // update old pipe's properties
@@ -689,9 +687,9 @@ namespace DorveLia
                                             if (subData != null && subData.Count > 0 && subIdx < subData.Count)
                                             {
                                                 BlockReference pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
-                                                double newChSub = b.GetDistAtPoint(pipeRef.Position) + baseElev;
+                                                double newChSub = b.GetDistAtPoint(pipeRef.Position) + baseCh;
                                                 // HC cua doan ong thieu du lieu truoc do: bo qua
-                                                while (i > 0 && subIdx < subData.Count && (newChSub = b.GetDistAtPoint((tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference).Position) + baseElev) < chFrom) subIdx++;
+                                                while (i > 0 && subIdx < subData.Count && (newChSub = b.GetDistAtPoint((tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference).Position) + baseCh) < chFrom) subIdx++;
                                                 while (newChSub < chTo && subIdx <= subData.Count - 1)
                                                 {
                                                     pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForWrite) as BlockReference;
@@ -707,14 +705,14 @@ namespace DorveLia
                                                     }
                                                     int pipeRefCase = Utls.ChkBlkCase(pipeRef, projectPt);
                                                     // tmp variables
-                                                    num++;
+                                                    hcNum++;
                                                     double newChLength = newChSub - chFrom;	// chieu dai dua them vao
                                                     double drawLevel = fLevel + diffLevel * newChLength / length;
-                                                    hcVals[0] = $"{mhNum}{num}";
+                                                    hcVals[0] = $"{mhNum}{hcNum}";
                                                     // Update Grade or NOT
                                                     if (UpdGrdCote) hcVals[2] = (fGrade + diffGrade * newChLength / length).ToString("0.00");
                                                     // tmp values used to find min ground level
-                                                    List<double> inNum = new List<double> { drawLevel };
+                                                    List<double> levels = new List<double> { drawLevel };
                                                     // "PIPE_TYP_1"
                                                     if (pipeRefCase == 1 || pipeRefCase == 2)
                                                     {
@@ -729,8 +727,8 @@ namespace DorveLia
                                                             hcVals[7] = hcVals[6];
                                                         }
                                                         // find min old Elev values
-                                                        if (double.TryParse(hcVals[10], out h)) inNum.Add(Convert.ToDouble(hcVals[10]));
-                                                        if (double.TryParse(hcVals[11], out h)) inNum.Add(Convert.ToDouble(hcVals[11]));
+                                                        if (double.TryParse(hcVals[10], out h)) levels.Add(Convert.ToDouble(hcVals[10]));
+                                                        if (double.TryParse(hcVals[11], out h)) levels.Add(Convert.ToDouble(hcVals[11]));
                                                     }
                                                     // "PIPE_TYP_2"
                                                     else
@@ -746,11 +744,11 @@ namespace DorveLia
                                                         }
                                                         hcVals[12] = newChSub.ToString("0.00");
                                                         // find min old Elev values
-                                                        if (double.TryParse(hcVals[6], out h)) inNum.Add(Convert.ToDouble(hcVals[6]));
-                                                        if (double.TryParse(hcVals[7], out h)) inNum.Add(Convert.ToDouble(hcVals[7]));
+                                                        if (double.TryParse(hcVals[6], out h)) levels.Add(Convert.ToDouble(hcVals[6]));
+                                                        if (double.TryParse(hcVals[7], out h)) levels.Add(Convert.ToDouble(hcVals[7]));
                                                     }
                                                     // set LaGrTD --> min value
-                                                    hcVals[3] = (inNum.Min() - Convert.ToDouble(GlobalVar.ElevDif)).ToString("0.00");
+                                                    hcVals[3] = (levels.Min() - GlobalVar.ElevDif).ToString("0.00");
                                                     //
                                                     Utls.UpdAtt(pipeRef, GlobalVar.MhTagLst, hcVals);
                                                     // update sub ref
@@ -758,23 +756,23 @@ namespace DorveLia
                                                     if (subIdx <= subData.Count - 1)
                                                     {
                                                         pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
-                                                        newChSub = b.GetDistAtPoint(pipeRef.Position) + baseElev;
+                                                        newChSub = b.GetDistAtPoint(pipeRef.Position) + baseCh;
                                                     }
                                                 }
                                             }
-                                            num++;
+                                            hcNum++;
                                             // HC cuoi ong
                                             if (bToCase == 1 || bToCase == 2)
                                             {
                                                 Utls.UpdAtt(bTo,
                                                         new string[] { GlobalVar.MhTagLst[0], GlobalVar.MhTagLst[1] },
-                                                        new string[] { $"{mhNum}{num}", chTo.ToString("0.00") });
+                                                        new string[] { $"{mhNum}{hcNum}", chTo.ToString("0.00") });
                                             }
                                             else
                                             {
                                                 Utls.UpdAtt(bTo,
                                                         new string[] { GlobalVar.MhTagLst[0], GlobalVar.CoteAttdefLst[0] },
-                                                        new string[] { $"{mhNum}{num}", chTo.ToString("0.00") });
+                                                        new string[] { $"{mhNum}{hcNum}", chTo.ToString("0.00") });
                                             }
                                         }
                                     }
@@ -841,8 +839,7 @@ namespace DorveLia
                     selOpts.MessageForAdding = $"Lựa họ ga{kws}";
                     selOpts.KeywordInput += delegate (Object sender, SelectionTextInputEventArgs e)
                     {
-                        string option = e.Input;
-                        switch (option)
+                        switch (e.Input)
                         {
                             case "Lựa chọn":
                                 ed.WriteMessage($"{Environment.NewLine}Thay đổi trạng thái: {HcpCaseS}");
@@ -873,7 +870,7 @@ namespace DorveLia
                     // Get the selected objects as an SelectionSet object
                     SelectionSet selSet = result.Value;
 
-                    int num = 0;
+                    int convertedCount = 0;
 
                     foreach (SelectedObject sel in selSet)
                     {
@@ -883,15 +880,15 @@ namespace DorveLia
                         {
                             if (HcpCase == 0 || HcpCase == 1)
                             {
-                                List<string> inputData = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
+                                List<string> attVals = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
                                 // add main block
                                 BlockReference coteBlk = Utls.AddBlkRef(b.Position, GlobalVar.CoteName,
                                                                 GlobalVar.CoteAttdefLst[0], b.Rotation, 1);
-                                Utls.UpdAtt(coteBlk, GlobalVar.MhTagLst, inputData.ToArray());
+                                Utls.UpdAtt(coteBlk, GlobalVar.MhTagLst, attVals.ToArray());
                                 // remove HC
                                 b.UpgradeOpen();
                                 b.Erase();
-                                num++;
+                                convertedCount++;
                             }
                         }
                         // Cover -> HC
@@ -899,19 +896,19 @@ namespace DorveLia
                         {
                             if (HcpCase == 0 || HcpCase == 2)
                             {
-                                List<string> inputData = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
+                                List<string> attVals = Utls.GetAtt(b, GlobalVar.MhTagLst).ToList();
                                 // add main block
-                                BlockReference coteBlk = Utls.AddBlkRef(b.Position, GlobalVar.MhBlkName,
+                                BlockReference mhBlk = Utls.AddBlkRef(b.Position, GlobalVar.MhBlkName,
                                                                 GlobalVar.CoteAttdefLst[0], b.Rotation, 1);
-                                Utls.UpdAtt(coteBlk, GlobalVar.MhTagLst, inputData.ToArray());
+                                Utls.UpdAtt(mhBlk, GlobalVar.MhTagLst, attVals.ToArray());
                                 // remove cover
                                 b.UpgradeOpen();
                                 b.Erase();
-                                num++;
+                                convertedCount++;
                             }
                         }
                     }
-                    ed.WriteMessage($"\n{num} blocks đã được chuyển xong (SELECTED).");
+                    ed.WriteMessage($"\n{convertedCount} blocks đã được chuyển xong (SELECTED).");
                     tr.Commit();
                 }
             }
@@ -966,8 +963,7 @@ namespace DorveLia
                     selOpts.MessageForAdding = $"Lựa ống mưa dưới dạng Polyline{kws}";
                     selOpts.KeywordInput += delegate (Object sender, SelectionTextInputEventArgs e)
                     {
-                        string option = e.Input;
-                        switch (option)
+                        switch (e.Input)
                         {
                             case "Lựa chọn":
                                 ed.WriteMessage($"{Environment.NewLine}Trạng thái: {AddInfoS}, {AddNameBlkS}, {AddCoteBlkS}");
@@ -1056,10 +1052,10 @@ namespace DorveLia
                                             double distanceFL = ptFrom.DistanceTo(ptTo);
                                             double fLevel = double.Parse(bFromVals[1]); // chi so mat nuoc
                                             double tLevel = double.Parse(bToVals[1]);
-                                            double diffLevel = (tLevel - fLevel) / distanceFL;
+                                            double slope = (tLevel - fLevel) / distanceFL;
                                             string pipeType = bFromVals[0];
-                                            string levelInfo = $"{pipeType} : L = {distanceFL.ToString("#.00")}";
-                                            string slopeInfo = $"DỐC ĐƯỜNG ỐNG I = {Math.Abs(diffLevel * 100).ToString("F2")}%";
+                                            string lengthInfo = $"{pipeType} : L = {distanceFL.ToString("#.00")}";
+                                            string slopeInfo = $"DỐC ĐƯỜNG ỐNG I = {Math.Abs(slope * 100).ToString("F2")}%";
                                             //
                                             if (bFromVals[0] != bToVals[0])
                                             {
@@ -1105,7 +1101,7 @@ namespace DorveLia
                                             BlockReference infoBlk = Utls.AddBlkRef(drawPt, GlobalVar.InfoBlk,
                                                             GlobalVar.InfoAttdefLst[0], Utls.DegreeToRadian(displayAngle), InfoTxtH / 2);
                                             Utls.UpdAtt(infoBlk, new string[] { "DIST_1", "DIST_2" },
-                                                new string[] { levelInfo, slopeInfo });
+                                                new string[] { lengthInfo, slopeInfo });
                                             if (fLevel >= tLevel)
                                             {
                                                 Point3d arrPt = Utls.PolarPoints(drawPt, angle, InfoTxtH * -4);
@@ -1134,9 +1130,9 @@ namespace DorveLia
                                     BlockReference mh = tr.GetObject(bs.ObjectId, OpenMode.ForRead) as BlockReference;
                                     List<string> attVals = Utls.GetAtt(mh, new string[] { GlobalVar.CoteAttdefLst[0] });
                                     string s = attVals[0];
-                                    int dotPos = s.IndexOf("/");
-                                    int lastSlash = s.IndexOf("-", dotPos + 1);
-                                    if (dotPos < 0 || lastSlash < 0) continue;
+                                    int slashPos = s.IndexOf("/");
+                                    int dashPos = s.IndexOf("-", slashPos + 1);
+                                    if (slashPos < 0 || dashPos < 0) continue;
                                     //
                                     double ugAngle = Utls.SpecifyAngle(mh.Position, b);
                                     BlockReference nameBlk;
@@ -1151,7 +1147,7 @@ namespace DorveLia
                                         nameBlk = Utls.AddBlkRef(drawPt, GlobalVar.DimCoteBlk, GlobalVar.NameAttdefLst[0], ugAngle, NameBlkScl);
                                     }
                                     Utls.UpdAtt(nameBlk, new string[] { $"BIAOHIEU_MANHO", $"TEN_ML", "GHICHU" },
-                                                new string[] { s.Substring(0, dotPos), s.Substring(dotPos + 1, lastSlash - dotPos - 1), s.Substring(lastSlash + 1) });
+                                                new string[] { s.Substring(0, slashPos), s.Substring(slashPos + 1, dashPos - slashPos - 1), s.Substring(dashPos + 1) });
                                 }
                             }
                             //

@@ -98,13 +98,13 @@ namespace DorveLia
         /// <summary>
         /// 上下游管底标高与检查井的高差检查
         /// </summary>
-        private void CalcMinReqFlow()
+        private void ChkCotes()
         {
-            double sDif = double.Parse(tbxStartCoteM.Text);
-            double eDif = double.Parse(tbxEndCoteM.Text);
+            double startMhCote = double.Parse(tbxStartCoteM.Text);
+            double endMhCote = double.Parse(tbxEndCoteM.Text);
             double startCote = double.Parse(tbxStartCoteT.Text);
             double endCote = double.Parse(tbxEndCoteT.Text);
-            if (sDif - startCote < Hydraulic.MinH)
+            if (startMhCote - startCote < Hydraulic.MinH)
             {
                 string warning = "-->高出检查井小于" + Hydraulic.MinH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -116,7 +116,7 @@ namespace DorveLia
                 WarningPreSet(false, warning);
                 errorProvider.SetError(tbxStartCoteT, string.Empty);
             }
-            if (sDif - startCote > Hydraulic.MaxH)
+            if (startMhCote - startCote > Hydraulic.MaxH)
             {
                 string warning = "-->高出井室大于" + Hydraulic.MaxH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -128,7 +128,7 @@ namespace DorveLia
                 WarningPreSet(false, warning);
                 if (errorProvider.GetError(tbxStartCoteT) == warning) { errorProvider.SetError(tbxStartCoteT, string.Empty); }
             }
-            if (eDif - endCote < Hydraulic.MinH)
+            if (endMhCote - endCote < Hydraulic.MinH)
             {
                 string warning = "-->下游高出检查井小于" + Hydraulic.MinH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -140,7 +140,7 @@ namespace DorveLia
                 WarningPreSet(false, warning);
                 errorProvider.SetError(tbxEndCoteT, string.Empty);
             }
-            if (eDif - endCote > Hydraulic.MaxH)
+            if (endMhCote - endCote > Hydraulic.MaxH)
             {
                 string warning = "-->下游高出井室大于" + Hydraulic.MaxH.ToString() + "也就是进水管流水至少高出井室0.15-3×Dm";
                 WarningPreSet(true, warning);
@@ -242,33 +242,33 @@ namespace DorveLia
         {
             double flow = double.Parse(lblDesignFlow.Text);
             double maxFillRate = double.Parse(lblMaxFillRate.Text);
-            double result = 0;
-            double prettyFlow = 0;
+            double slope = 0;
+            double capacity = 0;
             List<double> hydResults = new List<double>();
             //如果已知管道已经有设计坡度
             if (arrIdx != -1)
             {
-                result = fSetupSForm.SlopeArr[arrIdx];
-                prettyFlow = Utls.CalcHyd(tbxPip.Text, result, maxFillRate, Hydraulic.ManningCoef)[1];
+                slope = fSetupSForm.SlopeArr[arrIdx];
+                capacity = Utls.CalcHyd(tbxPip.Text, slope, maxFillRate, Hydraulic.ManningCoef)[1];
             }
             else
             {
                 hydResults = Utls.CalcHyd(tbxPip.Text, maxFillRate, Hydraulic.ManningCoef);
-                result = -hydResults[0];
-                prettyFlow = hydResults[1];
+                slope = -hydResults[0];
+                capacity = hydResults[1];
             }
-            while (prettyFlow < flow)
+            while (capacity < flow)
             {
-                result -= 0.0001;
-                hydResults = Utls.CalcHyd(tbxPip.Text, result, maxFillRate, Hydraulic.ManningCoef);
-                prettyFlow = hydResults[1];
+                slope -= 0.0001;
+                hydResults = Utls.CalcHyd(tbxPip.Text, slope, maxFillRate, Hydraulic.ManningCoef);
+                capacity = hydResults[1];
                 if (hydResults[0] > Hydraulic.MaxV)
                 {
                     MessageBox.Show("Slope计算超限制会影响数据正确性，可以人为修正", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     break;
                 }
             }
-            numSlope.Value = (decimal)result;
+            numSlope.Value = (decimal)slope;
         }
 
         /// <summary>
@@ -281,19 +281,17 @@ namespace DorveLia
             if (lblWarning.Text == string.Empty)
             {
                 double startBottom = double.Parse(tbxStartCoteT.Text) - GlobalVar.ElevDif;
-                BlockReference startMhBref = Hydraulic.MhBlkRef0;
                 string[] startTags = new string[] { "工程名字", "井底标高", "工号" + idxMh0.ToString(), "进水管数量" + idxMh0.ToString() };
                 string[] startVals = new string[] { tbxStartCoteM.Text, startBottom.ToString(), tbxPip.Text, tbxStartCoteT.Text };
-                Utls.UpdAtt(startMhBref, startTags, startVals);
+                Utls.UpdAtt(Hydraulic.MhBlkRef0, startTags, startVals);
                 double? endBottom = Utls.FindMinCoteMaxSize(Hydraulic.MhBlkRef1, idxMh1)[0];
                 if (!endBottom.HasValue || endBottom > double.Parse(tbxEndCoteT.Text))
                 {
                     endBottom = double.Parse(tbxEndCoteT.Text);
                 }
-                BlockReference endMhBref = Hydraulic.MhBlkRef1;
                 string[] endTags = new string[] { "工程名字", "井底标高", "工号" + idxMh1.ToString(), "进水管数量" + idxMh1.ToString() };
                 string[] endVals = new string[] { tbxEndCoteM.Text, (endBottom - GlobalVar.ElevDif).ToString(), tbxPip.Text, tbxEndCoteT.Text };
-                Utls.UpdAtt(endMhBref, endTags, endVals);
+                Utls.UpdAtt(Hydraulic.MhBlkRef1, endTags, endVals);
                 string[] pipeTags = new string[]
                 {
                     "SEWERTYPE", "SEWERLENGTH", "SEWERSLOPE", "SEWERXBH", "TBXXBHL", "SEWERGLMJ", "SEWERYXP",
@@ -331,8 +329,7 @@ namespace DorveLia
                     lblMaxFillRate.Text = fSetupSForm.MaxFillArr[arrIdx].ToString("F2");
                     if (Math.Abs((double)numSlope.Value) < fSetupSForm.SlopeArr[arrIdx])
                     {
-                        string wanning = "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度";
-                        errorProvider.SetError(numSlope, wanning);
+                        errorProvider.SetError(numSlope, "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度");
                         WarningPreSet(true, "管径小于设计坡度");
                     }
                     else
@@ -343,20 +340,20 @@ namespace DorveLia
                 }
                 else
                 {
-                    int tmpToInt_pd = int.Parse(tbxPip.Text.Substring(1));
-                    if (tmpToInt_pd <= 300)
+                    int pipeDia = int.Parse(tbxPip.Text.Substring(1));
+                    if (pipeDia <= 300)
                     {
                         lblMaxFillRate.Text = "0.55";
                     }
-                    else if (tmpToInt_pd > 300 && tmpToInt_pd < 500)
+                    else if (pipeDia > 300 && pipeDia < 500)
                     {
                         lblMaxFillRate.Text = "0.65";
                     }
-                    else if (tmpToInt_pd >= 500 && tmpToInt_pd <= 900)
+                    else if (pipeDia >= 500 && pipeDia <= 900)
                     {
                         lblMaxFillRate.Text = "0.7";
                     }
-                    else if (tmpToInt_pd > 900)
+                    else if (pipeDia > 900)
                     {
                         lblMaxFillRate.Text = "0.6";
                     }
@@ -378,12 +375,12 @@ namespace DorveLia
         {
             if (!Utls.ChkPattern(tbxPip.Text, GlobalVar.PipeTypePattern) || int.Parse(tbxPip.Text.Substring(1)) == 0)
             {
-                string varStack = Regex.Replace(tbxPip.Text, @"[^\d]", string.Empty);
-                if (varStack == string.Empty || int.Parse(varStack) == 0)
+                string diaText = Regex.Replace(tbxPip.Text, @"[^\d]", string.Empty);
+                if (diaText == string.Empty || int.Parse(diaText) == 0)
                 {
-                    varStack = "300";
+                    diaText = "300";
                 }
-                tbxPip.Text = "D" + varStack;
+                tbxPip.Text = "D" + diaText;
             }
         }
 
@@ -404,7 +401,7 @@ namespace DorveLia
             {
                 errorProvider.SetError(tbxStartCoteM, string.Empty);
                 numCoteDif.Value = (decimal)((double.Parse(tbxEndCoteM.Text) - double.Parse(tbxStartCoteM.Text)) / double.Parse(lblPipeLength.Text));
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteM = false;
         }
@@ -444,7 +441,7 @@ namespace DorveLia
                     double newVal = (double.Parse(tbxEndCoteM.Text) - double.Parse(tbxStartCoteM.Text)) / double.Parse(lblPipeLength.Text);
                     if ((decimal)newVal != numCoteDif.Value) { numCoteDif.Value = (decimal)newVal; }
                 }
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteM = false;
         }
@@ -465,13 +462,13 @@ namespace DorveLia
             else
             {
                 errorProvider.SetError(tbxStartCoteT, string.Empty);
-                double selectorElevation = double.Parse(tbxStartCoteT.Text);
-                double elevationOutput = double.Parse(tbxEndCoteT.Text);
-                if (elevationOutput < selectorElevation)
+                double startCote = double.Parse(tbxStartCoteT.Text);
+                double endCote = double.Parse(tbxEndCoteT.Text);
+                if (endCote < startCote)
                 {
-                    numSlope.Value = (decimal)((elevationOutput - selectorElevation) / double.Parse(lblPipeLength.Text));
+                    numSlope.Value = (decimal)((endCote - startCote) / double.Parse(lblPipeLength.Text));
                 }
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteT = false;
         }
@@ -492,13 +489,13 @@ namespace DorveLia
             else
             {
                 errorProvider.SetError(tbxEndCoteT, string.Empty);
-                double selectorElevation = double.Parse(tbxStartCoteT.Text);
-                double elevationOutput = double.Parse(tbxEndCoteT.Text);
-                if (elevationOutput < selectorElevation && !isInSlope)
+                double startCote = double.Parse(tbxStartCoteT.Text);
+                double endCote = double.Parse(tbxEndCoteT.Text);
+                if (endCote < startCote && !isInSlope)
                 {
-                    numSlope.Value = (decimal)((elevationOutput - selectorElevation) / double.Parse(lblPipeLength.Text));
+                    numSlope.Value = (decimal)((endCote - startCote) / double.Parse(lblPipeLength.Text));
                 }
-                CalcMinReqFlow();//调用标高检查
+                ChkCotes();//调用标高检查
             }
             isSetOldCoteT = false;
         }
@@ -546,8 +543,7 @@ namespace DorveLia
                 double setSlope = Math.Abs((double)numSlope.Value);
                 if (setSlope < fSetupSForm.SlopeArr[arrIdx])
                 {
-                    string wanning = "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度";
-                    errorProvider.SetError(numSlope, wanning);
+                    errorProvider.SetError(numSlope, "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度");
                     WarningPreSet(true, "管径小于设计坡度");
                 }
                 else
@@ -669,16 +665,16 @@ namespace DorveLia
         private void lblJKGC_TextChanged(object sender, EventArgs e)
         {
             if (!isFormLoad) { return; }
-            double x = double.Parse(lblJKGC.Text);
+            double avgFlow = double.Parse(lblJKGC.Text);
             if (tbxYXP.Text.Substring(0, 1) == "H")
             {
-                lblWorkState.Text = (x * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
+                lblWorkState.Text = (avgFlow * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
             }
             else
             {
-                double factor = CalcPeakFactor(x);
+                double factor = CalcPeakFactor(avgFlow);
                 tbxYXP.Text = factor.ToString();
-                lblWorkState.Text = (x * factor).ToString("F2");
+                lblWorkState.Text = (avgFlow * factor).ToString("F2");
             }
         }
 
@@ -690,7 +686,7 @@ namespace DorveLia
         private void tbxYXP_TextChanged(object sender, EventArgs e)
         {
             if (!isFormLoad) { return; }
-            double x = double.Parse(lblJKGC.Text);
+            double avgFlow = double.Parse(lblJKGC.Text);
             if (tbxYXP.Text == string.Empty)
             {
                 errorProvider.SetError(tbxYXP, "需要计算的Diaphragm");
@@ -699,13 +695,13 @@ namespace DorveLia
             if (tbxYXP.Text.Substring(0, 1) == "H" && double.TryParse(tbxYXP.Text.Substring(1), out DblType))
             {
                 errorProvider.SetError(tbxYXP, string.Empty);
-                lblWorkState.Text = (x * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
+                lblWorkState.Text = (avgFlow * double.Parse(tbxYXP.Text.Substring(1))).ToString("F2");
                 return;
             }
             if (double.TryParse(tbxYXP.Text, out DblType))
             {
                 errorProvider.SetError(tbxYXP, string.Empty);
-                lblWorkState.Text = (x * double.Parse(tbxYXP.Text)).ToString("F2");
+                lblWorkState.Text = (avgFlow * double.Parse(tbxYXP.Text)).ToString("F2");
                 return;
             }
             errorProvider.SetError(tbxYXP, "需要计算的Diaphragm");
@@ -823,11 +819,9 @@ namespace DorveLia
             try
             {
                 isFormLoad = false;
-                BlockReference startMhBref = Hydraulic.MhBlkRef0;
                 //第一个检查井参数获取
-                List<string> mhDetail0 = Utls.GetAtt(startMhBref, new[] { "工程名字", ("工号" + idxMh0), ("进水管数量" + idxMh0) });
-                BlockReference endMhBref = Hydraulic.MhBlkRef1;
-                List<string> mhDetail1 = Utls.GetAtt(endMhBref, new[] { "工程名字", ("工号" + idxMh1), ("进水管数量" + idxMh1) });
+                List<string> mhDetail0 = Utls.GetAtt(Hydraulic.MhBlkRef0, new[] { "工程名字", ("工号" + idxMh0), ("进水管数量" + idxMh0) });
+                List<string> mhDetail1 = Utls.GetAtt(Hydraulic.MhBlkRef1, new[] { "工程名字", ("工号" + idxMh1), ("进水管数量" + idxMh1) });
                 List<string> pipeDetail = Utls.GetAtt(Hydraulic.PipeBlkRef, GlobalVar.SewerTagLst);
                 List<double?> minCoteAndSize = Utls.FindMinCoteMaxSize(Hydraulic.MhBlkRef0, idxMh0);
                 double? minCote = minCoteAndSize[0];
@@ -836,16 +830,16 @@ namespace DorveLia
                 //获取不到管道尺寸或尺寸为0-->重新赋值
                 if (!Utls.ChkPattern(tbxPip.Text, GlobalVar.PipeTypePattern) || int.Parse(tbxPip.Text.Substring(1)) == 0)
                 {
-                    string varStack;
+                    string diaText;
                     if (matchMaxDia != null)
                     {
-                        varStack = matchMaxDia.ToString();
+                        diaText = matchMaxDia.ToString();
                     }
                     else
                     {
-                        varStack = "300";
+                        diaText = "300";
                     }
-                    tbxPip.Text = "D" + varStack;
+                    tbxPip.Text = "D" + diaText;
                 }
                 arrIdx = Utls.IndexOfArr(fSetupSForm.PipeArr, tbxPip.Text);
                 //如果找到对应的管道设置
@@ -856,20 +850,20 @@ namespace DorveLia
                 //找不到按管径取值
                 else
                 {
-                    int tmpToInt_pd = int.Parse(tbxPip.Text.Substring(1));
-                    if (tmpToInt_pd <= 300)
+                    int pipeDia = int.Parse(tbxPip.Text.Substring(1));
+                    if (pipeDia <= 300)
                     {
                         lblMaxFillRate.Text = "0.55";
                     }
-                    else if (tmpToInt_pd > 300 && tmpToInt_pd < 500)
+                    else if (pipeDia > 300 && pipeDia < 500)
                     {
                         lblMaxFillRate.Text = "0.65";
                     }
-                    else if (tmpToInt_pd >= 500 && tmpToInt_pd <= 900)
+                    else if (pipeDia >= 500 && pipeDia <= 900)
                     {
                         lblMaxFillRate.Text = "0.7";
                     }
-                    else if (tmpToInt_pd > 900)
+                    else if (pipeDia > 900)
                     {
                         lblMaxFillRate.Text = "0.6";
                     }
@@ -891,11 +885,11 @@ namespace DorveLia
                 numCoteDif.Value = (decimal)((double.Parse(tbxEndCoteM.Text) - double.Parse(tbxStartCoteM.Text)) / double.Parse(lblPipeLength.Text));
                 if (minCote != null && matchMaxDia != null)
                 {
-                    var tmp_lengVar = int.Parse(tbxPip.Text.Substring(1));
+                    var pipeDia = int.Parse(tbxPip.Text.Substring(1));
                     //当前管径大于已接入的最大管径-->按管顶平接降低管底标高
-                    if (tmp_lengVar > matchMaxDia)
+                    if (pipeDia > matchMaxDia)
                     {
-                        tbxStartCoteT.Text = (minCote - (tmp_lengVar - matchMaxDia) / 1000).ToString();
+                        tbxStartCoteT.Text = (minCote - (pipeDia - matchMaxDia) / 1000).ToString();
                     }
                     else
                     {
@@ -905,18 +899,18 @@ namespace DorveLia
                 //找不到已接入管道时按检查井标高推算
                 else
                 {
-                    var tmp_lengDim = double.Parse(tbxPip.Text.Substring(1));
-                    tbxStartCoteT.Text = (double.Parse(tbxStartCoteM.Text) - Hydraulic.MinH - tmp_lengDim / 1000).ToString("F3");
+                    var pipeDia = double.Parse(tbxPip.Text.Substring(1));
+                    tbxStartCoteT.Text = (double.Parse(tbxStartCoteM.Text) - Hydraulic.MinH - pipeDia / 1000).ToString("F3");
                 }
                 //-----------------------------------------坡度
                 if (double.TryParse(pipeDetail[3], out DblType))
                 {
-                    var tmp_myD = double.Parse(pipeDetail[3]);
-                    if (tmp_myD > 0)
+                    var slope = double.Parse(pipeDetail[3]);
+                    if (slope > 0)
                     {
-                        tmp_myD = -tmp_myD;
+                        slope = -slope;
                     }
-                    numSlope.Value = (decimal)tmp_myD;
+                    numSlope.Value = (decimal)slope;
                 }
                 else
                 {
@@ -928,8 +922,7 @@ namespace DorveLia
                     double setSlope = Math.Abs((double)numSlope.Value);
                     if (setSlope < fSetupSForm.SlopeArr[arrIdx])
                     {
-                        string wanning = "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度";
-                        errorProvider.SetError(numSlope, wanning);
+                        errorProvider.SetError(numSlope, "所用的管道流速不满足:" + fSetupSForm.SlopeArr[arrIdx].ToString() + "最小坡度");
                         WarningPreSet(true, "管径小于设计坡度");
                     }
                     else
@@ -939,8 +932,8 @@ namespace DorveLia
                     }
                 }
                 tbxEndCoteT.Text = ((double)numSlope.Value * double.Parse(lblPipeLength.Text) + double.Parse(tbxStartCoteT.Text)).ToString("F3");
-                //--------------------------------------------CalcMinReqFlow
-                CalcMinReqFlow();
+                //--------------------------------------------ChkCotes
+                ChkCotes();
                 //------------------------------------------PipeInfo
                 lblName.Text = "-------" + pipeDetail[0];
                 tbxXBH.Text = pipeDetail[6];
@@ -958,33 +951,33 @@ namespace DorveLia
                 //--------------变化系数
                 if (pipeDetail[9] == string.Empty || pipeDetail[9].Substring(0, 1) != "H")
                 {
-                    double tmpVar = double.Parse(lblJKGC.Text);
-                    double factor = CalcPeakFactor(tmpVar);
+                    double avgFlow = double.Parse(lblJKGC.Text);
+                    double factor = CalcPeakFactor(avgFlow);
                     tbxYXP.Text = factor.ToString();
-                    lblWorkState.Text = (tmpVar * factor).ToString("F2");
+                    lblWorkState.Text = (avgFlow * factor).ToString("F2");
                 }
                 else
                 {
-                    var tmpDimVar = double.Parse(lblJKGC.Text);
+                    var avgFlow = double.Parse(lblJKGC.Text);
                     if (double.TryParse(pipeDetail[9].Substring(1), out DblType))
                     {
-                        var tmp_moin = double.Parse(pipeDetail[9].Substring(1));
-                        if (tmp_moin < 0)
+                        var manualFactor = double.Parse(pipeDetail[9].Substring(1));
+                        if (manualFactor < 0)
                         {
-                            tmp_moin = 0 - tmp_moin;
-                            tbxYXP.Text = "H" + tmp_moin;
+                            manualFactor = 0 - manualFactor;
+                            tbxYXP.Text = "H" + manualFactor;
                         }
                         else
                         {
                             tbxYXP.Text = pipeDetail[9];
                         }
-                        lblWorkState.Text = (tmpDimVar * tmp_moin).ToString("F2");
+                        lblWorkState.Text = (avgFlow * manualFactor).ToString("F2");
                     }
                     else
                     {
-                        double factor = CalcPeakFactor(tmpDimVar);
+                        double factor = CalcPeakFactor(avgFlow);
                         tbxYXP.Text = factor.ToString();
-                        lblWorkState.Text = (tmpDimVar * factor).ToString("F2");
+                        lblWorkState.Text = (avgFlow * factor).ToString("F2");
                     }
                 }
                 //------------------------------------------下游参数

@@ -278,21 +278,21 @@ namespace DorveLia
             {
                 BlockTable blkTbl = (BlockTable)trans.GetObject(db.BlockTableId, OpenMode.ForRead);
                 string strMsg = "缺少块: \n";
-                bool flag = false;
+                bool bMissing = false;
                 foreach (string blkname in Blknames)
                 {
                     if (!blkTbl.Has(blkname))
                     {
-                        flag = true;
+                        bMissing = true;
                         strMsg += blkname + "\n";
                     }
                 }
-                if(flag)
+                if(bMissing)
                 {
                     MessageBox.Show(strMsg, GlobalVar.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ed.WriteMessage("请检查AutoCAD系统支持文件的搜索路径，块文件存储在该路径中!\n" + strMsg);
                 }
-                return flag;
+                return bMissing;
             }
         }
 
@@ -489,7 +489,7 @@ namespace DorveLia
                     // 规定方向
                     Point2d firstPoint = new Point2d(pnt.X, pnt.Y);
                     Point2d secondPoint = new Point2d(pointOn.X, pointOn.Y);
-                    angle = Convert.ToDouble((RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle)) + 90);
+                    angle = RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle) + 90;
                 }
                 else if ((pnt - lwp.EndPoint).Length < Tolerance.Global.EqualPoint + 0.1)
                 {
@@ -498,7 +498,7 @@ namespace DorveLia
                     // 规定方向
                     Point2d firstPoint = new Point2d(pointOn.X, pointOn.Y);
                     Point2d secondPoint = new Point2d(pnt.X, pnt.Y);
-                    angle = Convert.ToDouble((RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle)) + 90);
+                    angle = RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle) + 90;
                 }
                 else if ((pnt - lwp.StartPoint).Length > Tolerance.Global.EqualPoint + 0.1)
                 {
@@ -508,7 +508,7 @@ namespace DorveLia
                     // 规定方向
                     Point2d firstPoint = new Point2d(pointOnBefore.X, pointOnBefore.Y);
                     Point2d secondPoint = new Point2d(pointOnAfter.X, pointOnAfter.Y);
-                    angle = Convert.ToDouble((RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle)) + 90);
+                    angle = RadianToDegree(firstPoint.GetVectorTo(secondPoint).Angle) + 90;
                 }
 
                 if (angle > 360)
@@ -520,7 +520,7 @@ namespace DorveLia
                     angle += 180.0;
                 }
 
-                return angle = DegreeToRadian(angle-90);
+                return DegreeToRadian(angle-90);
             }
             catch (System.Exception ex)
             {
@@ -761,34 +761,34 @@ namespace DorveLia
             {
                 int D = int.Parse(PipeType.Substring(1));
                 // 按管径取设计流速(单位m/s)
-                double h = 0;
+                double v = 0;
                 if (D < 300)
                 {
-                    h = 0.7;
+                    v = 0.7;
                 }
                 else if (D >= 300 && D <= 400)
                 {
-                    h = 0.8;
+                    v = 0.8;
                 }
                 else if (D > 400 && D < 600)
                 {
-                    h = 0.9;
+                    v = 0.9;
                 }
                 else if (D >= 600 && D < 900)
                 {
-                    h = 1.0;
+                    v = 1.0;
                 }
                 else if (D >= 900 && D < 1300)
                 {
-                    h = 1.15;
+                    v = 1.15;
                 }
                 else if (D >= 1300 && D <= 1500)
                 {
-                    h = 1.2;
+                    v = 1.2;
                 }
                 else if (D > 1500)
                 {
-                    h = 1.3;
+                    v = 1.3;
                 }
 
                 double depth = D * ratio;// 充满度(单位mm)
@@ -805,9 +805,9 @@ namespace DorveLia
                 // 谢才系数C
                 double myC = 1 / cofM * Math.Pow(R, (double)1 / 6);
                 // 计算坡降i
-                double i = Math.Pow(h, 2) / (Math.Pow(myC, 2) * R);
+                double i = Math.Pow(v, 2) / (Math.Pow(myC, 2) * R);
                 // 计算流量Q(单位L/s)
-                double Q = A * h * 1000;
+                double Q = A * v * 1000;
 
                 List<double> lstReturn = new List<double>();
                 lstReturn.Add(i);
@@ -852,7 +852,7 @@ namespace DorveLia
             List<double> dLstLevel = new List<double>();
             foreach (string str in strArrLevel)
             {
-                if (Double.TryParse(str, out double num))
+                if (Double.TryParse(str, out double dLvl))
                 {
                     dLstLevel.Add(Double.Parse(str));
                 }
@@ -921,7 +921,7 @@ namespace DorveLia
                         int index = Array.IndexOf(Tags, tg);
                         if (index >= 0)
                         {
-                            vals.Add(((DBText)arObj).TextString);
+                            vals.Add(arObj.TextString);
                         }
                     }
                     trans.Commit();
@@ -1085,8 +1085,8 @@ namespace DorveLia
                     // 1.构建包含lwp中心线顶点形同的点集
                     Point3dCollection pnt3dCol = new Point3dCollection();
                     // 循环lwp顶点
-                    int num2 = lwp.NumberOfVertices;
-                    for (int i = 0; i < num2; i++)
+                    int len = lwp.NumberOfVertices;
+                    for (int i = 0; i < len; i++)
                     {
                         // 定义临时 Point3d变量存储当前顶点坐标值
                         Point3d point3d = lwp.GetPoint3dAt(i);
@@ -1159,8 +1159,7 @@ namespace DorveLia
                 }
                 psr = ed.GetSelection(selFilter);
             }
-            SelectionSet ss = psr.Value;
-            return ss;
+            return psr.Value;
         }
 
         /// <summary>
@@ -1562,10 +1561,9 @@ namespace DorveLia
                     // 用于返回的集合
                     List<BlockReference> blkList = new List<BlockReference>();
                     List<string> cotList = new List<string>();
-                    if(Double.TryParse(attString[0], out double param))
+                    if(Double.TryParse(attString[0], out double dSpan))
                     {
-                        double d = Double.Parse(attString[0]);
-                        string s = d.ToString("0.000");
+                        string strSpan = Double.Parse(attString[0]).ToString("0.000");
                         if (attString[1] == attString[2])
                         {
                             if (Double.TryParse(attString[1], out double outtag_2))
@@ -1573,7 +1571,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(brBlk.Position, GlobalVar.VertCote,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, outtag_2.ToString("0.00") });
+                                    new string[] { strSpan, outtag_2.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "TailLength", Planning.TailLength);
                             }
                         }
@@ -1585,7 +1583,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(ptCoteAxisL, GlobalVar.VertCote,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, outtag_3.ToString("0.00") });
+                                    new string[] { strSpan, outtag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "TailLength", Planning.TailLength);
                             }
                             if (Double.TryParse(attString[2], out double intag_3))
@@ -1594,7 +1592,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_2 = AddBlkRef(ptCoteAxisR, GlobalVar.VertCoteInv,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_2, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, intag_3.ToString("0.00") });
+                                    new string[] { strSpan, intag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_2, "TailLength", Planning.TailLength);
                             }
                         }
@@ -1605,7 +1603,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(brBlk.Position, GlobalVar.VertCoteInv,
                               GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                   new string[] { s, outtag_2.ToString("0.00") });
+                                   new string[] { strSpan, outtag_2.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "TailLength", Planning.TailLength);
                             }
                         }
@@ -1617,7 +1615,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_1 = AddBlkRef(ptCoteAxisL, GlobalVar.VertCoteInv,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_1, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, outtag_3.ToString("0.00") });
+                                    new string[] { strSpan, outtag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_1, "Rdius", Planning.TailLength * System.Math.Cos(DegreeToRadian(60)));
                                 SetDynPropValue(BlkRefCote_1, "Height", Planning.TailLength * System.Math.Sin(DegreeToRadian(60)));
                             }
@@ -1628,7 +1626,7 @@ namespace DorveLia
                                 BlockReference BlkRefCote_2 = AddBlkRef(ptCoteAxisR, GlobalVar.VertCote,
                                     GlobalVar.AnnoLayer, frmAngle, Planning.CoteBlkScl);
                                 UpdAtt(BlkRefCote_2, new string[] { "COTESPAN", "COTEVALUE" },
-                                    new string[] { s, intag_3.ToString("0.00") });
+                                    new string[] { strSpan, intag_3.ToString("0.00") });
                                 SetDynPropValue(BlkRefCote_2, "Rdius", -Planning.TailLength * System.Math.Cos(DegreeToRadian(60)));
                                 SetDynPropValue(BlkRefCote_2, "Height", -Planning.TailLength * System.Math.Sin(DegreeToRadian(60)));
                             }
@@ -1879,8 +1877,7 @@ namespace DorveLia
                             {
                                 Point3d pntIns = brFlow.Position;
                                 double angIns = brFlow.Rotation;
-                                double d = Double.Parse(GetDynPropValue(brFlow, "TailLength"));
-                                Point3d pntIns_x = PolarPoints(pntIns, angIns, d);
+                                Point3d pntIns_x = PolarPoints(pntIns, angIns, Double.Parse(GetDynPropValue(brFlow, "TailLength")));
                                 lstx.Add(pntIns.X);
                                 lstx.Add(pntIns_x.X);
                                 lsty.Add(pntIns.Y);
@@ -1937,13 +1934,13 @@ namespace DorveLia
             int dotPos = str.IndexOf('．');
             if (dotPos > -1)
             {
-                string strAfterDot = str.Substring(0, dotPos + 1);
-                string strBeforeDot = str.Substring(dotPos + 1);
-                dotPos = strBeforeDot.IndexOf('．');
+                string strBeforeDot = str.Substring(0, dotPos + 1);
+                string strAfterDot = str.Substring(dotPos + 1);
+                dotPos = strAfterDot.IndexOf('．');
                 if (dotPos > -1) //去掉超出的点
                 {
-                    strBeforeDot = strBeforeDot.Replace("．", string.Empty);
-                    str = strAfterDot + strBeforeDot;
+                    strAfterDot = strAfterDot.Replace("．", string.Empty);
+                    str = strBeforeDot + strAfterDot;
                 }
                 if (str.Substring(str.Length - 1) == "．")
                 {
@@ -1956,13 +1953,13 @@ namespace DorveLia
             {
                 if (dotPos == 0)
                 {
-                    string strAfterDot = str.Substring(0, dotPos + 1);
-                    string strBeforeDot = str.Substring(dotPos + 1);
-                    dotPos = strBeforeDot.IndexOf('.');
+                    string strBeforeDot = str.Substring(0, dotPos + 1);
+                    string strAfterDot = str.Substring(dotPos + 1);
+                    dotPos = strAfterDot.IndexOf('.');
                     if (dotPos > -1) //去掉超出的点
                     {
-                        strBeforeDot = strBeforeDot.Replace(".", string.Empty);
-                        str = strAfterDot + strBeforeDot;
+                        strAfterDot = strAfterDot.Replace(".", string.Empty);
+                        str = strBeforeDot + strAfterDot;
                     }
                 }
                 else //去掉超出的点
