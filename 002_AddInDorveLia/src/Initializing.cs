@@ -89,7 +89,7 @@ namespace DorveLia
             Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             if (doc == null)
             {
-                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentCreated += Initialiing_DocumentCreated;
+                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentCreated += Initializing_DocumentCreated;
                 return;
             }
             Database db = doc.Database;
@@ -164,7 +164,7 @@ namespace DorveLia
 
                         Autodesk.AutoCAD.ApplicationServices.Application.SetSystemVariable("CMDECHO", "0");
 
-                        Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentCreated += Initialiing_DocumentCreated;
+                        Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentCreated += Initializing_DocumentCreated;
 
 
                     //acedPutSym;
@@ -213,7 +213,7 @@ namespace DorveLia
             System.Console.WriteLine("Personal template terminated.");
         }
 
-        private void Initialiing_DocumentCreated(string location)
+        private void Initializing_DocumentCreated(string location)
         {
             Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
             object fl = Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("FILEDIA");
@@ -231,7 +231,7 @@ namespace DorveLia
         }
 
 
-        private void Initialiing_DocumentCreated(object sender, Autodesk.AutoCAD.ApplicationServices.DocumentCollectionEventArgs e)
+        private void Initializing_DocumentCreated(object sender, Autodesk.AutoCAD.ApplicationServices.DocumentCollectionEventArgs e)
         {
             Document doc = e.Document;
             Database db = doc.Database;
