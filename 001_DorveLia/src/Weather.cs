@@ -2,11 +2,11 @@ namespace DorveLia
 {
     public class Weather
     {
-        int _no;
-        double _rain;
-        int _ration;
-        double _duration;
-        int _TidralLevel;
+        int aValue;
+        double cValue;
+        int bValue;
+        double nValue;
+        int pValue;
         public Weather(int iA, double dC, int ib, double dn, int iP)
         {
             A = iA;
@@ -17,28 +17,28 @@ namespace DorveLia
         }
         public int A
         {
-            get { return _no; }
-            set { _no = value; }
+            get { return aValue; }
+            set { aValue = value; }
         }
         public double C
         {
-            get { return _rain; }
-            set { _rain = value; }
+            get { return cValue; }
+            set { cValue = value; }
         }
         public int b
         {
-            get { return _ration; }
-            set { _ration = value; }
+            get { return bValue; }
+            set { bValue = value; }
         }
         public double n
         {
-            get { return _duration; }
-            set { _duration = value; }
+            get { return nValue; }
+            set { nValue = value; }
         }
         public int P
         {
-            get { return _TidralLevel; }
-            set { _TidralLevel = value; }
+            get { return pValue; }
+            set { pValue = value; }
         }
     }
 }
