@@ -68,8 +68,7 @@ namespace DorveLia
                                 fontName = "@" + "宋体";
                             }
                             f.Dispose();
-                            FontDescriptor fontDescriptor = new FontDescriptor(fontName, false, false, 1, 0);
-                            newTextStyleTableRecord.Font = fontDescriptor;
+                            newTextStyleTableRecord.Font = new FontDescriptor(fontName, false, false, 1, 0);
 
                             newTextStyleTable.Add(newTextStyleTableRecord);
                             trans.AddNewlyCreatedDBObject(newTextStyleTableRecord, true);
@@ -95,8 +94,7 @@ namespace DorveLia
                     Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.DocumentCreated += new DocumentCollectionEventHandler(OnDocumentCreated);
 
                     ResultBuffer rb = new ResultBuffer();
-                    TypedValue tyFontPath = new TypedValue(5005, str);
-                    rb.Add(tyFontPath);
+                    rb.Add(new TypedValue((int)LispDataType.Text, str));
                     //将字体路径存入LISP变量
                     Utls.acedPutSym("FontPath", rb.UnmanagedObject);
                     rb.Dispose();
@@ -144,14 +142,13 @@ namespace DorveLia
         {
             //打开新图形文件时，进行环境设置
             Document DWG = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
-            object scaleSave = Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("CMDACTIVE");
+            object cmdActive = Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("CMDACTIVE");
             object gridmode = Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("GRIDMODE");//保存栅格模式并关闭栅格
             Autodesk.AutoCAD.ApplicationServices.Application.SetSystemVariable("CMDACTIVE", 0);
             Autodesk.AutoCAD.ApplicationServices.Application.SetSystemVariable("GRIDMODE", 0);
-            string _Str = "-FillinTuyuan " + filename + " y" + "\n";
-            DWG.SendStringToExecute(_Str, false, false, false);
+            DWG.SendStringToExecute("-FillinTuyuan " + filename + " y" + "\n", false, false, false);
             DWG.SendStringToExecute("GRIDMODE " + gridmode.ToString() + "\n", false, false, false);
-            DWG.SendStringToExecute("CMDACTIVE " + scaleSave.ToString() + "\n", false, false, false);
+            DWG.SendStringToExecute("CMDACTIVE " + cmdActive.ToString() + "\n", false, false, false);
         }
         private void OnDocumentCreated(object sender, DocumentCollectionEventArgs e)
         {
@@ -185,8 +182,7 @@ namespace DorveLia
                     }
                     f.Dispose();
 
-                    FontDescriptor fontDescriptor = new FontDescriptor(fontName, false, false, 1, 0);
-                    newTextStyleTableRecord.Font = fontDescriptor;
+                    newTextStyleTableRecord.Font = new FontDescriptor(fontName, false, false, 1, 0);
 
                     newTextStyleTable.Add(newTextStyleTableRecord);
                     trans.AddNewlyCreatedDBObject(newTextStyleTableRecord, true);
