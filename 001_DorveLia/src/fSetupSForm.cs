@@ -72,10 +72,10 @@ namespace DorveLia
             }
             else errProvider.SetError(txt_maxH, string.Empty);
 
-            double TestD = double.Parse(txt_maxH.Text);
+            double maxV = double.Parse(txt_maxH.Text);
             foreach (DataGridViewRow rw in dgv_PipeSize.Rows)
             {
-                if (double.Parse(rw.Cells[4].Value.ToString()) > TestD) rw.ErrorText = "exceeds limit";
+                if (double.Parse(rw.Cells[4].Value.ToString()) > maxV) rw.ErrorText = "exceeds limit";
                 else rw.ErrorText = string.Empty;
             }
         }
@@ -90,8 +90,8 @@ namespace DorveLia
             errProvider.SetError(txt_minH, string.Empty);
             #region Testing Head Loss
 
-            double? testerD_Tmp = null;
-            if (double.TryParse(txt_maxH.Text, out d)) testerD_Tmp = double.Parse(txt_maxH.Text);
+            double? maxV = null;
+            if (double.TryParse(txt_maxH.Text, out d)) maxV = double.Parse(txt_maxH.Text);
             List<double> objLst;
             foreach (DataGridViewRow rw in dgv_PipeSize.Rows)
             {
@@ -99,9 +99,9 @@ namespace DorveLia
                     double.Parse(rw.Cells[3].Value.ToString()), double.Parse(txt_minH.Text));
                 rw.Cells[4].Value = objLst[0].ToString("#0.###");
                 rw.Cells[5].Value = objLst[1].ToString("#0.###");
-                if (testerD_Tmp.HasValue)
+                if (maxV.HasValue)
                 {
-                    if (objLst[0] > testerD_Tmp)
+                    if (objLst[0] > maxV)
                     {
                         rw.ErrorText = "exceeds limit";
                     }
@@ -260,7 +260,7 @@ namespace DorveLia
 
         private void OK_Button_Click(object sender, System.EventArgs e)
         {
-            bool boo_pref = false;
+            bool boo_err = false;
             bool boo_ok = false;
 
             foreach (DataGridViewRow rw in dgv_PipeSize.Rows)
@@ -268,7 +268,7 @@ namespace DorveLia
                 if ((bool)rw.Cells[0].Value) boo_ok = true;
                 if (rw.ErrorText != string.Empty)
                 {
-                    boo_pref = true;
+                    boo_err = true;
                     break;
                 }
             }
@@ -276,7 +276,7 @@ namespace DorveLia
             if (errProvider.GetError(txt_maxSpeed) != string.Empty ||
                 errProvider.GetError(txt_maxFill) != string.Empty ||
                 errProvider.GetError(txt_maxH) != string.Empty ||
-                errProvider.GetError(txt_minH) != string.Empty || boo_pref)
+                errProvider.GetError(txt_minH) != string.Empty || boo_err)
             {
                 MessageBox.Show("Please confirm mistake(s).", "Cannot Process",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -311,8 +311,7 @@ namespace DorveLia
 
         private void reset_Button_Click(object sender, System.EventArgs e)
         {
-            DialogResult Rslt = MessageBox.Show("Reset all values to default?", "Confirm Reset", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
-            if (Rslt == DialogResult.OK)
+            if (MessageBox.Show("Reset all values to default?", "Confirm Reset", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
             {
                 txt_maxSpeed.Text = "0.5";
                 txt_maxFill.Text = "10";
