@@ -1,4 +1,4 @@
-// Issue #5: the sewer parameter dialog (002's own fSetupSForm) typed as a LISP function in the host, and 002's own Utls rules.
+// The sewer parameter dialog (002's own fSetupSForm) typed as a LISP function in the host, and 002's own Utls rules.
 using System.Windows.Forms;
 using AcadStandIn;
 using DorveLia;
@@ -43,7 +43,7 @@ public class DialogTests : SavedParameters
     [Theory]
     [InlineData("12m", "12")]       // not a digit or point: dropped
     [InlineData(".5.5", ".55")]     // a leading point stays, the others go
-    [InlineData("12.5.0m", "12.50")]  // issue 17: the first point stays, the others and the unit go
+    [InlineData("12.5.0m", "12.50")]  // The first point stays, the others and the unit go
     [InlineData(".", ".0")]
     [InlineData("abc", "0")]
     public void Str2NumKeepsTheNumber(string input, string expected) => Assert.Equal(expected, Utls.Str2Num(input));

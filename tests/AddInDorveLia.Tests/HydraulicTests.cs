@@ -1,4 +1,4 @@
-// Issue 6: AnlSglPipe and HydraulicStats in the 2013 part (its own Utls: ② pipe types, IDLVL0n/IDMIDSIZE0n, DorveLia_Pipe_Long).
+// AnlSglPipe and HydraulicStats in the 2013 part (its own Utls: ② pipe types, IDLVL0n/IDMIDSIZE0n, DorveLia_Pipe_Long).
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 4: 002's planning commands nRAIHOGA, nUPD, nCP, nDMB on the example drawing's planning section, through the host,
+// 002's planning commands nRAIHOGA, nUPD, nCP, nDMB on the example drawing's planning section, through the host,
 // and the 002 Utls rules they rest on (ChkBlkCase, SpecifyAngle, GetInputData, ChkBlkData, ShowCote).
 using System;
 using System.IO;
@@ -48,7 +48,7 @@ public class PlanningTests
         Assert.Equal("MH-B_5", Att(At("MH_7D", 50, 30), "SUPPLY_FACILITY_IDENTIFIER"));
     }
 
-    // Issue 17: without the 5G symbol the elevation difference is 0.3, as nUPD takes it; Enter takes the offered interval (25)
+    // Without the 5G symbol the elevation difference is 0.3, as nUPD takes it; Enter takes the offered interval (25)
     [Fact]
     public void NRaihogaWithout5GAndWithTheDefaultInterval()
     {
@@ -58,7 +58,7 @@ public class PlanningTests
         Assert.Equal(new[] { "MH-A_2", "25.00", "5.20" }, new[] { "SUPPLY_FACILITY_IDENTIFIER", "SUPPLY_INVERTED_LEVEL", "SUPPLY_BOTTOM_LEVEL" }.Select(t => Att(At("MH_4D", 25, 0), t)));
     }
 
-    // Issue 17: a line and a polyline of another layer are no pipes; the commands take the lightweight polylines on the pipe layer
+    // A line and a polyline of another layer are no pipes; the commands take the lightweight polylines on the pipe layer
     [Theory]
     [InlineData("nRAIHOGA", "MH_4D", 13)]
     [InlineData("nUPD", "MH_7D", 6)]
@@ -105,7 +105,7 @@ public class PlanningTests
         Assert.Equal("MH-A_2", Att(At("MH_7D", 140, 30), "SUPPLY_FACILITY_IDENTIFIER"));
     }
 
-    // Issue 17: a later pipe without band blocks is reported and skipped; what was done on the earlier ones stays
+    // A later pipe without band blocks is reported and skipped; what was done on the earlier ones stays
     [Fact]
     public void NUpdKeepsTheMarksOfEarlierPipesWhenALaterOneHasNoBandBlocks()
     {
@@ -150,7 +150,7 @@ public class PlanningTests
         Assert.Equal(6, Blocks("COTE_VERT").Length + Blocks("COTE_VERT_INV").Length);
     }
 
-    // Issue 17: a manhole number without a dash (as nRAIHOGA writes "1_n") gives an empty name and its line and number
+    // A manhole number without a dash (as nRAIHOGA writes "1_n") gives an empty name and its line and number
     [Fact]
     public void NDmbNamesAManholeNumberWithoutADash()
     {
@@ -244,7 +244,7 @@ public class PlanningTests
         Assert.Equal(new object[] { new Point3d(40, -60, 0), "RedLine" }, new object[] { w.Position, Att(w, "IDREMARK") });
     }
 
-    // Issue 17: an elevation behind the %% control prefix is read as a number
+    // An elevation behind the %% control prefix is read as a number
     [Fact]
     public void ChkBlkDataReadsAnElevationAfterTheControlPrefix()
     {
@@ -264,7 +264,7 @@ public class PlanningTests
         string L(string name, double x, double y) => Att(At(name, x, y), "COTEVALUE");
         Assert.Equal(new[] { "9.65", "9.60", "9.35", "9.30" },
             new[] { L("COTE_VERT", 39, -60), L("COTE_VERT_INV", 41, -60), L("COTE_VERT_INV", 40, -59), L("COTE_VERT", 40, -61) });
-        // Issue 17: a block without the level attributes: the failure is said
+        // A block without the level attributes: the failure is said
         Utls.ShowCote((BlockReference)Host.Database.GetObjectIdByHandle("6B1").GetObject(OpenMode.ForRead));
         Assert.Contains("Exception", output.ToString());
     }

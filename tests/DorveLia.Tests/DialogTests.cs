@@ -1,4 +1,4 @@
-// Issue #5: the hydraulic parameter dialogs, typed as LISP functions in the host, driven through the open form.
+// The hydraulic parameter dialogs, typed as LISP functions in the host, driven through the open form.
 using System;
 using System.Reflection;
 using System.Windows.Forms;

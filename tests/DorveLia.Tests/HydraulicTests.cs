@@ -1,4 +1,4 @@
-// Issue 6: AnlSglPipe and HydraulicStats (Hydraulic.cs, fHydSFormSgl) on the example drawing's hydraulics section.
+// AnlSglPipe and HydraulicStats (Hydraulic.cs, fHydSFormSgl) on the example drawing's hydraulics section.
 using System;
 using System.IO;
 using System.Linq;
@@ -128,7 +128,7 @@ public class HydraulicTests
         Assert.Equal(-95, t[1].Position.Y, 6);
     }
 
-    // Issue 16: a manhole counts under its largest pipe size, not under its formula text (nor "D400" above "D1000").
+    // A manhole counts under its largest pipe size, not under its formula text (nor "D400" above "D1000").
     [Fact]
     public void HydraulicStatsCountsAManholeUnderItsPipeSize()
     {

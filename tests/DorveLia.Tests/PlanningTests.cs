@@ -10,7 +10,7 @@ using DorveLia;
 using Xunit;
 using static BlockRefs;
 
-// Issue 3: the planning commands nRAIHOGA, nUPD, nCP, nDMB of DorveLia (001) on the example drawing's planning section
+// The planning commands nRAIHOGA, nUPD, nCP, nDMB of DorveLia (001) on the example drawing's planning section
 // (pipes 301 = (0,0)-(70,0)-(110,30), 302 = (30,-30)-(30,50), 303 = (110,30)-(150,30); band blocks HC_B 311-315 at the ends).
 public class PlanningTests
 {
@@ -57,7 +57,7 @@ public class PlanningTests
         Assert.True(center.GetDistanceTo(Host.ActiveDocument.Editor.GetCurrentView().CenterPoint) < 1e-9);
     }
 
-    // Issue 16: drawings that stopped nRAIHOGA: no elevation-difference symbol (0.3 then); the last two band blocks of 303
+    // Drawings that stopped nRAIHOGA: no elevation-difference symbol (0.3 then); the last two band blocks of 303
     // at one point; a line on the pipe layer and a polyline crossing 302 on another layer (the filter takes both type and layer).
     [Theory]
     [InlineData("", false)]
@@ -136,7 +136,7 @@ public class PlanningTests
         Assert.Equal("3.75", Utls.GetDynPropValue(cote, "COTE_X"));
     }
 
-    // Issue 16: a band block's text without "name/route-note" gets no name block; the rest of nDMB stands.
+    // A band block's text without "name/route-note" gets no name block; the rest of nDMB stands.
     [Fact]
     public void NDmbSkipsTheNameOfABandBlockWithoutItsParts()
     {
