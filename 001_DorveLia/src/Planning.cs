@@ -686,14 +686,14 @@ namespace DorveLia
                                             }
                                             if (subData != null && subData.Count > 0 && subIdx < subData.Count)
                                             {
-                                                BlockReference pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
-                                                double newChSub = b.GetDistAtPoint(pipeRef.Position) + baseCh;
+                                                BlockReference mhRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
+                                                double newChSub = b.GetDistAtPoint(mhRef.Position) + baseCh;
                                                 // HC cua doan ong thieu du lieu truoc do: bo qua
                                                 while (i > 0 && subIdx < subData.Count && (newChSub = b.GetDistAtPoint((tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference).Position) + baseCh) < chFrom) subIdx++;
                                                 while (newChSub < chTo && subIdx <= subData.Count - 1)
                                                 {
-                                                    pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForWrite) as BlockReference;
-                                                    string[] hcVals = Utls.GetAtt(pipeRef, GlobalVar.MhTagLst).ToArray();
+                                                    mhRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForWrite) as BlockReference;
+                                                    string[] hcVals = Utls.GetAtt(mhRef, GlobalVar.MhTagLst).ToArray();
                                                     Point3d projectPt;
                                                     try
                                                     {
@@ -703,7 +703,7 @@ namespace DorveLia
                                                     {
                                                         projectPt = b.GetPointAtDist(b.GetDistAtPoint(ptFrom) - 0.1);
                                                     }
-                                                    int pipeRefCase = Utls.ChkBlkCase(pipeRef, projectPt);
+                                                    int mhRefCase = Utls.ChkBlkCase(mhRef, projectPt);
                                                     // tmp variables
                                                     hcNum++;
                                                     double newChLength = newChSub - chFrom;	// chieu dai dua them vao
@@ -714,7 +714,7 @@ namespace DorveLia
                                                     // tmp values used to find min ground level
                                                     List<double> levels = new List<double> { drawLevel };
                                                     // "PIPE_TYP_1"
-                                                    if (pipeRefCase == 1 || pipeRefCase == 2)
+                                                    if (mhRefCase == 1 || mhRefCase == 2)
                                                     {
                                                         hcVals[1] = newChSub.ToString("0.00");
                                                         // Update pipe dia A and B
@@ -750,13 +750,13 @@ namespace DorveLia
                                                     // set LaGrTD --> min value
                                                     hcVals[3] = (levels.Min() - GlobalVar.ElevDif).ToString("0.00");
                                                     //
-                                                    Utls.UpdAtt(pipeRef, GlobalVar.MhTagLst, hcVals);
+                                                    Utls.UpdAtt(mhRef, GlobalVar.MhTagLst, hcVals);
                                                     // update sub ref
                                                     subIdx++;
                                                     if (subIdx <= subData.Count - 1)
                                                     {
-                                                        pipeRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
-                                                        newChSub = b.GetDistAtPoint(pipeRef.Position) + baseCh;
+                                                        mhRef = tr.GetObject(subData[subIdx].ObjectId, OpenMode.ForRead) as BlockReference;
+                                                        newChSub = b.GetDistAtPoint(mhRef.Position) + baseCh;
                                                     }
                                                 }
                                             }
