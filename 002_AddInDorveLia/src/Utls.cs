@@ -1798,13 +1798,13 @@ namespace DorveLia
                 try
                 {
                     Entity ent = (Entity)trans.GetObject(per.ObjectId, OpenMode.ForRead);
-                    object brCloneObj = ent.AcadObject;
+                    object acadObj = ent.AcadObject;
                     Object[] extent2Points = new Object[2];
                     extent2Points[0] = new VariantWrapper(0);
                     extent2Points[1] = new VariantWrapper(0);
                     // GetBoundingBox
-                    brCloneObj.GetType().InvokeMember("GetBoundingBox",
-                               BindingFlags.InvokeMethod, null, brCloneObj, extent2Points,
+                    acadObj.GetType().InvokeMember("GetBoundingBox",
+                               BindingFlags.InvokeMethod, null, acadObj, extent2Points,
                                new ParameterModifier[] { new ParameterModifier(2) { [0] = true, [1] = true } },
                                null, null);
                     Point3d spt = new Point3d((double[])extent2Points[0]);
