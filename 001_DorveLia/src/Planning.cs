@@ -70,6 +70,24 @@ namespace DorveLia
 
         public double delta;
 
+        // the elevation difference from its LISP symbol, 0.3 where the symbol is undefined
+        private static void ReadElevDif()
+        {
+            ResultBuffer rb = Utls.GetLispSym($"RAIHOGADataElevDif");
+            if (rb != null)
+            {
+                TypedValue[] tmpVal = rb.AsArray();
+                if (tmpVal[0].TypeCode == (int)LispDataType.Double)
+                {
+                    GlobalVar.ElevDif = (double)tmpVal[0].Value;
+                }
+            }
+            else
+            {
+                GlobalVar.ElevDif = 0.3;
+            }
+        }
+
         [CommandMethod("Planning", "nRAIHOGA", null, CommandFlags.Modal, null, "DorveLia", "DorveLia")]
         public void SprayBlkMh()
         {
@@ -82,15 +100,7 @@ namespace DorveLia
             Point3d maxPt = new Point3d(view.Width / 2 + view.CenterPoint.X,
                                         view.Height / 2 + view.CenterPoint.Y, 0);
             // Check ElevDif Value
-            TypedValue[] tmpVal = Utls.GetLispSym($"RAIHOGADataElevDif")?.AsArray();
-            if (tmpVal == null)
-            {
-                GlobalVar.ElevDif = 0.3;
-            }
-            else if (tmpVal[0].TypeCode == (int)LispDataType.Double)
-            {
-                GlobalVar.ElevDif = (double)tmpVal[0].Value;
-            }
+            ReadElevDif();
 
             try
             {
@@ -485,19 +495,7 @@ namespace DorveLia
                                         view.Height / 2 + view.CenterPoint.Y, 0);
 
             // Check ElevDif value
-            ResultBuffer rb = Utls.GetLispSym($"RAIHOGADataElevDif");
-            if (rb != null)
-            {
-                TypedValue[] tmpVal = rb.AsArray();
-                if (tmpVal[0].TypeCode == (int)LispDataType.Double)
-                {
-                    GlobalVar.ElevDif = (double)tmpVal[0].Value;
-                }
-            }
-            else
-            {
-                GlobalVar.ElevDif = 0.3;
-            }
+            ReadElevDif();
 
             try
             {

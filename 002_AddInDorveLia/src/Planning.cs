@@ -52,6 +52,22 @@ namespace DorveLia
 
         public static int hXdtStartNum = 1;
 
+        // 5G: the elevation difference, 0.3 where the symbol is undefined
+        private static void ReadElevDif()
+        {
+            ResultBuffer val = Utls.GetLispSym("5G");
+            if (val != null)
+            {
+                TypedValue tv = val.AsArray()[0];
+                if (tv.TypeCode == (Int16)LispDataType.Double)
+                { GlobalVar.ElevDif = (double)tv.Value; }
+            }
+            else
+            {
+                GlobalVar.ElevDif = 0.3;
+            }
+        }
+
         [CommandMethod("Planning", "nRAIHOGA", null, CommandFlags.Modal, null, "DorveLia", "DorveLia")]
         public void SprayBlkMh()
         {
@@ -66,17 +82,7 @@ namespace DorveLia
             Point3d MaxPt = new Point3d(curView.Width / 2 + curView.CenterPoint.X,
                                         curView.Height / 2 + curView.CenterPoint.Y, 0);
 
-            ResultBuffer rbVal = Utls.GetLispSym("5G");
-            if (rbVal != null)
-            {
-                TypedValue val = rbVal.AsArray()[0];
-                if (val.TypeCode == (Int16)LispDataType.Double)
-                    { GlobalVar.ElevDif = (double)val.Value; }
-            }
-            else
-            {
-                GlobalVar.ElevDif = 0.3;
-            }
+            ReadElevDif();
 
             int ctMhAdd = 0;
             SelectionSet ss;
@@ -491,17 +497,7 @@ namespace DorveLia
             Point3d MaxPt = new Point3d(curView.Width / 2 + curView.CenterPoint.X,
                                         curView.Height / 2 + curView.CenterPoint.Y, 0);
 
-            ResultBuffer val = Utls.GetLispSym("5G");
-            if (val != null)
-            {
-                TypedValue tv = val.AsArray()[0];
-                if (tv.TypeCode == (Int16)LispDataType.Double)
-                { GlobalVar.ElevDif = (double)tv.Value; }
-            }
-            else
-            {
-                GlobalVar.ElevDif = 0.3;
-            }
+            ReadElevDif();
 
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
