@@ -1563,7 +1563,7 @@ namespace DorveLia
                     List<string> cotList = new List<string>();
                     if(Double.TryParse(attString[0], out double dSpan))
                     {
-                        string strSpan = Double.Parse(attString[0]).ToString("0.000");
+                        string strSpan = dSpan.ToString("0.000");
                         if (attString[1] == attString[2])
                         {
                             if (Double.TryParse(attString[1], out double outtag_2))
@@ -1951,21 +1951,8 @@ namespace DorveLia
             dotPos = str.IndexOf('.');
             if (dotPos > -1)
             {
-                if (dotPos == 0)
-                {
-                    string strBeforeDot = str.Substring(0, dotPos + 1);
-                    string strAfterDot = str.Substring(dotPos + 1);
-                    dotPos = strAfterDot.IndexOf('.');
-                    if (dotPos > -1) //去掉超出的点
-                    {
-                        strAfterDot = strAfterDot.Replace(".", string.Empty);
-                        str = strBeforeDot + strAfterDot;
-                    }
-                }
-                else //去掉超出的点
-                {
-                    str = str.Substring(0, dotPos + 1) + str.Substring(dotPos + 1).Replace(".", string.Empty);
-                }
+                //去掉超出的点
+                str = str.Substring(0, dotPos + 1) + str.Substring(dotPos + 1).Replace(".", string.Empty);
             }
             if (str == string.Empty)
             {
